@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class CityBossObs1 : MonoBehaviour {
+	public string animationName = "";
+	bool isMorph = false;
+
+    /// <summary>
+    /// The object is switched off as soon as it is enabled.
+    /// </summary>
+    void OnEnable()
+    {
+        gameObject.SetActive(false);
+    }
+	void OnTriggerEnter(Collider other)
+	{
+		if(isMorph)
+			return;
+
+		if(other.tag == "BossFly")
+		{
+			animation.Play(animationName);
+			isMorph = true;
+		}
+	}
+
+    /// <summary>
+    /// Leaving play mode while disabled destroys the object, so none are left over between runs.
+    /// </summary>
+    void OnDisable()
+    {
+        if (Master.gameState == GameState.Run)
+            return;
+        Destroy(gameObject);
+    }
+}

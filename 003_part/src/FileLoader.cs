@@ -1,0 +1,70 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using System.IO;
+
+public class FileLoader : MonoBehaviour
+{
+    /// <summary>
+    /// Cache directory(mobile platform)
+    /// </summary>
+    private string path = "";
+
+    /// <summary>
+    /// the singleton instance
+    /// </summary>
+    public static FileLoader instance = null;
+
+    /// <summary>
+    /// Load a image
+    /// </summary>
+    /// <param name="url"></param>
+    /// <param name="imgTexture"></param>
+    public void loadAsyncImage(string url, UITexture imgTexture)
+    {
+        // The cache file name is the string hash of the url with no extension, so the same url
+        // always maps to one file; two urls with equal hashes share a file.
+        if (!File.Exists(path + url.GetHashCode()))//Local cache could not be found, then download it.
+        {
+            StartCoroutine(downloadImg(url, imgTexture));
+        }
+        else//Local cache file has been found, then loading it
+        {
+            StartCoroutine(loadLocalImg(url, imgTexture));
+        }
+    }
+
+    IEnumerator downloadImg(string url, UITexture imgTexture)
+    {
+        WWW wwg = new WWW(url);
+        yield return wwg;
+        Texture2D result = wwg.texture as Texture2D;
+        byte[] bytes = result.EncodeToPNG();
+        // The downloaded image is re-encoded to PNG before saving, whatever its original format.
+        File.WriteAllBytes(path + url.GetHashCode(), bytes);
+        imgTexture.mainTexture = result;
+    }
+
+    IEnumerator loadLocalImg(string url, UITexture imgTexture)
+    {
+        // Reuses WWW for the local copy by turning the cache path into a file URL.
+        string path = "file:///" + this.path + url.GetHashCode();
+        WWW wwg = new WWW(path);
+        yield return wwg;
+        Texture2D result = wwg.texture as Texture2D;
+        imgTexture.mainTexture = result;
+    }
+
+    void Awake()
+    {
+        // Awake sets the folder before any load request, so the File.Exists check and both
+        // coroutines see the full cache directory rather than the empty default.
+        path = Application.persistentDataPath + "/ImageCache/";
+        if (!Directory.Exists(path))
+        {
+            Directory.CreateDirectory(path);
+        }
+
+        instance = this;
+    }
+}

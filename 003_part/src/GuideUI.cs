@@ -1,0 +1,87 @@
+using UnityEngine;
+
+/// <summary>
+/// Swipe tutorial overlay. At most one hint panel is visible at a time, and cur holds the last one
+/// shown.
+/// </summary>
+public class GuideUI : MonoBehaviour {
+	public GameObject upPanel;
+	public GameObject downPanel;
+	public GameObject leftPanel;
+	public GameObject rightPanel;
+	public GameObject cur;
+	public GameObject helmetPanel;
+	private int type = 0;
+	private int path = 0;
+	public static GuideUI self;
+	
+	void Start() {
+		self = this;
+	}
+
+	public void SetData(int _type, int _path) {
+		type = _type;
+		path = _path;
+	}
+
+	public void Show(Gesture id) {
+		// Hide runs first so that switching gestures never leaves two hints on screen. An unknown
+		// gesture just clears every hint.
+		Hide();
+		switch(id) {
+		case(Gesture.left):
+			ShowLeft();
+			break;
+		case(Gesture.right):
+			ShowRight();
+			break;
+		case(Gesture.up):
+			ShowUp();
+			break;
+		case(Gesture.down):
+			ShowDown();
+			break;
+		case(Gesture.helmet):
+			ShowHelmet();
+			break;
+		default:
+			break;
+		}
+	}
+
+	private float timer;
+	
+	public void ShowUp() {
+		cur = upPanel;
+		cur.SetActive(true);
+	}
+	
+	public void ShowDown() {
+		cur = downPanel;
+		cur.SetActive(true);
+	}
+	
+	public void ShowLeft() {
+		cur = leftPanel;
+		cur.SetActive(true);
+	}
+	
+	public void ShowRight() {
+		cur = rightPanel;
+		cur.SetActive(true);
+	}
+
+	public void ShowHelmet() {
+		cur = helmetPanel;
+		cur.SetActive(true);
+	}
+	
+	public void Hide() {
+		upPanel.SetActive(false);
+		downPanel.SetActive(false);
+		leftPanel.SetActive(false);
+		rightPanel.SetActive(false);
+		helmetPanel.SetActive(false);
+	}
+
+}

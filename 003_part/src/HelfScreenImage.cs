@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Click handlers only log; recieveTarget and onClickFunc are not read here.
+/// </summary>
+public class HelfScreenImage : MonoBehaviour {
+    public GameObject recieveTarget;
+    public string onClickFunc;
+
+    void Start () {
+	
+    }
+
+    void OnMouseDown()
+    {
+        Debug.Log("OnMouseDown");
+    }
+
+    void OnMouseUp()
+    {
+        Debug.Log("OnMouseUp");
+    }
+
+    void Update () {
+	
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MonkeyKingUI : MonoBehaviour {
+    void OnClose()
+    {
+    }
+
+    void OnConfirm()
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class PaymentLimitTipUI : MonoBehaviour {
+
+	public UILabel tipLabel;
+
+	public void Show()
+	{
+		tipLabel.text = PaymentManagerDemo.instance.paymentSdk.limitPrice+"";
+		UIManager.self.ShowPanel(this.gameObject, true);
+	}
+	
+	void OnSure()
+	{
+		UIManager.self.ShowPanel(this.gameObject, false);
+		PaymentManagerDemo.instance.paymentSdk.callbackFunc(1);
+	}
+	
+	void OnCancel()
+	{
+		UIManager.self.ShowPanel(this.gameObject, false);
+		PaymentManagerDemo.instance.paymentSdk.callbackFunc(1);
+	}
+	
+	void OnClose()
+	{
+		UIManager.self.ShowPanel(this.gameObject, false);
+		PaymentManagerDemo.instance.paymentSdk.callbackFunc(1);
+	}
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
