@@ -367,6 +367,41 @@ public class BearGameInfimplTest : BearGameInf
 		return false;
 	}
 
+	public bool IsShoesUnlock()
+	{
+		return false;
+	}
+
+	public void SetShoesShowAndHide(GameObject role, bool isShow)
+	{
+	}
+
+	/// <summary>
+	/// A blank object, since PlayerControl parents the effect to the player.
+	/// </summary>
+	public GameObject GenerateShoeEffect()
+	{
+		return new GameObject("ShoeEffect");
+	}
+
+	public void GetShoesShowTip()
+	{
+	}
+
+	public void SetShoesInGameId()
+	{
+	}
+
+	public bool IsCurShoesCanShowOnce()
+	{
+		return false;
+	}
+
+	public bool IsCompetitionMode2()
+	{
+		return false;
+	}
+
 	#endregion
 
 	#endregion

@@ -10,7 +10,7 @@ public class ItemControl : MonoBehaviour
     public float speed = 20;
     private Vector3 initLocation;
     private Quaternion initRot;
-    private bool active = false;
+    protected bool active = false;
     // Use this for initialization
     void Awake()
     {

@@ -10,6 +10,7 @@ public class MoveObstacleCtrol : MonoBehaviour {
 	
 	private Vector3 initLocation;
 	private Quaternion initRot;
+	private bool active = false;
 	// Use this for initialization
 	void Awake(){
 		// Pose captured here is restored on every enable, so reused obstacles start over.

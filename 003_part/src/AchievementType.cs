@@ -22,7 +22,10 @@ public enum BuyType
     AddDiamond,
     AddSuperGift,
     AddSellPayment,
-    AddPetEggFood
+    AddPetEggFood,
+    // The coin and diamond top-ups offered when a currency runs short (charge ids).
+    CoinNotEnough = (int)ChargeItemEnum.购买5000金币,
+    GoldNotEnough = (int)ChargeItemEnum.购买70钻石
 }
 public enum BuyFromType
 {

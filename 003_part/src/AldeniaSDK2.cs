@@ -16,6 +16,12 @@ public class AldeniaSDK : MonoBehaviour
 {
     private AndroidJavaClass mJavaClass;
     private int[] logsFlag;
+    // The page a log reports, numbered as the charge and cost logs number screens (UITag). Kept
+    // inside this class so that it does not hide UnityEngine.LogType elsewhere.
+    public enum LogType
+    {
+        Challenge = UITag.ChallengeNewUITag,
+    }
     private GameObject activityImage;
     public Camera mCamera;
     public AldeniaReward reward;
@@ -2137,7 +2143,7 @@ public class AldeniaSDK : MonoBehaviour
                 LuckyBagDrawRate = PlayerPrefs.GetString("LuckyBagDrawRate", "1_20,2_40,3_60");
             }
              if(json.ContainsKey("RedEnvelopeOpenFailedRate")){
-                 PlayerPrefs.SetInt("RedEnvelopeOpenFailedRate",int.Parse(json["RedEnvelopeOpenFailedRate"]+""));
+                 PlayerPrefs.SetString("RedEnvelopeOpenFailedRate",json["RedEnvelopeOpenFailedRate"]+"");
                  RedEnvelopeOpenFailedRate = PlayerPrefs.GetString("RedEnvelopeOpenFailedRate","1_0,2_0,3_0");
             }
 
@@ -2464,6 +2470,9 @@ public class AldeniaSDK : MonoBehaviour
     public bool IsXiaomi(){
         if (PlatformSDKManager.instance.scriptDefineSymbol == "Channel_MiChunJing")return true;
         else return false;
+    }
+    public bool IsOppoChannel(){
+        return PlatformSDKManager.instance.scriptDefineSymbol == "Channel_Oppo";
     }
     public bool IsSpecifyChannel(string id)
     {

@@ -507,4 +507,88 @@ public class BearGameInfimpl : BearGameInf {
         return PlatformSDKManager.instance.aldeniaSdk.isjoinComptition;
     }
 
+    /// <summary>
+    /// The shoe bound to the current role is unlocked. A role without a shoe has none to show.
+    /// </summary>
+    public bool IsShoesUnlock()
+    {
+        ShoesItem item = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
+        return item != null && PlayerData.self.IsShoesUnlock(item.id);
+    }
+
+    /// <summary>
+    /// Shows or hides the shoe model that a role model carries as its child named
+    /// PlayerData.transShoesName.
+    /// </summary>
+    public void SetShoesShowAndHide(GameObject role, bool isShow)
+    {
+        if (role == null)
+            return;
+        Transform shoes = role.transform.Find(PlayerData.transShoesName);
+        if (shoes != null)
+        {
+            shoes.gameObject.SetActive(isShow);
+        }
+    }
+
+    /// <summary>
+    /// Creates the running effect of the current role's shoe from its config (effectPath +
+    /// effectName under Resources). A role without a shoe gets an empty holder.
+    /// </summary>
+    public GameObject GenerateShoeEffect()
+    {
+        ShoesItem item = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
+        if (item == null)
+        {
+            return new GameObject("ShoesEffect");
+        }
+        return PlayerData.Generate(item.effectPath + item.effectName);
+    }
+
+    /// <summary>
+    /// The shoe picked up on the road: its voice and a tip with its name and description.
+    /// </summary>
+    public void GetShoesShowTip()
+    {
+        ShoesItem item = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
+        if (item == null)
+            return;
+        MusicManager.self.PlayShoesTipMusic(item.id);
+        UIManager.self.showAlertTip(item.name + "：" + item.desc, 3.3f);
+    }
+
+    /// <summary>
+    /// Remembers the shoe tried on in this run, so the role screen can offer it afterwards.
+    /// </summary>
+    public void SetShoesInGameId()
+    {
+        ShoesItem item = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
+        if (item != null)
+        {
+            RoleUI.self.getShoeInGameId = item.id;
+        }
+    }
+
+    /// <summary>
+    /// True once per role while its shoe is locked: the first call marks the shoe as shown
+    /// (PlayerData.PlayerPrefs_ShoesShowOnce + roleId = 1), so the road places a single pickup.
+    /// </summary>
+    public bool IsCurShoesCanShowOnce()
+    {
+        int roleId = RoleManager.self.roleId;
+        ShoesItem item = ShoesUI.GetShoesItemByBindId(roleId);
+        if (item == null || PlayerData.self.IsShoesUnlock(item.id))
+            return false;
+        string key = PlayerData.PlayerPrefs_ShoesShowOnce + roleId;
+        if (PlayerPrefs.GetInt(key, 0) == 1)
+            return false;
+        PlayerPrefs.SetInt(key, 1);
+        return true;
+    }
+
+    public bool IsCompetitionMode2()
+    {
+        return PlatformSDKManager.instance.aldeniaSdk.isjoinComptition;
+    }
+
 }

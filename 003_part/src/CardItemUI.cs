@@ -61,7 +61,7 @@ public class CardItemUI : MonoBehaviour {
     /// <summary>
     /// Grants the bound item in the same id_count form the pop-up parses.
     /// </summary>
-    public void GiveReward(bool showTip)
+    public void GiveReward(bool showTip = true)
     {
         string rStr = bindItem.id + "_" + bindItem.count;
         WordConfig.addUserItem(rStr);
@@ -91,7 +91,7 @@ public class CardItemUI : MonoBehaviour {
         }
     }
 
-    public void Bind(CardItem card, bool showFlag)
+    public void Bind(CardItem card, bool showFlag = false)
     {
         bindCard = card;
         // A null itemId becomes empty so Item is never built from null.

@@ -61,7 +61,7 @@ public class CardUI : MonoBehaviour
     void Awake()
     {
         instance = this;
-        GameUtil.SaveEnterPage(Name);
+        GameUtil.GameUtil.SaveEnterPage(Name);
     }
 
     /// <summary>

@@ -65,6 +65,11 @@ public enum ChargeItemEnum
     解说动感熊大 = 610 ,
     解锁吉祥熊大 = 611 ,
     解锁如意熊二 = 612 ,
+    // RoleUI: role i is ROLE_COUPON + i (+1 from role 4 on)
+    ROLE_COUPON = 解锁熊,
+
+    //鞋子
+    鞋子一键满级 = 628,
 
     //翻牌获取全部
     翻牌全部获取 = 910,

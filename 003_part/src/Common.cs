@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public delegate void OnSendWeChatResult();
-public delegate void OnServerCallback(string data);
-public delegate void OnStoreKitPurchaseProductSuccessCallback(string productIdentifier, string receipt, int quantity);
-public delegate void OnStoreKitPurchaseProductFailedCallback(string error);
 
 
 
@@ -122,7 +118,8 @@ public enum PlayerRank
 {
     Bronze,
     Silver,
-    Gold
+    Gold,
+    Free = Bronze // the first rank, which with a level grants the free opening flight
 }
 
 public enum CPConditionType

@@ -22,37 +22,51 @@ public class FileLoader : MonoBehaviour
     /// <param name="imgTexture"></param>
     public void loadAsyncImage(string url, UITexture imgTexture)
     {
+        loadAsyncImage(url, delegate(Texture tex) { imgTexture.mainTexture = tex; });
+    }
+
+    /// <summary>
+    /// Load a image and hand it to onLoaded (JewelManager, CompetitionUI)
+    /// </summary>
+    public void loadAsyncImage(string url, System.Action<Texture> onLoaded)
+    {
         // The cache file name is the string hash of the url with no extension, so the same url
         // always maps to one file; two urls with equal hashes share a file.
         if (!File.Exists(path + url.GetHashCode()))//Local cache could not be found, then download it.
         {
-            StartCoroutine(downloadImg(url, imgTexture));
+            StartCoroutine(downloadImg(url, onLoaded));
         }
         else//Local cache file has been found, then loading it
         {
-            StartCoroutine(loadLocalImg(url, imgTexture));
+            StartCoroutine(loadLocalImg(url, onLoaded));
         }
     }
 
-    IEnumerator downloadImg(string url, UITexture imgTexture)
+    IEnumerator downloadImg(string url, System.Action<Texture> onLoaded)
     {
         WWW wwg = new WWW(url);
         yield return wwg;
+        // A failed download (no network) is not cached as the image and nothing is shown.
+        if (wwg.error != null)
+        {
+            Debug.Log("loadAsyncImage failed: " + url + " " + wwg.error);
+            yield break;
+        }
         Texture2D result = wwg.texture as Texture2D;
         byte[] bytes = result.EncodeToPNG();
         // The downloaded image is re-encoded to PNG before saving, whatever its original format.
         File.WriteAllBytes(path + url.GetHashCode(), bytes);
-        imgTexture.mainTexture = result;
+        onLoaded(result);
     }
 
-    IEnumerator loadLocalImg(string url, UITexture imgTexture)
+    IEnumerator loadLocalImg(string url, System.Action<Texture> onLoaded)
     {
         // Reuses WWW for the local copy by turning the cache path into a file URL.
         string path = "file:///" + this.path + url.GetHashCode();
         WWW wwg = new WWW(path);
         yield return wwg;
         Texture2D result = wwg.texture as Texture2D;
-        imgTexture.mainTexture = result;
+        onLoaded(result);
     }
 
     void Awake()

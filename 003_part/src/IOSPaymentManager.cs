@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 
-public delegate void OnStoreKitPurchaseProductFailedCallback(string error);
 
-public delegate void OnStoreKitPurchaseProductSuccessCallback(string productIdentifier, string receipt, int quantity);
+
+
 
 public class IOSPaymentManager : MonoBehaviour
 {

@@ -99,6 +99,15 @@ public class JewelImpl:JewelInterface {
         FileLoader.instance.loadAsyncImage(url, imgTexture);
     }
 
+    /// <summary>
+    /// Opens the SDK's rank page; the collection screen passes link type "jewelCollection" and
+    /// the activity id.
+    /// </summary>
+    public void OpenOldRank(string data = "", string linkType = "normal", string actId = "")
+    {
+        PlatformSDKManager.instance.aldeniaSdk.openOldRank(data, linkType, actId);
+    }
+
     public int GetBuyCount(int buyID)
     {
         // The charge award text must contain an underscore. The number after the first underscore

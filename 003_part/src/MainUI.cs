@@ -5,6 +5,7 @@ using System;
 
 public class MainUI : MonoBehaviour {
 	public static MainUI self;
+    public UIAtlas mainAtlas; // the menu's atlas, which holds the item icons (set in the scene)
     public GameObject mainGroup;
     public GameObject shopGroup;
     public GameObject mainIcon;

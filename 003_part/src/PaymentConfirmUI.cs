@@ -21,5 +21,6 @@ public class PaymentConfirmUI : MonoBehaviour
     {
         if (PlatformSDKManager.instance.aldeniaSdk.discountStr != "") PlatformSDKManager.instance.aldeniaSdk.discountStr = "";
         UIManager.self.ShowPanel(this.gameObject, false);
+        PaymentManagerDemo.instance.paymentSdk.onCancel();
     }
 }

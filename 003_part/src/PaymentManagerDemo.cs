@@ -177,6 +177,35 @@ public class PaymentManagerDemo : MonoBehaviour {
         }
         return null;
     }
+    /// <summary>
+    /// How many times the charge chargeId has been paid.
+    /// </summary>
+    public static int GetPaySuccessTimes(int chargeId)
+    {
+        return PlayerPrefs.GetInt("PaySuccessTimes_" + chargeId, 0);
+    }
+
+    /// <summary>
+    /// The charge that tops up a price of price in currency type (coins or diamonds): the one
+    /// granting the least of that currency that still reaches price, else the one granting most.
+    /// </summary>
+    public ChargeItem GetBeyondChargeItemByAwardType(AwardType type, int price)
+    {
+        ChargeItem beyond = null;
+        ChargeItem most = null;
+        foreach (ChargeItem item in chargeItems)
+        {
+            int count = item.GetAwardCount((int)type);
+            if (count <= 0)
+                continue;
+            if (count >= price && (beyond == null || count < beyond.GetAwardCount((int)type)))
+                beyond = item;
+            if (most == null || count > most.GetAwardCount((int)type))
+                most = item;
+        }
+        return beyond != null ? beyond : most;
+    }
+
     //用chargeID查找购买项
     public BuyItem getBuyItemBuyChargeID(int chargeID)
     {
@@ -885,7 +914,7 @@ public class PaymentManagerDemo : MonoBehaviour {
 
 
     // 钻石消费，成功返回true，
-    private bool costDiamond(int costDiamond)
+    public bool costDiamond(int costDiamond)
     {
         if (costDiamond < 0)
             return false;
@@ -920,6 +949,7 @@ public class PaymentManagerDemo : MonoBehaviour {
         {//支付成功
             ChargeItem item = getChargeItem(paymentSdk.curChargeindex);
             PlayerPrefs.SetInt("PayByIdOnce_" + paymentSdk.curChargeindex, 1);   
+            PlayerPrefs.SetInt("PaySuccessTimes_" + paymentSdk.curChargeindex, GetPaySuccessTimes(paymentSdk.curChargeindex) + 1);
            
             string giveAward = "";
             if (item == null)

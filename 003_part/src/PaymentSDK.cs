@@ -352,7 +352,6 @@ public class PaymentSDK : MonoBehaviour {
         {
             return;
         }
-        PaymentManagerDemo.instance.isPaying = true;
         PaymentManagerDemo.instance.buyType = BuyType.None;
 
         callbackFunc = _calbackFunc;
@@ -399,6 +398,7 @@ public class PaymentSDK : MonoBehaviour {
             }
         }
 
+        PaymentManagerDemo.instance.isPaying = true;
         if (PaymentManagerDemo.instance.buyFromType == BuyFromType.CoinShop)
         {
             StartPaymentAfterConfirm();
@@ -541,7 +541,7 @@ public class PaymentSDK : MonoBehaviour {
         Debug.Log("handleResult: " + resultStr);
         if (resultStr.Length > 0)
         {
-            resultStr = resultStr.Substring(0, 1);
+            resultStr = resultStr.Substring(0, resultStr.StartsWith("-") && resultStr.Length > 1 ? 2 : 1);
         }
         Debug.Log("resultStr: " + resultStr);
         int result = int.Parse(resultStr);
@@ -617,7 +617,7 @@ public class PaymentSDK : MonoBehaviour {
     {
         Debug.Log("haveMoreGame1");
         Debug.Log("haveMoreGame2");
-        return mJavaClass.CallStatic<bool>("haveMoreGame");
+        return mJavaClass != null && mJavaClass.CallStatic<bool>("haveMoreGame");
     }
 
     public void startMoreGame()

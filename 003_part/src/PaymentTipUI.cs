@@ -87,7 +87,7 @@ public class PaymentTipUI : MonoBehaviour
 			switch(itemType1)
 			{
 			case H_PayType.ByRMB:
-				chargeItem itemData =PaymentManagerDemo.instance.getChargeItem(itemData1.chargeId);
+				ChargeItem itemData =PaymentManagerDemo.instance.getChargeItem(itemData1.chargeId);
 				price = itemData.price+"元";
 				break;
 			case H_PayType.ByCoin:

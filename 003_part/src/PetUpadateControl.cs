@@ -180,13 +180,7 @@ public class PetUpdateController : MonoBehaviour {
 		}
 	}
 	public string uncode(string str){ 
-		string outStr=""; 
-		Regex reg = new Regex(@"(?i)\\u([0-9a-f]{4})"); 
-		outStr = reg.Replace(str, delegate(Match m1) 
-		                      { 
-			return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString(); 
-		}); 
-		return outStr; 
+		return ProjectUtil.self.uncode(str); 
 	} 
 }
 public class PetEggInfo{

@@ -545,6 +545,7 @@ public class PlayerData : MonoBehaviour
             Debug.Log("Coinvalue" + value);
             totalCoin = value;
             PlayerPrefs.SetString("coinReg", MD5Code.Encode(totalCoin.ToString()));
+            GameEventDispatcher.dispatcherEvent(null, new ItemCountChangedEvent(2));//item id 2: coins
         }
     }
     //钻石
@@ -560,6 +561,7 @@ public class PlayerData : MonoBehaviour
         {
             diamond = value;
             PlayerPrefs.SetString("diamondReg", MD5Code.Encode(diamond.ToString()));
+            GameEventDispatcher.dispatcherEvent(null, new ItemCountChangedEvent(3));//item id 3: diamonds
         }
     }
     //西瓜
@@ -732,6 +734,99 @@ public class PlayerData : MonoBehaviour
         //判断条件：登陆天数>=2天，并且没有在CMTsDKManager中设置为购买的
         return totalDay >= 2 && PaymentManagerDemo.instance.paymentSdk.TotalPrice == 0;
     }
+
+    #region 鞋子
+    //PlayerPrefs keys: a shoe's unlock flag and level (+shoe id), the one pickup of a locked shoe on
+    //the road (+role id), and the daily counts of the red packet and role lottery (+date)
+    public const string PlayerPrefs_ShoesUnlock = "ShoesUnlock_";
+    public const string PlayerPrefs_ShoesLevel = "ShoesLevel_";
+    public const string PlayerPrefs_ShoesShowOnce = "ShoesShowOnce_";
+    public const string PlayerPrefs_RedPacket = "RedPacketOpenCount_";
+    public const string PlayerPrefs_Lottery = "RoleLotteryCount_";
+
+    /// <summary>
+    /// Name of the shoe model a role model carries as its child.
+    /// </summary>
+    public static string transShoesName = "shoes";
+
+    public bool IsShoesUnlock(int id)
+    {
+        return PlayerPrefs.GetInt(PlayerPrefs_ShoesUnlock + id, 0) == 1;
+    }
+
+    public void SetShoesUnlock(int id)
+    {
+        PlayerPrefs.SetInt(PlayerPrefs_ShoesUnlock + id, 1);
+    }
+
+    /// <summary>
+    /// Shoe ids run from 0 to the number of shoes in ShoesConfig - 1.
+    /// </summary>
+    public bool IsShoesAllUnlock()
+    {
+        int count = ShoesUI.GetShoesCount();
+        for (int i = 0; i < count; i++)
+        {
+            if (!IsShoesUnlock(i))
+                return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// A shoe starts at level 0 (its ShoesUpgradeConfig row curLevel 0) and goes up to its upgradeLevelMax.
+    /// </summary>
+    public int GetShoesLevel(int id)
+    {
+        return PlayerPrefs.GetInt(PlayerPrefs_ShoesLevel + id, 0);
+    }
+
+    public void SetShoesLevel(int id, int level)
+    {
+        PlayerPrefs.SetInt(PlayerPrefs_ShoesLevel + id, level);
+    }
+
+    /// <summary>
+    /// A copy of prefab under parent, placed at the parent's origin, in the parent's layer.
+    /// </summary>
+    public static GameObject Generate(GameObject prefab, Transform parent)
+    {
+        GameObject go = Instantiate(prefab) as GameObject;
+        go.transform.parent = parent;
+        go.transform.localPosition = Vector3.zero;
+        go.transform.localRotation = Quaternion.identity;
+        go.transform.localScale = Vector3.one;
+        go.layer = parent.gameObject.layer;
+        return go;
+    }
+
+    /// <summary>
+    /// A copy of the prefab at Resources/resPath; null if there is none.
+    /// </summary>
+    public static GameObject Generate(string resPath)
+    {
+        GameObject prefab = Resources.Load(resPath, typeof(GameObject)) as GameObject;
+        if (prefab == null)
+        {
+            Debug.LogError("PlayerData.Generate: no prefab " + resPath);
+            return null;
+        }
+        return Instantiate(prefab) as GameObject;
+    }
+
+    /// <summary>
+    /// Removes every child of parent at once (they are destroyed at the end of the frame).
+    /// </summary>
+    public static void Clear(Transform parent)
+    {
+        for (int i = parent.childCount - 1; i >= 0; i--)
+        {
+            Transform child = parent.GetChild(i);
+            child.parent = null;
+            Destroy(child.gameObject);
+        }
+    }
+    #endregion
 
     public string ConvertItemTypeToItemId(ItemType type)
     {

@@ -3,13 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-enum LuckBagRole
-{
-    功夫熊大 = 0,
-    光头强 = 1,
-    动感熊大 = 2,
-    结束
-}
 
 internal class RedEnvolopeUI : MonoBehaviour
 {

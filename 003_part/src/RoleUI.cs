@@ -669,6 +669,24 @@ public class RoleUI : MonoBehaviour {
             target.SetActive(true);
             ResetRolePortrait(id);
     }
+
+    /// <summary>
+    /// 鞋子界面关闭后回到鞋子所属的角色：显示该角色，并按解锁情况显示或隐藏其鞋子
+    /// </summary>
+    public void ResetRoleByShoes(int roleId)
+    {
+        if (roleId != curRoleId)
+        {
+            SwitchToSpecificRole(roleId);
+            UpdateNodes();
+        }
+        ShoesItem shoes = ShoesUI.GetShoesItemByBindId(roleId);
+        GameObject target = ((Component)((Component)roles).transform.FindChild((roleId + 1).ToString())).gameObject;
+        BearGameManager.getInstance().mInf.SetShoesShowAndHide(target, shoes != null && PlayerData.self.IsShoesUnlock(shoes.id));
+    }
+
+    //跑酷中拾取的鞋子id（BearGameInfimpl.SetShoesInGameId）
+    public int getShoeInGameId = 0;
     IEnumerator SwitchToPreRole()
     {
         GameObject target = ((Component)((Component)roles).transform.FindChild((curRoleId + 1).ToString())).gameObject;

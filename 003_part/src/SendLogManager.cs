@@ -402,6 +402,19 @@ public class SendLogManager:MonoBehaviour
     }
 
 
+    /// <summary>
+    /// Reports how often each page was shown ("pageId_count,..."), as a page log.
+    /// </summary>
+    public void SendPageShownLog(Dictionary<int, int> shownCounts)
+    {
+        List<string> counts = new List<string>();
+        foreach (KeyValuePair<int, int> page in shownCounts)
+        {
+            counts.Add(page.Key + "_" + page.Value);
+        }
+        SendPageLog(0, "", "", string.Join(",", counts.ToArray()));
+    }
+
     private string GetChargeOrCostHeroID(int itemType = 1, int itemTypeID = 0)
     {
         int honouId = AdvancedManager.instance.honorIndex;

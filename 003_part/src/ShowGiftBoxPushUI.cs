@@ -15,6 +15,7 @@ public enum ShowBoxGiftType
     动感熊大礼包 = 7,
     优惠礼包 = 8,
     联通包月礼包 = 9,
+    StageComplete = 10, // the stage-complete gift push (Testing's menu item)
 }
 
 public class ShowGiftBoxPushUI : MonoBehaviour

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class UIHouse : MonoBehaviour {
+	public static UIHouse instance;
 	public GameObject xiongDa;
 	public GameObject xiongEr;
 	public GameObject Roles;
@@ -49,8 +50,24 @@ public class UIHouse : MonoBehaviour {
 		BearUIManager.getInstance().mInf.StartVideo();
 	}
 	
+	void Awake() {
+		instance = this;
+	}
+	
 	void OnEnable() {
 		ShowXiongDa();
+	}
+	
+	/// <summary>
+	/// Shows or hides a shoe on the house model of the role it belongs to (that model's child
+	/// named PlayerData.transShoesName).
+	/// </summary>
+	public void SetShoesShowAndHide(int shoeId, bool isShow) {
+		ShoesItem item = ShoesUI.GetShoesItemById(shoeId);
+		if (item == null)
+			return;
+		Transform role = Roles.transform.FindChild((item.bindRoleId + 1).ToString());
+		BearGameManager.getInstance().mInf.SetShoesShowAndHide(role.gameObject, isShow);
 	}
 	
 	public void Reset() {

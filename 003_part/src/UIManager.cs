@@ -268,6 +268,12 @@ public class UIManager : MonoBehaviour {
     public GameObject ChristmasGiftPushPanel;
     public GameObject PetPushPanel;
     public GameObject ChristmasRewardPanel;
+    public GameObject CUPayMonthlyUI;
+    public GameObject RedPacketUI;
+    public GameObject RoleLotteryPanel;
+    public GameObject ShowGiftBoxPushUI;
+    public GameObject ShoesUI;
+    public GameObject ShoesGiftUI;
 
 	public void StartGame () {
 		House.SetActive(true);

@@ -33,4 +33,7 @@ public enum UITag
     RedenvelopUITag,
     购买蜂蜜_苹果,
     LimitGift,
+    鞋子界面,
+    鞋子礼包界面,
+    人物礼包推送界面_ShowGiftBoxPushUI,
 }

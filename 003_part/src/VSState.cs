@@ -14,4 +14,5 @@ public enum VSState
     Wait, //等待
     R_Win, // 复仇战获胜
     R_Lose, // 复仇战失败
+    Draw = Wait, // the rival is still running: the result waits for settlement (VsUI's Wait view)
 }

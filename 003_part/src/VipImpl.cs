@@ -57,6 +57,27 @@ public class VipImpl : VIPInterface {
         return "花费30元即可获得黄金vip";
     }
 
+    /// <summary>
+    /// The price of the charge that purchaseVIP starts: the telecom-card entry on a CT card, the
+    /// normal VIP entry otherwise.
+    /// </summary>
+    public float getVipPrice()
+    {
+        ChargeItemEnum buyId = IsCTCard() ? ChargeItemEnum.购买VIP电信卡 : ChargeItemEnum.购买VIP;
+        BuyItem item = PaymentManagerDemo.instance.getBuyItem(buyId);
+        ChargeItem itemCharge = PaymentManagerDemo.instance.getChargeItem(item.chargeId);
+        return itemCharge.price;
+    }
+
+    /// <summary>
+    /// Button text after the price: "购买" where the price is shown on the button, "领取" where
+    /// the price sits on its own label.
+    /// </summary>
+    public string GetBuyOrGetText(bool isBuy)
+    {
+        return isBuy ? "购买" : "领取";
+    }
+
     public void showAlertTips(string info)
     {
         UIManager.self.ShowAlertTipWithPic(info,3);

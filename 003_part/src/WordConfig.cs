@@ -847,6 +847,37 @@ public class WordConfig
         return proStr;
     }
 
+    /// <summary>
+    /// The icon of an item by its award type and id (for props the prop id 1-4); "" for items
+    /// without one.
+    /// </summary>
+    public static string GetItemSpriteName(int type, int id)
+    {
+        switch (type)
+        {
+            case 1:
+                if (id == 1) return UI_SPRITE_NAME_GAMERUN_SAFEHELEM;
+                if (id == 2) return UI_SPRITE_NAME_GAMERUN_MAGNET;
+                if (id == 3) return UI_SPRITE_NAME_GAMERUN_FLY;
+                if (id == 4) return UI_SPRITE_NAME_GAMERUN_DOUBLECOIN;
+                return "";
+            case 2:
+                return UI_SPRITE_NAME_COIN;
+            case 3:
+                return UI_SPRITE_NAME_DIAMOND;
+            case 9:
+                return UI_SPRITE_NAME_APPLE;
+            case 10:
+                return UI_SPRITE_NAME_HONEY;
+            case 19:
+                return UI_SPRITE_NAME_MELON;
+            case 20:
+                return UI_SPRITE_NAME_PEACH;
+            default:
+                return "";
+        }
+    }
+
     public static string[] getVipSpritesName(string str)
     {
         var itemArr = str.Split(",".ToCharArray());

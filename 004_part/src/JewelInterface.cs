@@ -13,6 +13,10 @@ public enum JewelType
     PURPLEJEWEL ,
 	PEARL ,
 	NONE ,
+	// Names other scripts use for the values above.
+	None = NONE,
+	Snow = NONE,
+	TYPE_CHEST = PEARL,
 }
 
 

@@ -71,6 +71,18 @@ public class JewelManager : MonoBehaviour {
 
     public int LollipopCount;   //随机愤怒绿龙棒棒糖
 
+    // The newer fruits use one fixed threshold each instead of a random range.
+    public int Max_Pine_Apple_New = 350;    //菠萝
+    public int PineAppleCountNew;
+
+    public int Max_Straw_Berry_New = 550;   //草莓
+    public int StrawBerryCountNew;
+
+    public int Max_Straw_Orange_New = 750;  //橘子
+    public int orangeCountNew;
+
+    public int RedEnvelopeCount;    //红包间隔计数
+
     [HideInInspector]
     /// <summary>
     /// 是否开放活动
@@ -1009,6 +1021,20 @@ public class JewelManager : MonoBehaviour {
             loginDay = 5;
         }
         isCompleteTodayTask = PlayerPrefs.GetInt("isCompleteTodayTask", 0) == 1;
+    }
+
+    /// <summary>
+    /// Daily challenges completed in a row: the streak day count from ResetLoginDay, less today's
+    /// day while today's reward is not yet taken. Example: streak 3, today not taken gives 2.
+    /// </summary>
+    public int EveryDayTaskCompleteCount()
+    {
+        int count = PlayerPrefs.GetInt("LoginDayCount", 0);
+        if (PlayerPrefs.GetInt("isCompleteTodayTask", 0) != 1)
+        {
+            count--;
+        }
+        return Mathf.Max(count, 0);
     }
 
     /// <summary>

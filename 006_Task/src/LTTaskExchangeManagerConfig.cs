@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DorleRo;
+using Task;
 using UnityEngine;
 public class LTTaskExchangeConfig
 {

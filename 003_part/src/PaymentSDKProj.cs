@@ -1,0 +1,5 @@
+// The game's own namespace PaymentSDKProj: WordConfig name it in their using lines. The types
+// they use from it are declared in the global namespace, so it holds none of its own.
+namespace PaymentSDKProj
+{
+}

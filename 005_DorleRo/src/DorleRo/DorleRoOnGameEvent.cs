@@ -1,0 +1,7 @@
+namespace DorleRo
+{
+	/// <summary>
+	/// A listener of DorleRoGameEventDispatcher.
+	/// </summary>
+	public delegate void DorleRoOnGameEvent(object sender, DorleRoGameEvent evt);
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The engine stand-in is one static world: tests run one at a time, each on a fresh boot of the
+// game through the start's own scene builders, with its own saved-data folder.
+public abstract class GameTest : IDisposable
+{
+	protected GameTest()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("PLAYER_DATA_DIR", dir);
+		EngineHost.Reset();
+		EngineHost.ReloadPrefs();
+	}
+
+	// Boots as the start does: scene 0, which loads scene 1, then the given seconds of frames.
+	protected static void Boot(float seconds = 3)
+	{
+		Scenes.Boot();
+		EngineHost.RunSeconds(seconds);
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+// The scene builders: what the game's two scenes would hold (the scene files are not here).
+// Each builder creates the scene's root objects with the game's real components, in the order
+// the scripts need; art and prefabs are blank placeholders (see the engine stand-in).
+public static class Scenes
+{
+	static readonly Assembly game = Assembly.Load("Assembly-CSharp");
+
+	public static void Register()
+	{
+		EngineHost.RegisterScene(0, "Loading", BuildLoading);
+		EngineHost.RegisterScene(1, "Demo", BuildMain);
+	}
+
+	// Boots the game as Unity would: the first scene, then frames until the main menu is up.
+	public static void Boot()
+	{
+		Register();
+		EngineHost.LoadSceneNow(0);
+	}
+
+	// Scene 0: the loading screen, whose LoadingUI loads scene 1.
+	static void BuildLoading()
+	{
+		Root("LoadingUI", "UISlider", "LoadingUI");
+	}
+
+	// Panels of UIManager whose script is named other than the field (field -> script).
+	static readonly Dictionary<string, string> panelScripts = new Dictionary<string, string>
+	{
+		{ "RedEnvolopePanel", "RedEnvolopeUI" }, { "NewSignInPanel", "newSignInUI" },
+		{ "ScoreCountUI", "ScoreCountPanel" }, { "RescurrectionUI", "ResurrectionUI" },
+		{ "NewResurrectionUI", "New_ClickResurrectionUI" }, { "IOSCoinShopConfirmUI", "CoinShopConfirmUI" },
+		{ "ExitUI", "ExitGameUI" }, { "RankPanelUI", "RankPanel" }, { "NewPetUI", "PetUI" },
+		{ "DropPetEggPanel1", "DropPetEgg" }, { "DropPetEggPanel2", "DropPetEgg" },
+		{ "CardUIPanel", "CardUI" }, { "firstUI", "FirstUI" }, { "joinChallengeUI", "JoinChallengeUI" },
+		{ "choseUI", "ChoseUI" }, { "challengeUI", "ChallengeUI" }, { "singleChoseUI", "SingleChoseUI" },
+		{ "challengeNewUI", "ChallengeNewUI" }, { "vsUI", "VsUI" }, { "weiXinSHare", "WeiXinShareUI" },
+		{ "sellPaymentGroup", "SellPaymentGroup" }, { "roleGiftGroup", "RoleGiftGroup" },
+		{ "vipGiftGroup", "VipGiftGroup" }, { "giftClickUI", "ClickDemoUI" }, { "superGriftGroup", "SuperGiftGroup" },
+		{ "VIPPurchasePanel", "VIPPurchaseUI" }, { "VIPShowPanel", "VipShowUI" },
+		{ "competitionUI", "CompetitionUI" }, { "competitionCountUI", "CompetitionCountUI" },
+		{ "LimitGiftUI", "LimitGift" }, { "JewelPanelUI", "JewelUI" }, { "JewelShopPanelUI", "PearlShopUI" },
+		{ "JewelResultPanelUI", "JewelResultUI" }, { "LackFragmentPanelUI", "LackFragmentUI" },
+		{ "FragmentInfoPanelUI", "FragmentInfo" }, { "JewelGetRewardPanelUI", "JewelGetRewardUI" },
+		{ "HonorUPanelUI", "HonorUI" }, { "PushEggPanelUI", "PushEggUI" }, { "DeathRelayPanleUI", "DeathrelayUI" },
+		{ "GuangtouqiangPushPanelUI", "GuangtouqiangPushUI" }, { "EverydayTaskPanelUI", "EverydayTaskUI" },
+		{ "CustomerServicePanelUI", "CustomerService" }, { "ChristmasGiftPushPanel", "ChristmasUI" },
+		{ "PetPushPanel", "ShowGiftBoxPushUI" }, { "ChristmasRewardPanel", "RewardPanel" },
+		{ "RoleLotteryPanel", "RoleLotteryUI" },
+	};
+
+	// Scene 1: the game. Order matters: Awake runs in this order once the scene is built.
+	static void BuildMain()
+	{
+		Root("GameManager", "GameManager");
+		var sdk = Root("SDKLinkUI", "PlatformSDKManager", "AldeniaSDK", "SendLogManager", "SDKLinkUIManager",
+			"PaymentSDK", "PaymentManagerDemo", "DorleRoControler");
+		Set(Get(sdk, "PaymentManagerDemo"), "paymentSdk", Get(sdk, "PaymentSDK"));
+		Set(Get(sdk, "PlatformSDKManager"), "scriptDefineSymbol", ""); // inspector string: the plain channel
+		Root("PlayerData", "PlayerData");
+		foreach (var manager in new[] { "RoleManager", "PropManager", "FairyManager", "AchievementManager",
+			"ExpManager", "AdvancedManager", "ChallengeManger", "DeathRelayManager", "RankManager", "MusicManager",
+			"JewelManager", "VipManager", "FileLoader", "NetLoader", "PetUpdateController", "MissionManager",
+			"SignInManager", "RedPaperManager", "CardManager", "PuzzleManager", "RewardManager", "ItemDropMgr",
+			"GiftBoxManager", "ShowGiftsBoxManager", "IOSPaymentManager", "MessageManager",
+			"LogPageManager", "DevieceLogManager", "DateManager" })
+			Root(manager, manager);
+
+		var player = Root("Player", "CharacterController", "PlayerControl");
+		player.tag = "Player";
+		Child(player, "Fairy");
+		Root("Scoll", "Scoll");
+		Root("FairyControl", "FairyControl");
+		var camera = Root("Main Camera", "Camera", "CameraFollow", "CameraTarget");
+		camera.tag = "MainCamera";
+		foreach (var name in new[] { "MapManager", "MapRandom", "AssetManager", "BossManager", "SceneLoadManager" })
+			Root(name, name);
+		Root("MapLoading", "UISlider", "MapLoading");
+
+		var house = Root("3DUIHouse", "UIHouse");
+		var uiRoot = Root("UI Root (2D)", "UIManager");
+		var uiCamera = Child(uiRoot, "Camera", "Camera", "UICamera");
+		uiCamera.layer = LayerMask.NameToLayer("NGUI");
+		var anchor = Child(uiCamera, "PanelAnchor");
+		var uiManager = Get(uiRoot, "UIManager");
+		Set(uiManager, "PanelAnchor", anchor);
+		Set(uiManager, "House", house);
+		Set(uiManager, "UICamera", uiCamera);
+		foreach (var field in uiManager.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (field.FieldType != typeof(GameObject) || field.GetValue(uiManager) as GameObject != null) continue;
+			string script;
+			if (!panelScripts.TryGetValue(field.Name, out script)) script = field.Name;
+			var panel = Child(anchor, field.Name, script);
+			panel.SetActive(false);
+			field.SetValue(uiManager, panel);
+		}
+		Root("LoadedLevelTrigger", "LoadedLevelTrigger");
+	}
+
+	public static GameObject Root(string name, params string[] scripts)
+	{
+		var go = new GameObject(name);
+		foreach (var s in scripts) Add(go, s);
+		return go;
+	}
+
+	public static GameObject Child(GameObject parent, string name, params string[] scripts)
+	{
+		var go = Root(name, scripts);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// The game's component of that name (or the stand-in's); a class not in the build is skipped.
+	static Component Add(GameObject go, string typeName)
+	{
+		var type = FindType(typeName);
+		if (type == null || !typeof(Component).IsAssignableFrom(type))
+		{
+			Console.WriteLine("[scene] no component " + typeName + " for " + go.name);
+			return null;
+		}
+		return go.AddComponent(type);
+	}
+
+	public static Type FindType(string name)
+	{
+		return game.GetType(name) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name)
+			?? Assembly.Load("NGUI").GetType(name);
+	}
+
+	public static Component Get(GameObject go, string typeName)
+	{
+		var type = FindType(typeName);
+		return type == null ? null : go.GetComponent(type);
+	}
+
+	// Sets a field the scene would have set in the inspector.
+	static void Set(object target, string field, object value)
+	{
+		if (target == null) return;
+		var f = target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+		if (f != null) f.SetValue(target, value is GameObject && f.FieldType != typeof(GameObject) && value != null
+			? (object)((GameObject)value).GetComponent(f.FieldType) : value);
+	}
+}

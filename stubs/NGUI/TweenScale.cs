@@ -1,0 +1,29 @@
+// Stand-in for NGUI's TweenScale (NGUI library, not available here): changes the object's local
+// scale from `from` to `to` (see UITweener for the timing).
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+	public Vector3 from = Vector3.one;
+	public Vector3 to = Vector3.one;
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		transform.localScale = from * (1f - factor) + to * factor;
+	}
+
+	public override void SetStartToCurrentValue()
+	{
+		from = transform.localScale;
+	}
+
+	// Tweens the object from its current scale to `scale` over `duration` seconds.
+	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+	{
+		TweenScale comp = Begin<TweenScale>(go, duration);
+		comp.from = go.transform.localScale;
+		comp.to = scale;
+		comp.EndIfInstant();
+		return comp;
+	}
+}

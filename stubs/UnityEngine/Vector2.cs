@@ -1,0 +1,47 @@
+// Stand-in for UnityEngine's Vector2 (Unity engine, not available here): a 2D point/direction value.
+using System;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+		public static Vector2 zero => new Vector2(0f, 0f);
+		public static Vector2 up => new Vector2(0f, 1f);
+
+		public float magnitude => (float)Math.Sqrt(x * x + y * y);
+		public float sqrMagnitude => x * x + y * y;
+
+		public Vector2 normalized
+		{
+			get
+			{
+				float m = magnitude;
+				return m > 1e-5f ? new Vector2(x / m, y / m) : zero;
+			}
+		}
+
+		public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
+		public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
+		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
+		public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
+		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
+		public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
+		public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
+
+		public override bool Equals(object other) => other is Vector2 v && x == v.x && y == v.y;
+		public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
+		public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
+	}
+}

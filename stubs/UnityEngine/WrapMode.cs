@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine's WrapMode (Unity engine, not available here): what a clip does at its end.
+namespace UnityEngine
+{
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Loop = 2,
+		PingPong = 4,
+	}
+}
