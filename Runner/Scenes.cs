@@ -52,6 +52,7 @@ public static class Scenes
 		{ "CustomerServicePanelUI", "CustomerService" }, { "ChristmasGiftPushPanel", "ChristmasUI" },
 		{ "PetPushPanel", "ShowGiftBoxPushUI" }, { "ChristmasRewardPanel", "RewardPanel" },
 		{ "RoleLotteryPanel", "RoleLotteryUI" },
+		{ "LoadingUI", "" }, // the in-game loading panel: LoadingUI's script belongs to scene 0 only
 	};
 
 	// Scene 1: the game. Order matters: Awake runs in this order once the scene is built.
@@ -106,7 +107,8 @@ public static class Scenes
 	public static GameObject Root(string name, params string[] scripts)
 	{
 		var go = new GameObject(name);
-		foreach (var s in scripts) Add(go, s);
+		foreach (var s in scripts)
+			if (s != "") Add(go, s);
 		return go;
 	}
 

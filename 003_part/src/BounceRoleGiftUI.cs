@@ -5,11 +5,8 @@ public class BounceRoleGiftUI : MonoBehaviour {
     {
         PaymentManagerDemo.instance.onPayEquips(29,false);
     }
-    /// <summary>
-    /// Passes true, so the panel stays shown when closed.
-    /// </summary>
     void OnClose()
     {
-        UIManager.self.ShowPanel(gameObject, true);
+        UIManager.self.ShowPanel(gameObject, false);
     }
 }

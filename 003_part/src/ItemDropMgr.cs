@@ -169,11 +169,11 @@ public class ItemDropMgr
 	}
 	
 	/// <summary>
-	/// Helmet and magnet are plain ints, and a missing key reads 0.
+	/// The helmet and magnet totals are PropManager's counts, which the drops add to.
 	/// </summary>
 	public static int GetHelmet()
 	{
-		return PlayerPrefs.GetInt(helmet_key);
+		return PropManager.HelmetNum;
 	}
 	
 	public static void SetMagnet(int value)
@@ -183,7 +183,7 @@ public class ItemDropMgr
 	
 	public static int GetMagnet()
 	{
-		return PlayerPrefs.GetInt(magnet_key);
+		return PropManager.MagnetNum;
 	}
 
 	public static void SetFoodHoney(int value)

@@ -56,7 +56,10 @@ public class MissionManager : MonoBehaviour
     private ArrayList completeIds;
     private void Start()
     {
-
+        self = this;
+        ReadData();
+        ReadMissionInfoData();
+        ReadMissionListData();
     }
 
     /// <summary>

@@ -1184,6 +1184,25 @@ public class PaymentManagerDemo : MonoBehaviour {
 
                     break;
                 
+                case 628:
+                    //鞋子一键满级：当前鞋子直接升到满级（SHOES_UPGRADE_EVENT）
+                    if (ShoesUI.instance != null)
+                    {
+                        ShoesUI.instance.PayMaxSuccess();
+                    }
+                    break;
+                case 629:
+                    //鞋子礼包：解锁全部鞋子
+                    for (int i = 0; i < ShoesUI.GetShoesCount(); i++)
+                    {
+                        PlayerData.self.SetShoesUnlock(i);
+                    }
+                    if (ShoesUI.instance != null && ShoesUI.instance.gameObject.activeInHierarchy)
+                    {
+                        ShoesUI.instance.ReflashUI();
+                    }
+                    UIManager.self.ShowPanel(UIManager.self.ShoesGiftUI, false);
+                    break;
                 case 42:
                 case 43:
                     Debug.Log("chargeID 42 or 43--------------------------------");
@@ -1196,6 +1215,11 @@ public class PaymentManagerDemo : MonoBehaviour {
                     if (JewelUI.instance != null && JewelUI.instance.gameObject.activeInHierarchy)
                     {
                         JewelUI.instance.Refresh();
+                    }
+                    // Bought from the monthly card panel: the card starts its 30 days.
+                    if (CUPayMonthlyUI.instance != null && CUPayMonthlyUI.instance.gameObject.activeInHierarchy)
+                    {
+                        CUPayMonthlyUI.instance.PaySuccess();
                     }
                     if (JewelManager.instance.isFromResultUI)
                     {

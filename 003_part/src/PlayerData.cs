@@ -464,9 +464,8 @@ public class PlayerData : MonoBehaviour
     }
     public void DeleteSlideObstacle()
     {
-        // This removes the playtime key; the slide counter itself is memory-only and is not reset
-        // here.
-        PlayerPrefs.DeleteKey("playtime");
+        // The slide counter is memory-only, so clearing it is a reset (not the playtime key).
+        slideObstacleNum = 0;
     }
     public void AddPeach(int num)
     {

@@ -947,7 +947,7 @@ public class RoleLotteryManager : MonoBehaviour
         {
             var atlas = Resources.Load("Temp/" + RoleLotteryUI.serverAtlas, typeof(UIAtlas));
             if (atlas == null) return;
-            RoleLotteryUI.myAtlas = (Instantiate(atlas as GameObject) as UIAtlas);
+            RoleLotteryUI.myAtlas = (Instantiate(atlas) as UIAtlas);
             FileUtil.loadConfig("RoleLotteryConfig", ref RoleLotteryUI.RoleLotteryList, null, false);
             callback.Invoke();
         }

@@ -16,6 +16,6 @@ public class SellPaymentGroup : MonoBehaviour {
 
 	void OnClose ()
 	{
-
+		UIManager.self.ShowPanel(UIManager.self.sellPaymentGroup, false);
 	}
 }

@@ -2,8 +2,8 @@
 // files would have given a script's inspector fields. Before Awake, a null serialized field
 // (public, or private with [SerializeField]) of the game's scripts is filled: strings become "",
 // arrays empty, lists new (as Unity's serializer does); a GameObject, Transform or component field
-// gets an object of that type already in the scene, else a blank child named after the field
-// carrying it; a TextAsset field is read from Resources/<Class>_<field>.txt if that file is there.
+// gets the scene's object of that type when it is one of the game's scripts, else a blank child
+// named after the field carrying it; a TextAsset field is read from Resources/<Class>_<field>.txt if that file is there.
 // Instantiate copies the serialized fields the same way, pointing references inside the copied
 // tree at the copies.
 using System;
@@ -57,7 +57,10 @@ namespace UnityEngine
 				if (ft == typeof(Transform)) return Blank(c, fieldName).transform;
 				if (typeof(Component).IsAssignableFrom(ft))
 				{
-					foreach (var o in EngineHost.FindObjects(ft, true)) return o;
+					// A game script (a manager, a panel) is the scene's one object of that type; a widget,
+					// renderer or other engine or NGUI part is the script's own blank child.
+					if (!IsStandIn(ft))
+						foreach (var o in EngineHost.FindObjects(ft, true)) return o;
 					if (ft.IsAbstract) return null;
 					return Blank(c, fieldName).AddComponent(ft);
 				}

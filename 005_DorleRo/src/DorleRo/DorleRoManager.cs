@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace DorleRo
 {
 	/// <summary>
@@ -29,7 +27,7 @@ namespace DorleRo
 
 		/// <summary>
 		/// The address the server's package list gives under key, else defaultUrl. With
-		/// keepForOffline the last address the server gave is kept in player prefs, so a start
+		/// keepForOffline the last address the server gave is saved, so a start
 		/// without network still finds the cached bundle.
 		/// </summary>
 		public string GetModuleUrl(string key, string defaultUrl, bool keepForOffline)
@@ -40,12 +38,11 @@ namespace DorleRo
 			{
 				if (string.IsNullOrEmpty(url))
 				{
-					url = PlayerPrefs.GetString(saveKey, "");
+					url = PlayerUtils.GetString(saveKey, "");
 				}
 				else
 				{
-					PlayerPrefs.SetString(saveKey, url);
-					PlayerPrefs.Save();
+					PlayerUtils.Save(saveKey, url);
 				}
 			}
 			return string.IsNullOrEmpty(url) ? defaultUrl : url;
