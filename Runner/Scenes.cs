@@ -6,7 +6,7 @@ using UnityEngine;
 // The scene builders: what the game's two scenes would hold (the scene files are not here).
 // Each builder creates the scene's root objects with the game's real components, in the order
 // the scripts need; art and prefabs are blank placeholders (see the engine stand-in).
-public static class Scenes
+public static partial class Scenes
 {
 	static readonly Assembly game = Assembly.Load("Assembly-CSharp");
 
@@ -41,16 +41,16 @@ public static class Scenes
 		{ "choseUI", "ChoseUI" }, { "challengeUI", "ChallengeUI" }, { "singleChoseUI", "SingleChoseUI" },
 		{ "challengeNewUI", "ChallengeNewUI" }, { "vsUI", "VsUI" }, { "weiXinSHare", "WeiXinShareUI" },
 		{ "sellPaymentGroup", "SellPaymentGroup" }, { "roleGiftGroup", "RoleGiftGroup" },
-		{ "vipGiftGroup", "VipGiftGroup" }, { "giftClickUI", "ClickDemoUI" }, { "superGriftGroup", "SuperGiftGroup" },
-		{ "VIPPurchasePanel", "VIPPurchaseUI" }, { "VIPShowPanel", "VipShowUI" },
+		{ "vipGiftGroup", "VipGiftGroup" }, { "giftClickUI", "DoubleGiftBoxUI" }, { "superGriftGroup", "SuperGiftGroup" },
+		{ "VIPPurchasePanel", "UI_VIPPurchasePanel" }, { "VIPShowPanel", "UI_VIPShowPanel" },
 		{ "competitionUI", "CompetitionUI" }, { "competitionCountUI", "CompetitionCountUI" },
 		{ "LimitGiftUI", "LimitGift" }, { "JewelPanelUI", "JewelUI" }, { "JewelShopPanelUI", "PearlShopUI" },
 		{ "JewelResultPanelUI", "JewelResultUI" }, { "LackFragmentPanelUI", "LackFragmentUI" },
 		{ "FragmentInfoPanelUI", "FragmentInfo" }, { "JewelGetRewardPanelUI", "JewelGetRewardUI" },
 		{ "HonorUPanelUI", "HonorUI" }, { "PushEggPanelUI", "PushEggUI" }, { "DeathRelayPanleUI", "DeathrelayUI" },
 		{ "GuangtouqiangPushPanelUI", "GuangtouqiangPushUI" }, { "EverydayTaskPanelUI", "EverydayTaskUI" },
-		{ "CustomerServicePanelUI", "CustomerService" }, { "ChristmasGiftPushPanel", "ChristmasUI" },
-		{ "PetPushPanel", "ShowGiftBoxPushUI" }, { "ChristmasRewardPanel", "RewardPanel" },
+		{ "CustomerServicePanelUI", "CustomerService" }, { "ChristmasGiftPushPanel", "ChristmasGiftPushUI" },
+		{ "PetPushPanel", "" }, { "ChristmasRewardPanel", "ChristmasRewardUI" },
 		{ "RoleLotteryPanel", "RoleLotteryUI" },
 		{ "LoadingUI", "" }, // the in-game loading panel: LoadingUI's script belongs to scene 0 only
 	};
@@ -81,6 +81,9 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		foreach (var name in new[] { "MapManager", "MapRandom", "AssetManager", "BossManager", "SceneLoadManager" })
 			Root(name, name);
+		// The road count of each of the three themes (scene<N>/Road_<N>_<i>), as the scene sets it.
+		Set(Get(GameObject.Find("AssetManager"), "AssetManager"), "sceneMapNum", new[] { 10, 10, 10 });
+		Set(Get(GameObject.Find("SceneLoadManager"), "SceneLoadManager"), "sceneMapNum", new[] { 10, 10, 10 });
 		Root("MapLoading", "UISlider", "MapLoading");
 
 		var house = Root("3DUIHouse", "UIHouse");
@@ -94,14 +97,34 @@ public static class Scenes
 		Set(uiManager, "UICamera", uiCamera);
 		foreach (var field in uiManager.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if (field.FieldType != typeof(GameObject) || field.GetValue(uiManager) as GameObject != null) continue;
+			if (field.GetValue(uiManager) as UnityEngine.Object != null) continue;
 			string script;
-			if (!panelScripts.TryGetValue(field.Name, out script)) script = field.Name;
+			if (field.FieldType.Assembly == game) script = field.FieldType.Name; // a panel named by its script
+			else if (field.FieldType != typeof(GameObject)) continue;
+			else if (!panelScripts.TryGetValue(field.Name, out script)) script = field.Name;
 			var panel = Child(anchor, field.Name, script);
 			panel.SetActive(false);
-			field.SetValue(uiManager, panel);
+			field.SetValue(uiManager, field.FieldType == typeof(GameObject) ? (object)panel : panel.GetComponent(field.FieldType));
 		}
+		// What each area's screens hold beyond their panel (Scenes.<Area>.cs).
+		BuildMenuParts(uiManager);
+		BuildResultsParts(uiManager);
+		BuildShopParts(uiManager);
+		BuildRolesParts(uiManager);
+		BuildRewardsParts(uiManager);
+		BuildCompetitionParts(uiManager);
+		BuildJewelParts(uiManager);
+		BuildDorleRoParts(uiManager);
+		BuildVipParts(uiManager);
+		BuildCoreParts();
 		Root("LoadedLevelTrigger", "LoadedLevelTrigger");
+	}
+
+	// A panel of UIManager by its field name.
+	public static GameObject Panel(Component uiManager, string field)
+	{
+		var value = uiManager.GetType().GetField(field).GetValue(uiManager);
+		return value as GameObject ?? ((Component)value).gameObject;
 	}
 
 	public static GameObject Root(string name, params string[] scripts)
@@ -120,7 +143,7 @@ public static class Scenes
 	}
 
 	// The game's component of that name (or the stand-in's); a class not in the build is skipped.
-	static Component Add(GameObject go, string typeName)
+	public static Component Add(GameObject go, string typeName)
 	{
 		var type = FindType(typeName);
 		if (type == null || !typeof(Component).IsAssignableFrom(type))
@@ -144,7 +167,7 @@ public static class Scenes
 	}
 
 	// Sets a field the scene would have set in the inspector.
-	static void Set(object target, string field, object value)
+	public static void Set(object target, string field, object value)
 	{
 		if (target == null) return;
 		var f = target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);

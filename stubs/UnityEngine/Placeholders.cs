@@ -1,7 +1,7 @@
 // Part of the Unity engine stand-in (Unity engine, not available here): what the scene and prefab
 // files would have given a script's inspector fields. Before Awake, a null serialized field
 // (public, or private with [SerializeField]) of the game's scripts is filled: strings become "",
-// arrays empty, lists new (as Unity's serializer does); a GameObject, Transform or component field
+// arrays empty, lists new (as Unity's serializer does); an Object field (a prefab) a blank prefab; a GameObject, Transform or component field
 // gets the scene's object of that type when it is one of the game's scripts, else a blank child
 // named after the field carrying it; a TextAsset field is read from Resources/<Class>_<field>.txt if that file is there.
 // Instantiate copies the serialized fields the same way, pointing references inside the copied
@@ -47,14 +47,15 @@ namespace UnityEngine
 		static object Make(Component c, Type declaring, Type ft, string fieldName, int depth)
 		{
 			if (ft == typeof(string)) return "";
-			if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
-			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if (ft.IsArray) return ft.GetArrayRank() == 1 && Kept(ft.GetElementType()) ? Array.CreateInstance(ft.GetElementType(), 0) : null;
+			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Kept(ft.GetGenericArguments()[0]) ? Activator.CreateInstance(ft) : null;
 			if (ft == typeof(TextAsset))
 				return c == null ? null : Resources.LoadText(c.GetType().Name + "_" + fieldName) ?? Resources.LoadText(declaring.Name + "_" + fieldName);
 			if (c != null)
 			{
 				if (ft == typeof(GameObject)) return Blank(c, fieldName);
 				if (ft == typeof(Transform)) return Blank(c, fieldName).transform;
+				if (ft == typeof(Object)) return Resources.BlankPrefab(fieldName); // a prefab reference
 				if (typeof(Component).IsAssignableFrom(ft))
 				{
 					// A game script (a manager, a panel) is the scene's one object of that type; a widget,
@@ -83,6 +84,13 @@ namespace UnityEngine
 					object v = Make(null, t, f.FieldType, f.Name, depth);
 					if (v != null) f.SetValue(o, v);
 				}
+		}
+
+		// An element type the serializer keeps (else the array or list stays null, as in Unity).
+		static bool Kept(Type t)
+		{
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+				|| (t.IsValueType && t.Namespace == "UnityEngine") || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		// A [Serializable] class of the game (not an engine object, not a .NET library type).

@@ -77,7 +77,7 @@ namespace UnityEngine
 			return cut < 0 ? path : path.Substring(cut + 1);
 		}
 
-		static GameObject BlankPrefab(string path)
+		internal static GameObject BlankPrefab(string path)
 		{
 			var go = new GameObject(LastPart(path)) { isPlaceholder = true, isAsset = true };
 			return go;
