@@ -7,5 +7,34 @@ public static partial class Scenes
 	{
 		// The main menu's coin and diamond bar (a scene-only panel).
 		Child(Panel(uiManager, "MainUI"), "BuyCoinPanel", "BuyCoinPanel");
+
+		// The 3D menu house: its role models "1".."12" (one a role of RoleManager's config) sit in the house and
+		// walk into the mirror, so the house, the mirror picker and the menu share them.
+		var house = GameObject.Find("3DUIHouse");
+		var roles = Child(house, "Roles");
+		for (int i = 1; i <= 12; i++) Child(roles, i.ToString(), "Animation");
+		Set(Get(house, "UIHouse"), "Roles", roles);
+		Set(Get(Panel(uiManager, "MainUI"), "MainUI"), "roles", roles);
+		var mirrorPicker = Child(house, "SelectRole", "SelectRoleUI");	// the mirror's role picker
+		Set(Get(mirrorPicker, "SelectRoleUI"), "roles", roles);
+		Set(Get(house, "UIHouse"), "selectRole", Get(mirrorPicker, "SelectRoleUI"));
+		// The house's camera: its clips move it between the house (menu) and the shop ("camera1", "camera4",
+		// "camera5"), and UICameraControl takes the clips' events. UIManager and MainUI both drive it.
+		var houseCamera = Child(house, "UICamera", "Camera", "Animation", "UICameraControl");
+		Set(uiManager, "UICamera", houseCamera);
+		Set(Get(Panel(uiManager, "MainUI"), "MainUI"), "UICamera", houseCamera);
+
+		var runUI = Panel(uiManager, "GameRunUI");
+		// The rival's portrait on the run screen in PK runs (GameRunUI loads it through its own ImageLoader).
+		Add(runUI, "ImageLoader");
+		// The fruit that flies to the score (GameRunUI.moveItemsPrefab): its icon and the flight, which ends by
+		// removing it; and the score each fruit gives (GameRunUI.scores: pineapple, banana, lollipop, as ScoreProp.getScore).
+		var moveItem = Root("moveItem", "UISprite", "TweenPosition", "GameMoveItem");
+		var flight = Get(moveItem, "TweenPosition");
+		Set(Get(moveItem, "GameMoveItem"), "tPos", flight);
+		((UITweener)flight).onFinished.Add(new EventDelegate((MonoBehaviour)Get(moveItem, "GameMoveItem"), "onFinishedMove"));
+		EngineHost.RegisterPrefab("UI/moveItem", moveItem);
+		Set(Get(runUI, "GameRunUI"), "moveItemsPrefab", moveItem);
+		Set(Get(runUI, "GameRunUI"), "scores", new[] { 500, 500, 500 });
 	}
 }

@@ -1515,6 +1515,8 @@ public class AldeniaSDK : MonoBehaviour
                     Debug.Log("allRankJson error.");
                 }
             }
+            // The rank reply's "reward" ({game, card}) is the prize the rank panel offers to claim.
+            if (json.ContainsKey("reward")) reward = new AldeniaReward(Json.Serialize(json["reward"]), 0);
             SDKLinkUIManager.instance.refreshRank();
         }
     }

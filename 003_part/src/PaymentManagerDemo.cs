@@ -508,6 +508,10 @@ public class PaymentManagerDemo : MonoBehaviour {
                     {
                         ChallengeNewUI.self.Coin1EnterSuccess(ChallengeManger.self.singleCoin1JoinFee);
                     }
+                    else
+                    {
+                        SingleChoseUI.self.Coin1EnterSuccess(ChallengeManger.self.singleCoin1JoinFee);
+                    }
                 }
                 break;
             case 404:
@@ -531,6 +535,10 @@ public class PaymentManagerDemo : MonoBehaviour {
                     if (ChallengeNewUI.self != null && ChallengeNewUI.self.gameObject.activeInHierarchy)
                     {
                         ChallengeNewUI.self.Dianmond1EnterSuccess(ChallengeManger.self.singleDiamond1JoinFee);
+                    }
+                    else
+                    {
+                        SingleChoseUI.self.Dianmond1EnterSuccess(ChallengeManger.self.singleDiamond1JoinFee);
                     }
                 }
                 break;

@@ -629,7 +629,11 @@ public class ScoreCountPanel : MonoBehaviour,IOpenBox
 
 	public void ShowJewelOrPetEgg()
 	{
-		if(!PetEggManager.GetInstance().IsGetAllSpecialPet() && PlatformSDKManager.instance.aldeniaSdk.IsShowPetEggPushUI())
+		if(JewelManager.instance.isShowJewelResultUI)
+		{
+			JewelManager.instance.jewelImpl.OpenJewelResultUI();
+		}
+		else if(!PetEggManager.GetInstance().IsGetAllSpecialPet() && PlatformSDKManager.instance.aldeniaSdk.IsShowPetEggPushUI())
 		{
 			UIManager.self.ShowPanel(UIManager.self.PushEggPanelUI,true);
 		}

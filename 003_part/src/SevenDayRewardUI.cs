@@ -427,7 +427,7 @@ public class SevenDayRewardUI : MonoBehaviour {
 			
 		}
 		if (!PlatformSDKManager.instance.aldeniaSdk.is360RankPkModel) dropEgg();
-		gameObject.SetActive(false);
+		UIManager.self.ShowPanel(gameObject, false);
         UIManager.self.isShowingPopWin = false;
 		UIManager.self.showPopWindows();
 	}

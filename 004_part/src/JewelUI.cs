@@ -172,8 +172,8 @@ public class JewelUI : MonoBehaviour {
 		// Counts left over from the last run are cleared before the labels are drawn.
 		JewelManager.instance.resetGetJewelCount();
 		
-		// The default is 1, so a device with no saved key counts as a first box. Nothing shown
-		// here writes this key.
+		// The default is 1, so a device with no saved key counts as a first box; opening it
+		// writes 0.
 		isFirstGet = PlayerPrefs.GetInt("isFirstGetJewelBox", 1) == 1;
 		
 		// Refresh runs before LoadImage, so the counts and button text are set before the reward
@@ -438,6 +438,10 @@ public class JewelUI : MonoBehaviour {
 			if(JewelManager.instance.IsAvailebleBoxWithJewel())
 			{
 				JewelManager.instance.rewardInfoStr = "2_2888";
+				JewelManager.instance.jewelImpl.AddJewelReward(JewelManager.instance.rewardInfoStr);
+				JewelManager.instance.DeductJewelAndPearl();
+				isFirstGet = false;
+				PlayerPrefs.SetInt("isFirstGetJewelBox", 0);
 				JewelManager.instance.jewelImpl.OpenJewelGetRewardUI();
 			}
 		}
@@ -450,6 +454,8 @@ public class JewelUI : MonoBehaviour {
 					// A random reward is picked before the reward screen opens, so that screen
 					// reads rewardInfoStr.
 					JewelManager.instance.rewardInfoStr = JewelManager.instance.GetRandomJewelRewardItem();
+					JewelManager.instance.jewelImpl.AddJewelReward(JewelManager.instance.rewardInfoStr);
+					JewelManager.instance.DeductJewelAndPearl(JewelManager.instance.GetDamandPearlCount());
 					JewelManager.instance.jewelImpl.OpenJewelGetRewardUI();
 					Debug.Log("使用珍珠打开箱子");
 				}
@@ -463,6 +469,8 @@ public class JewelUI : MonoBehaviour {
 				if(JewelManager.instance.IsAvailebleBoxWithJewel())
 				{
 					JewelManager.instance.rewardInfoStr = JewelManager.instance.GetRandomJewelRewardItem();
+					JewelManager.instance.jewelImpl.AddJewelReward(JewelManager.instance.rewardInfoStr);
+					JewelManager.instance.DeductJewelAndPearl();
 					JewelManager.instance.jewelImpl.OpenJewelGetRewardUI();
 					Debug.Log("使用宝石打开箱子");
 				}
@@ -472,8 +480,7 @@ public class JewelUI : MonoBehaviour {
 				}
 			}
 		}
-		 
-		
+		Refresh();
 	}
 	
 	JewelType[] types;

@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine's AndroidJavaObject and AndroidJavaClass (Unity engine, not available
 // here): the phone's Java side. Every call is accepted and logged and returns the type's plain
-// default ("" for strings, an empty Java object for objects). The payment SDK's Java class answers a
-// started payment, on the next frame, with the callback the game listens for: "handleResult" with
-// the failed code (not paid). Only a test's own code may set Billing.AnswerPaid to get the paid code.
+// default ("" for strings, an empty Java object for objects), except the phone's network check
+// "IsHaveInternet", which answers as Application.internetReachability does. The payment SDK's Java
+// class answers a started payment, on the next frame, with the callback the game listens for:
+// "handleResult" with the failed code (not paid). Only a test's own code may set Billing.AnswerPaid to get the paid code.
 using System;
 using System.Collections.Generic;
 
@@ -40,6 +41,7 @@ namespace UnityEngine
 
 		T Plain<T>(string member)
 		{
+			if (member == "IsHaveInternet") return (T)(object)(Application.internetReachability != NetworkReachability.NotReachable);
 			if (typeof(T) == typeof(string)) return (T)(object)"";
 			if (typeof(AndroidJavaObject).IsAssignableFrom(typeof(T))) return (T)(object)new AndroidJavaObject(className + "." + member, true);
 			return default(T);

@@ -30,7 +30,8 @@ namespace UnityEngine
 		// The folder that holds Resources/ (as the Assets folder does in the editor).
 		public static string dataPath => Path.GetDirectoryName(ResourcesFolder.TrimEnd('/', '\\'));
 
-		public static string streamingAssetsPath => Path.Combine(ResourcesFolder, "StreamingAssets");
+		// A URL, as on Android (where the folder sits inside the package and is read with WWW).
+		public static string streamingAssetsPath => "file://" + Path.Combine(ResourcesFolder, "StreamingAssets");
 
 		// Env PLAYER_DATA_DIR, default PlayerData/ in the working directory.
 		public static string persistentDataPath

@@ -167,6 +167,21 @@ namespace UnityEngine
 
 		public static void ReloadPrefs() => PlayerPrefs.Load();
 
+		// A prefab the game's asset folders would hold: Resources.Load(path) gives it (before the
+		// blank fallback). It becomes an asset: out of the scene, never awake; Instantiate copies it.
+		public static void RegisterPrefab(string path, GameObject prefab)
+		{
+			prefab.isAsset = true;
+			Resources.prefabs[path] = prefab;
+			var tree = new List<GameObject>();
+			CollectTree(prefab.transform, tree);
+			foreach (var go in tree)
+			{
+				objects.Remove(go);
+				scripts.RemoveAll(c => c.gameObject == go);
+			}
+		}
+
 		// The PlayerPrefs values now (for the start's "prefs" command).
 		public static IEnumerable<KeyValuePair<string, object>> Prefs => PlayerPrefs.All();
 
@@ -479,9 +494,14 @@ namespace UnityEngine
 		// when it is done, so it can set their fields first, as the scene would have.
 		public static void BuildObjects(Action build)
 		{
+			var before = new HashSet<Component>(scripts);
 			deferAwake++;
 			try { Guard(build); }
 			finally { deferAwake--; }
+			// The scene's objects carry their inspector values whether active or not (an inactive
+			// one wakes later, when first shown).
+			foreach (var c in scripts.ToArray())
+				if (!before.Contains(c) && !c.awoken && !c.isDestroyed && !c.gameObject.activeInHierarchy) Placeholders.Fill(c);
 			if (deferAwake > 0) return;
 			foreach (var c in scripts.ToArray())
 				if (!c.awoken && !c.isDestroyed && c.gameObject.activeInHierarchy) Awaken(c);

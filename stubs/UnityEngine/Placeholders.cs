@@ -1,5 +1,6 @@
 // Part of the Unity engine stand-in (Unity engine, not available here): what the scene and prefab
-// files would have given a script's inspector fields. Before Awake, a null serialized field
+// files would have given a script's inspector fields. When the scene loads (an inactive object's
+// scripts too) and before a later script's Awake, a null serialized field
 // (public, or private with [SerializeField]) of the game's scripts is filled: strings become "",
 // arrays empty, lists new (as Unity's serializer does); an Object field (a prefab) a blank prefab; a GameObject, Transform or component field
 // gets the scene's object of that type when it is one of the game's scripts, else a blank child
@@ -69,19 +70,20 @@ namespace UnityEngine
 			if (IsPlainSerializable(ft) && depth < 7)
 			{
 				object o = New(ft);
-				FillPlain(o, depth + 1);
+				FillPlain(c, o, depth + 1);
 				return o;
 			}
 			return null;
 		}
 
-		static void FillPlain(object o, int depth)
+		// A [Serializable] class inside a script: its fields are filled for the script that holds it.
+		static void FillPlain(Component owner, object o, int depth)
 		{
 			for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
 				foreach (var f in t.GetFields(Fields))
 				{
 					if (!Serialized(f) || f.FieldType.IsValueType || f.GetValue(o) != null) continue;
-					object v = Make(null, t, f.FieldType, f.Name, depth);
+					object v = Make(owner, t, f.FieldType, f.Name, depth);
 					if (v != null) f.SetValue(o, v);
 				}
 		}

@@ -2,7 +2,9 @@
 // are the files in the Resources/ folder next to the built game (or in the working directory):
 // Resources.Load("data/x") reads Resources/data/x.txt (or .json, .xml, .bytes...). The art is not
 // here: a prefab, texture, atlas or clip path gives a blank one named after the path's last part
-// (a prefab is a blank placeholder GameObject outside the scene, for Instantiate to copy).
+// (a prefab is a blank placeholder GameObject outside the scene, for Instantiate to copy), unless
+// the start registered a prefab for that path (EngineHost.RegisterPrefab: what the game's asset
+// folders would hold).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +40,7 @@ namespace UnityEngine
 	{
 		static readonly string[] TextExtensions = { ".txt", ".json", ".xml", ".bytes", ".csv", ".html", ".htm", ".yaml", ".fnt" };
 		static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
+		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
 		public static Object Load(string path) => Load(path, typeof(Object));
 
@@ -48,6 +51,9 @@ namespace UnityEngine
 			Type type = systemTypeInstance ?? typeof(Object);
 			if (cache.TryGetValue((path, type), out var hit) && hit) return hit;
 			Object result;
+			if (prefabs.TryGetValue(path, out var prefab) && (type == typeof(Object) || type == typeof(GameObject)))
+				return prefab;
+			if (prefab != null && typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
 			if (type == typeof(TextAsset)) result = LoadText(path);
 			else if (type == typeof(Object)) result = (Object)LoadText(path) ?? BlankPrefab(path);
 			else if (type == typeof(GameObject)) result = BlankPrefab(path);
@@ -92,6 +98,10 @@ namespace UnityEngine
 			return o;
 		}
 
-		internal static void Reset() => cache.Clear();
+		internal static void Reset()
+		{
+			cache.Clear();
+			prefabs.Clear();
+		}
 	}
 }

@@ -1,0 +1,343 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The collection event: jewel pickups in a run, the server's event data and day, the daily
+// challenge, the collection screen with its box, the reward reveal, the pearl shop, the
+// lack-fragment prompt, fragment info and the run's jewel summary.
+public class JewelTests : GameTest
+{
+	// The server's event reply (AldeniaSDK.onGotCollectionData): six fragment pictures and names,
+	// four day rewards, then the box's prizes ("reward|rate"; a rate of 0 is left out).
+	const string EventReply = "{\"status\":\"1\",\"data\":{\"id\":\"1001\"," +
+		"\"images\":\"http://img/1.png,http://img/2.png,http://img/3.png,http://img/4.png,http://img/5.png,http://img/6.png\"," +
+		"\"game_icon\":\"\",\"icon\":\"\",\"isable\":\"1\",\"text\":\"集碎片\",\"reward_image\":\"\"," +
+		"\"reward\":\"head;2_500|0;2_1000|0;2_1500|0;2_2000|0;3_600|5;2_60000|10;3_100|15;2_10000|30;10_50|20;9_50|20;2_1|0\"," +
+		"\"fragment_name\":\"红,黄,蓝,绿,青,紫\"}}";
+
+	// The server's package-list reply with its date (AldeniaSDK.onGotPackageListData).
+	static string DayReply(string date) => "{\"status\":\"1\",\"param\":{\"datetimes\":\"" + date + " 10:00:00\"},\"charge\":[]}";
+
+	static AldeniaSDK Sdk => PlatformSDKManager.instance.aldeniaSdk;
+	static JewelManager Jewels => JewelManager.instance;
+	static void Do(string command) => Commands.Run(command, TextWriter.Null);
+	static bool Shown(GameObject panel) => panel.activeInHierarchy;
+
+	// A jewel on the road where the player stands (the road prefab's JewelItemTrigger with its collider).
+	static JewelType PickUpJewel()
+	{
+		var jewel = new GameObject("jewel");
+		jewel.AddComponent<BoxCollider>().isTrigger = true;
+		jewel.transform.position = PlayerControl.self.transform.position;
+		jewel.AddComponent<JewelItemTrigger>();
+		EngineHost.RunFrames(2);
+		return (JewelType)System.Array.FindIndex(Jewels.getJewelCount, n => n > 0);
+	}
+
+	// After a run with a jewel: the result screen's jewel summary, then its "to the event" button.
+	static void OpenCollectionScreen()
+	{
+		Jewels.AddJewelInGame(JewelType.PURPLEJEWEL); // the pickup path of the road's trigger
+		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		Do("click JewelResultPanelUI OnCheckActivity");
+	}
+
+	// The event open with a server day and the network on, as the daily challenge needs.
+	static void EventDay(string date)
+	{
+		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Sdk.onGotCollectionData(EventReply);
+		Sdk.onGotPackageListData(DayReply(date));
+	}
+
+	[Fact]
+	public void AJewelPickedUpInARunIsSavedAndCountedForToday()
+	{
+		Boot();
+		JewelType type = PickUpJewel();
+		Assert.InRange((int)type, 0, 6);
+		Assert.Equal(1, Jewels.GetTodaySelectCount(type));
+		Assert.Equal(1, Jewels.getJewelCount[(int)type]);
+		Assert.True(Jewels.isShowJewelResultUI);
+		Assert.Contains("TodayCount" + (int)type, EngineHost.Prefs.Select(kv => kv.Key));
+	}
+
+	[Fact]
+	public void EachColourIsGivenOnceADayAndTheRoadShowsNoJewelWhenAllAreTaken()
+	{
+		Boot();
+		Assert.True(Jewels.AddJewelInGame(JewelType.REDJEWEL));
+		Assert.False(Jewels.AddJewelInGame(JewelType.REDJEWEL));
+		Assert.Equal(2, Jewels.GetJewelValue(JewelType.REDJEWEL, "0000")); // 1 to start with, 1 picked
+		for (int i = 1; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
+		for (int i = 0; i < 10; i++) Assert.True(Jewels.AddJewelInGame(JewelType.PEARL));
+		Assert.False(Jewels.AddJewelInGame(JewelType.PEARL));
+		Assert.Equal(JewelType.NONE, Jewels.GetRandomItem());
+
+		var jewel = new GameObject("jewel");
+		jewel.AddComponent<BoxCollider>().isTrigger = true;
+		jewel.AddComponent<JewelItemTrigger>();
+		Assert.False(jewel.activeSelf);
+	}
+
+	[Fact]
+	public void TheEventReplyOpensTheEventAndAClosedReplyEndsIt()
+	{
+		Boot();
+		Sdk.onGotCollectionData(EventReply);
+		Assert.True(Jewels.isOpenActivity);
+		Assert.Equal("1001", Jewels.ActivityID);
+		Assert.Equal(new[] { "2_500", "2_1000", "2_1500", "2_2000" }, Jewels.taskRewardInfo);
+		Assert.Equal(6, Jewels.jRewardItems.Count);
+		Assert.Equal("紫", Jewels.fragmentRealNames[5]);
+		Jewels.AddJewelInGame(JewelType.BLUEJEWEL);
+		Assert.Equal(4, Jewels.GetJewelValue(JewelType.BLUEJEWEL, "1001"));
+		Assert.Equal("1001_1_3_4_3_3_3", Jewels.GetJewelStringData());
+
+		Sdk.onGotCollectionData("");
+		Assert.True(Jewels.isOpenActivity);
+		Sdk.onGotCollectionData("{\"status\":\"0\"}");
+		Assert.False(Jewels.isOpenActivity);
+		Assert.Equal("0000", Jewels.ActivityID);
+	}
+
+	[Fact]
+	public void TheServerDayResetsTodaysPickupsAndCountsTheLoginStreak()
+	{
+		Boot();
+		EventDay("2024-03-05");
+		Assert.Equal(1, Jewels.loginDay);
+		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
+		Do("click MainUI OnEverydayTaskUIOpen");
+		Do("click EverydayTaskPanelUI OnGetReward");
+		Assert.Equal(1, Jewels.EveryDayTaskCompleteCount());
+
+		Sdk.onGotPackageListData(DayReply("2024-03-06"));
+		Assert.Equal(2, Jewels.loginDay);
+		Assert.False(Jewels.isCompleteTodayTask);
+		Assert.Equal(0, Jewels.GetTodaySelectCount(JewelType.REDJEWEL));
+		Assert.Equal(1, Jewels.EveryDayTaskCompleteCount());
+
+		Sdk.onGotPackageListData(DayReply("2024-03-08")); // a day missed: the streak starts again
+		Assert.Equal(1, Jewels.loginDay);
+	}
+
+	[Fact]
+	public void TheDailyChallengeGivesTheDayRewardOnceAllSixColoursArePicked()
+	{
+		Boot();
+		EventDay("2024-03-05");
+		Do("click MainUI OnEverydayTaskUIOpen");
+		Assert.True(Shown(UIManager.self.EverydayTaskPanelUI));
+		Assert.Contains("rewardCount0: \"500\"", Commands.Screen("EverydayTaskPanelUI"));
+		Do("click EverydayTaskPanelUI OnGetReward");
+		Assert.Contains("任务未完成", Commands.Screen("SDKLinkUI"));
+		Assert.Equal(1000, PlayerData.Coin);
+
+		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
+		Do("click EverydayTaskPanelUI OnGetReward");
+		Assert.Equal(1500, PlayerData.Coin);
+		Assert.Equal(1, PlayerPrefs.GetInt("isCompleteTodayTask"));
+		Assert.True(Shown(UIManager.self.EverydayTaskPanelUI.GetComponent<EverydayTaskUI>().GotRewardButton));
+		Assert.Contains("X500", Commands.Screen("SDKLinkUI"));
+	}
+
+	[Fact]
+	public void TheDailyChallengeNeedsTheNetworkAndTheEventAndGivesADrawOnDayFive()
+	{
+		Boot();
+		Sdk.onGotPackageListData(DayReply("2024-03-05"));
+		Do("click MainUI OnEverydayTaskUIOpen");
+		Assert.Contains("请联网重新登录游戏", Commands.Screen("SDKLinkUI"));
+		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Do("click MainUI OnEverydayTaskUIOpen");
+		Assert.Contains("每日任务尚未开启", Commands.Screen("SDKLinkUI"));
+		Assert.False(Shown(UIManager.self.EverydayTaskPanelUI));
+
+		// Four days claimed in a row before today (the saved streak), then the fifth day.
+		PlayerPrefs.SetInt("LoginDayCount", 4);
+		PlayerPrefs.SetInt("LastDayOfYear", 65);
+		PlayerPrefs.SetInt("isCompleteTodayTask", 1);
+		EventDay("2024-03-06");
+		Assert.Equal(5, Jewels.loginDay);
+		Do("click MainUI OnEverydayTaskUIOpen");
+		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
+		int coins = PlayerData.Coin, diamonds = PlayerData.Diamond;
+		Do("click EverydayTaskPanelUI OnGetReward");
+		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
+		Assert.Contains(Jewels.jRewardItems, r => r.rewardInfo == Jewels.rewardInfoStr);
+		Assert.True(PlayerData.Coin > coins || PlayerData.Diamond > diamonds || Jewels.rewardInfoStr.StartsWith("9_") || Jewels.rewardInfoStr.StartsWith("10_"));
+	}
+
+	[Fact]
+	public void TheFirstBoxGives2888CoinsForOneOfEachColourAndIsGivenOnce()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Assert.True(Shown(UIManager.self.JewelPanelUI));
+		string screen = Commands.Screen("JewelPanelUI");
+		Assert.Contains("pearlCount: \"拥有珍珠: 0\"", screen);
+		Assert.Contains("openButtonlabel: \"免费兑换\"", screen);
+		int red = Jewels.GetJewelValue(JewelType.REDJEWEL, "0000");
+
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Assert.Equal(1000 + 2888, PlayerData.Coin);
+		Assert.Equal(red - 1, Jewels.GetJewelValue(JewelType.REDJEWEL, "0000"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isFirstGetJewelBox", 1));
+		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
+		Assert.Contains("openButtonlabel: \"立即兑换\"", Commands.Screen("JewelPanelUI")); // red is used up, no pearls
+	}
+
+	[Fact]
+	public void LaterBoxesTakeTenPearlsForEachMissingColourOrAskForMore()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Assert.True(Shown(UIManager.self.LackFragmentPanelUI)); // no pearls for the missing red
+		Do("click LackFragmentPanelUI OnCloseButton");
+
+		Jewels.AddPearl(25);
+		int coins = PlayerData.Coin, diamonds = PlayerData.Diamond, yellow = Jewels.GetJewelValue(JewelType.YELLOWJEWEL, "0000");
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Assert.Equal(15, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+		Assert.Equal(yellow - 1, Jewels.GetJewelValue(JewelType.YELLOWJEWEL, "0000"));
+		Assert.Contains(Jewels.jRewardItemsFromLocal, r => r.rewardInfo == Jewels.rewardInfoStr);
+		Assert.True(PlayerData.Coin > coins || PlayerData.Diamond > diamonds || Jewels.rewardInfoStr.StartsWith("9_") || Jewels.rewardInfoStr.StartsWith("10_"));
+
+		// Without pearls in use, a missing colour asks for more.
+		Do("click JewelGetRewardPanelUI OnClose");
+		UIManager.self.JewelPanelUI.GetComponent<JewelUI>().AutoUsePearl.value = false;
+		Do("click JewelPanelUI ChangeIsAutoUsePearlValue");
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Assert.True(Shown(UIManager.self.LackFragmentPanelUI));
+		Assert.Equal(15, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+	}
+
+	[Fact]
+	public void TheRewardRevealShowsThePrizeAndClosesOnlyAfterItsAnimation()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Assert.Contains("rewardDes: \"金币x2888\"", Commands.Screen("JewelGetRewardPanelUI"));
+		Do("click JewelGetRewardPanelUI OnClose");
+		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
+		EngineHost.RunSeconds(3);
+		Do("click JewelGetRewardPanelUI OnClose");
+		Assert.False(Shown(UIManager.self.JewelGetRewardPanelUI));
+		Assert.True(Shown(UIManager.self.JewelPanelUI));
+	}
+
+	[Fact]
+	public void ThePearlShopSellsPearlPacksThroughBilling()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnJewelShopButton");
+		string screen = Commands.Screen("JewelShopPanelUI");
+		Assert.Contains("smallCount: \"x60\"", screen);
+		Assert.Contains("bigPrice: \"12 元\"", screen);
+
+		Do("click JewelShopPanelUI OnBuySmallItem");
+		EngineHost.RunFrames(2);
+		Assert.Equal(0, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+
+		Billing.AnswerPaid = true;
+		Do("click JewelShopPanelUI OnBuyBigItem");
+		EngineHost.RunFrames(2);
+		Billing.AnswerPaid = false;
+		Assert.Equal(160, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+		Assert.Contains("pearlCount: \"160\"", Commands.Screen("JewelShopPanelUI"));
+		Do("click JewelShopPanelUI OnClose");
+		Assert.Contains("拥有珍珠: 160", Commands.Screen("JewelPanelUI"));
+	}
+
+	[Fact]
+	public void TheLackPromptSellsPearlsOrSendsThePlayerToARun()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Do("click JewelGetRewardPanelUI OnClose");
+		Do("click JewelPanelUI OnOpenBoxButton");
+		Do("click LackFragmentPanelUI OnPayButton");
+		Assert.Contains("OnSureLabel: \"购  买\"", Commands.Screen("LackFragmentPanelUI"));
+		Do("click LackFragmentPanelUI OnSureButton");
+		EngineHost.RunFrames(2);
+		Assert.True(Shown(UIManager.self.LackFragmentPanelUI)); // not paid
+		Billing.AnswerPaid = true;
+		Do("click LackFragmentPanelUI OnSureButton");
+		EngineHost.RunFrames(2);
+		Billing.AnswerPaid = false;
+		Assert.Equal(60, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+		Assert.False(Shown(UIManager.self.LackFragmentPanelUI));
+
+		Do("click JewelPanelUI OnFragmentButton");
+		Do("click FragmentInfoPanelUI OnCollection");
+		Do("click LackFragmentPanelUI OnFreeButton");
+		Do("click LackFragmentPanelUI OnSureButton");
+		Assert.False(Shown(UIManager.self.LackFragmentPanelUI));
+		Assert.False(Shown(UIManager.self.JewelPanelUI));
+		// (the run itself: MainUI.OnMainPlay, then RoleUI)
+	}
+
+	[Fact]
+	public void FragmentInfoShowsEachCountAndMarksMissingOnesRed()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Do("click JewelPanelUI OnFragmentButton");
+		var info = UIManager.self.FragmentInfoPanelUI.GetComponent<FragmentInfo>();
+		Assert.Equal("x0", info.counts[0].text);
+		Assert.Equal(Color.red, info.counts[0].color);
+		Assert.Equal("x" + Jewels.GetJewelValue(JewelType.BLUEJEWEL, "0000"), info.counts[2].text);
+		Assert.Equal(Color.white, info.counts[2].color);
+		Do("click FragmentInfoPanelUI OnClose");
+		Assert.False(Shown(UIManager.self.FragmentInfoPanelUI));
+	}
+
+	[Fact]
+	public void TheRunSummaryListsThisRunsJewels()
+	{
+		Boot();
+		JewelType type = PickUpJewel();
+		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		Assert.True(Shown(UIManager.self.JewelResultPanelUI));
+		string screen = Commands.Screen("JewelResultPanelUI");
+		Assert.Contains("itemsLocal0: [" + Jewels.GetJewelSpriteName((int)type) + "]", screen);
+		Assert.Contains("itemsLocal0/count: \"x1\"", screen);
+		Assert.True(Shown(UIManager.self.JewelResultPanelUI.GetComponent<JewelResultUI>().OnSureButton));
+		Do("click JewelResultPanelUI OnSure");
+		Assert.False(Shown(UIManager.self.JewelResultPanelUI));
+		Assert.Equal(0, Jewels.getJewelCount.Sum());
+	}
+
+	[Fact]
+	public void TheRunSummaryOffersPearlsWhenAFewAreMissing()
+	{
+		Boot();
+		OpenCollectionScreen();
+		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up, 10 pearls short
+		Do("click JewelGetRewardPanelUI OnClose");
+		Do("click JewelPanelUI OnClose");
+		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		Assert.False(Shown(UIManager.self.JewelResultPanelUI)); // no jewel since the last summary
+		Jewels.AddJewelInGame(JewelType.PEARL);
+		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		var result = UIManager.self.JewelResultPanelUI.GetComponent<JewelResultUI>();
+		Assert.True(Shown(result.BuyPearl));
+		Assert.Contains("160珍珠", result.buyDes.text);
+
+		Billing.AnswerPaid = true;
+		Do("click JewelResultPanelUI OnBuyPearlButton");
+		EngineHost.RunFrames(2);
+		Billing.AnswerPaid = false;
+		Assert.Equal(161, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
+		Assert.False(Shown(UIManager.self.JewelResultPanelUI));
+		Assert.True(Shown(UIManager.self.JewelPanelUI));
+	}
+}
