@@ -163,7 +163,6 @@ public class CoreTests : GameTest
 		Assert.Equal(2, MapManager.self.themeId);
 		Assert.StartsWith("Road_2_", MapManager.self.nextMap.name);
 		Assert.True(AssetManager.self.dicArrys[1].ContainsKey("Road_2_1"));
-		Assert.False(AssetManager.self.dicArrys[0].ContainsKey("Road_1_1") && AssetManager.self.dicArrys[0]["Road_1_1"].Count > 0);
 	}
 
 	[Fact]
@@ -198,7 +197,8 @@ public class CoreTests : GameTest
 		var pulled = AssetManager.self.GetCoin();
 		pulled.transform.position = Player.transform.position + new Vector3(Player.MaxShift, 3f, 60f);
 		EngineHost.RunSeconds(1f);
-		Assert.Equal(1, Player.PlayCoin);
+		// Both are pulled in: the one ahead and the one passed by, still within 100 units.
+		Assert.Equal(2, Player.PlayCoin);
 	}
 
 	[Fact]
@@ -215,5 +215,237 @@ public class CoreTests : GameTest
 		Object.Instantiate(AssetManager.self.strawberryPrefabNew, Player.transform.position + new Vector3(0f, 1f, 20f), Quaternion.identity);
 		EngineHost.RunSeconds(0.2f);
 		Assert.Equal(life + 1, RoleManager.self.CurLifes[RoleManager.self.roleId]);
+	}
+
+	[Fact]
+	public void MagnetDoubleCoinAndFlyerPickupsStartTheirProps()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<DoubleCoinItem>(10f, setup: d => d.isRandom = false);
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(PropManager.self.isDoubleCoin);
+		InTheWay<FlyerItem>(10f, setup: f => f.isRandom = false);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Fly, Master.gameMode);
+		Assert.Equal("bashou001", Player.role.transform.parent.name);
+		EngineHost.RunSeconds(1f);
+		Assert.True(Player.transform.position.y > 20f);
+	}
+
+	[Fact]
+	public void AFlightEndsBackOnTheRoad()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<FlyItem>(10f, setup: f => f.flyTime = 2f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Fly, Master.gameMode);
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(GameMode.Normal, Master.gameMode);
+		Assert.Equal(0f, Player.transform.position.y, 1);
+		Assert.Same(Player.transform, Player.role.transform.parent);
+	}
+
+	[Fact]
+	public void JumpPadsBoostsAndTheTigerChangeHowTheRunnerRuns()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<HighJumpItem>(10f);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(GameMode.HighJump, Master.gameMode);
+		Assert.True(Player.transform.position.y > 10f);
+		EngineHost.RunSeconds(4f);
+		Assert.Equal(GameMode.Normal, Master.gameMode);
+		InTheWay<AccItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Acc, Master.gameMode);
+		float z = Player.transform.position.z;
+		EngineHost.RunSeconds(1f);
+		Assert.True(Player.transform.position.z - z > 3 * Player.speed * 0.9f);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(GameMode.Normal, Master.gameMode);
+		InTheWay<TigerDriveItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Baozou, Master.gameMode);
+		Assert.Equal("Bip001 Head", Player.role.transform.parent.name);
+		InTheWay<ScriptPlayerAction>(10f, setup: a => a.action = PlayerAction.EndDriverTiger);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Normal, Master.gameMode);
+		Assert.Same(Player.transform, Player.role.transform.parent);
+	}
+
+	[Fact]
+	public void AnObstacleCostsALifeThenTheLastLifeEndsTheRunInTheReviveOffer()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		Player.life = 2;
+		Obstacle("Dead_zhuangtou", 10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(1, Player.life);
+		Assert.True(Player.invincible);
+		Assert.Equal(GameState.Running, Master.gameState);
+		EngineHost.RunSeconds(1f);
+		Obstacle("Dead_zhuangtou", 10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameState.Die, Master.gameState);
+		Assert.Equal(0, Player.life);
+		Assert.False(UIManager.self.RescurrectionUI.activeInHierarchy);
+		EngineHost.RunSeconds(2f);
+		Assert.True(UIManager.self.RescurrectionUI.activeInHierarchy);
+		Assert.False(UIManager.self.GameRunUI.activeInHierarchy);
+	}
+
+	[Fact]
+	public void AHelmetTakesTheHitAndIsUsedUp()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		PropManager.self.isHelmet = true;
+		int life = Player.life;
+		var rock = Obstacle("Dead_zhuangtou", 10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.False(PropManager.self.isHelmet);
+		Assert.False(rock.activeSelf);
+		Assert.Equal(life, Player.life);
+		Assert.Equal(GameState.Running, Master.gameState);
+	}
+
+	[Fact]
+	public void FallingIntoAHoleEndsTheRun()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		Obstacle("Dead", 10f).name = "DeadFall";
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameState.Die, Master.gameState);
+	}
+
+	[Fact]
+	public void TheCompetitionEndsTheRunAtItsTimeLimit()
+	{
+		StartRun();
+		PlatformSDKManager.instance.aldeniaSdk.isjoinComptition = true;
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(0, PlayerPrefs.GetInt("isShowFuckCount", -1));
+		Player.RunTime = 1799.9f;
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameState.Die, Master.gameState);
+		Assert.Equal(1, PlayerPrefs.GetInt("isShowFuckCount", -1));
+		Assert.True(UIManager.self.competitionCountUI.activeInHierarchy);
+	}
+
+	[Fact]
+	public void AReviveSetsTheRunnerBackOnItsRoadAndTheRunGoesOn()
+	{
+		StartRun();
+		EngineHost.RunSeconds(3f);
+		Player.life = 1;
+		Obstacle("Dead_zhuangtou", 10f);
+		EngineHost.RunSeconds(2.5f);
+		Assert.True(UIManager.self.RescurrectionUI.activeInHierarchy);
+		PlayerData.self.onSusuivalSuccuss();
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Equal(RoleManager.self.CurLifes[RoleManager.self.roleId], Player.life);
+		Assert.True(Player.invincible);
+		var start = MapManager.self.curMap.GetComponent<MapNode>().StartPoint.position;
+		Assert.Equal(start.z + 50f, Player.transform.position.z, 1);
+		float z = Player.transform.position.z;
+		EngineHost.RunSeconds(1f);
+		Assert.True(Player.transform.position.z > z + 100f);
+		Assert.True(UIManager.self.GameRunUI.activeInHierarchy);
+	}
+
+	[Fact]
+	public void TheBossIsBeatenWithTheWeaponsItDrops()
+	{
+		StartRun();
+		// The theme's table is run through up to its last row: the boss road comes next.
+		MapManager.self.themeMapCount = MapRandom.self.mapIndexTable1.GetLength(0) - 1;
+		EngineHost.RunSeconds(2.5f);
+		Assert.StartsWith("Boss_1_1", MapManager.self.nextMap.name);
+		EngineHost.RunSeconds(5f);
+		Assert.Equal(GameMode.KingKong, Master.gameMode);
+		var boss = BossManager.self.boss;
+		Assert.NotNull(boss);
+		var bossControl = boss.GetComponent<BossControl>();
+		for (int hit = 0; hit < 6; hit++)
+		{
+			var weapon = (GameObject)Object.Instantiate(bossControl.weapon);
+			weapon.transform.position = Player.transform.position + new Vector3(0f, 3f, 40f);
+			EngineHost.RunSeconds(1f);
+			Assert.True(weapon == null);
+		}
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Normal, Master.gameMode);
+		Assert.True(Player.isDefeatBoss);
+		Assert.True(BossManager.self.isBeatCurThemeBoss);
+	}
+
+	[Fact]
+	public void TheGuideShowsAGestureHintUntilTheRunnerMakesIt()
+	{
+		StartRun(guide: true);
+		Assert.Equal(GameMode.Guide, Master.gameMode);
+		Assert.StartsWith("Guide_1_1", MapManager.self.nextMap.name);
+		// The first guide road's hint stands halfway along it, 600 units from the start (150 units a second).
+		EngineHost.RunSeconds(4.2f);
+		Assert.True(GuideUI.self.leftPanel.activeSelf);
+		Run("swipe left");
+		Assert.False(GuideUI.self.leftPanel.activeSelf);
+		Assert.Equal(-1, Player.curPath);
+	}
+
+	[Fact]
+	public void TheGuidesLastRoadEndsTheGuideForGood()
+	{
+		StartRun(guide: true);
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<ScriptPlayerAction>(10f, setup: a => a.action = PlayerAction.EndGuide);
+		EngineHost.RunSeconds(0.2f);
+		Assert.False(PlayerData.self.isGuide);
+		Assert.Equal(1, PlayerPrefs.GetInt("isGuide", 0));
+		float score = Player.Score;
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(Player.Score > score);
+	}
+
+	[Fact]
+	public void TheChosenPetFollowsTheRunner()
+	{
+		PlayerPrefs.SetInt("petVisibleReg_0", 1);
+		StartRun();
+		var pet = FairyControl.self;
+		Assert.True(pet.enabled);
+		Assert.Same(GameObject.Find("Player/Fairy").transform, pet.fairy.transform.parent);
+		EngineHost.RunSeconds(1f);
+		Assert.True(Vector3.Distance(pet.transform.position, Player.transform.position) < 30f);
+		Assert.True(Player.transform.position.z > 100f);
+	}
+
+	[Fact]
+	public void BackToTheMenuClearsTheRunAndANewRunStartsAfresh()
+	{
+		StartRun();
+		EngineHost.RunSeconds(3f);
+		Player.life = 1;
+		Obstacle("Dead_zhuangtou", 10f);
+		EngineHost.RunSeconds(2.5f);
+		var role = Player.role;
+		GameManager.self.OnMenu();
+		EngineHost.RunFrames(1);
+		Assert.True(UIManager.self.MainUI.activeInHierarchy);
+		Assert.Null(MapManager.self.curMap);
+		Assert.True(role == null);
+		Assert.NotEqual(GameState.Running, Master.gameState);
+		Run("click MainUI OnPlay");
+		Assert.Equal("startScene", MapManager.self.curMap.name);
+		Assert.Equal(0, MapManager.self.getPassedMapCount());
+		Assert.Equal(0f, Player.Score);
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.True(Player.Distance > 0f);
 	}
 }

@@ -24,20 +24,37 @@ public class JewelTests : GameTest
 	static void Do(string command) => Commands.Run(command, TextWriter.Null);
 	static bool Shown(GameObject panel) => panel.activeInHierarchy;
 
-	// A jewel on the road where the player stands (the road prefab's JewelItemTrigger with its collider).
-	static JewelType PickUpJewel()
+	// A run started from the main menu as a player starts it (past the guide, without the intro scene).
+	static void StartRun()
 	{
+		PlayerPrefs.SetInt("isGuide", 1);
+		Boot();
+		AssetManager.self.isShowStartScene = false;
+		Do("click MainUI OnMainPlay");
+		Do("click MainUI OnPlay");
+	}
+
+	// A jewel on the road a few steps ahead of the runner (the road prefab's JewelItemTrigger with its box).
+	static GameObject JewelAhead(float ahead)
+	{
+		var player = PlayerControl.self.transform;
 		var jewel = new GameObject("jewel");
-		jewel.AddComponent<BoxCollider>().isTrigger = true;
-		jewel.transform.position = PlayerControl.self.transform.position;
+		jewel.SetActive(false);
+		var box = jewel.AddComponent<BoxCollider>();
+		box.size = new Vector3(0.8f, 2f, 1f);
+		box.center = new Vector3(0f, 1f, 0f);
+		box.isTrigger = true;
 		jewel.AddComponent<JewelItemTrigger>();
-		EngineHost.RunFrames(2);
-		return (JewelType)System.Array.FindIndex(Jewels.getJewelCount, n => n > 0);
+		jewel.transform.parent = MapManager.self.curMap.transform;
+		jewel.transform.position = player.position + player.forward * ahead - new Vector3(0f, player.position.y, 0f);
+		jewel.SetActive(true);
+		return jewel;
 	}
 
 	// After a run with a jewel: the result screen's jewel summary, then its "to the event" button.
 	static void OpenCollectionScreen()
 	{
+		Do("click MainUI OnMainPlay"); // the role screen every run starts from
 		Jewels.AddJewelInGame(JewelType.PURPLEJEWEL); // the pickup path of the road's trigger
 		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
 		Do("click JewelResultPanelUI OnCheckActivity");
@@ -52,15 +69,27 @@ public class JewelTests : GameTest
 	}
 
 	[Fact]
-	public void AJewelPickedUpInARunIsSavedAndCountedForToday()
+	public void AJewelPickedUpInARunIsSavedCountedForTodayAndFliesToTheHud()
 	{
-		Boot();
-		JewelType type = PickUpJewel();
-		Assert.InRange((int)type, 0, 6);
-		Assert.Equal(1, Jewels.GetTodaySelectCount(type));
-		Assert.Equal(1, Jewels.getJewelCount[(int)type]);
+		StartRun();
+		var jewel = JewelAhead(3);
+		EngineHost.RunSeconds(1);
+		Assert.False(jewel.activeSelf); // taken off the road
 		Assert.True(Jewels.isShowJewelResultUI);
-		Assert.Contains("TodayCount" + (int)type, EngineHost.Prefs.Select(kv => kv.Key));
+		// This jewel (and any the road itself held): counted for the run and saved for today.
+		var picked = Enumerable.Range(0, 7).Where(i => Jewels.getJewelCount[i] > 0).ToList();
+		Assert.NotEmpty(picked);
+		foreach (int i in picked)
+		{
+			Assert.Equal(Jewels.getJewelCount[i], Jewels.GetTodaySelectCount((JewelType)i));
+			Assert.Contains("TodayCount" + i, EngineHost.Prefs.Select(kv => kv.Key));
+		}
+		EngineHost.RunSeconds(3.5f); // the picture flies to the HUD's fragment row and lights its slot
+		var hud = UIManager.self.GameRunUI.GetComponent<GameRunUI>();
+		Assert.True(hud.EverydayTask.activeSelf);
+		for (int i = 0; i < 7; i++)
+			if (Jewels.GetTodaySelectCount((JewelType)i) == 0) Assert.NotSame(Jewels.jewelTex[i], hud.fragments[i].mainTexture);
+		Assert.Contains(picked, i => hud.fragments[i].mainTexture == Jewels.jewelTex[i]);
 	}
 
 	[Fact]
@@ -281,7 +310,7 @@ public class JewelTests : GameTest
 		Do("click LackFragmentPanelUI OnSureButton");
 		Assert.False(Shown(UIManager.self.LackFragmentPanelUI));
 		Assert.False(Shown(UIManager.self.JewelPanelUI));
-		// (the run itself: MainUI.OnMainPlay, then RoleUI)
+		Assert.True(Shown(UIManager.self.RoleUI)); // the run's role choice
 	}
 
 	[Fact]
@@ -303,8 +332,10 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheRunSummaryListsThisRunsJewels()
 	{
-		Boot();
-		JewelType type = PickUpJewel();
+		StartRun();
+		JewelAhead(3);
+		EngineHost.RunSeconds(1);
+		var type = (JewelType)System.Array.FindIndex(Jewels.getJewelCount, n => n > 0);
 		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
 		Assert.True(Shown(UIManager.self.JewelResultPanelUI));
 		string screen = Commands.Screen("JewelResultPanelUI");

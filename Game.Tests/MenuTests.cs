@@ -218,6 +218,10 @@ public class MenuTests : GameTest
 		Assert.Equal("0", hud.magnetNum.text);
 		Assert.Equal(0, PropManager.MagnetNum);	// saved
 		Assert.True(hud.propProgress.activeSelf);
+		PropManager.PlaytimeDoubleCoinNum = 1;	// bought
+		Click("GameRunUI UseDoubleCoin");
+		Assert.True(PropManager.self.isPlaytimeDoubleCoin);
+		Assert.Equal("0", hud.doubleCoinNum.text);
 		Click("GameRunUI UseSafeHelmet");	// none held
 		Assert.False(PropManager.self.isHelmet);
 		Assert.True(Shown(UIManager.self.PropUI));
@@ -226,7 +230,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void PauseHoldsTheRunThenResumesOrGoesBackToTheMenu()
+	public void PauseHoldsTheRunUntilResumed()
 	{
 		BootAfterGuide();
 		StartRun();
@@ -243,6 +247,14 @@ public class MenuTests : GameTest
 		Assert.Equal(GameState.Running, Master.gameState);
 		EngineHost.RunSeconds(1);
 		Assert.True(Distance > distance);
+	}
+
+	[Fact]
+	public void PauseMenuGoesBackToTheHouseAndTheNextRunStarts()
+	{
+		BootAfterGuide();
+		StartRun();
+		var ui = UIManager.self;
 		Click("GameRunUI OnPause");
 		Click("PauseUI OnMenu");
 		Assert.False(Shown(ui.PauseUI));
@@ -250,6 +262,9 @@ public class MenuTests : GameTest
 		Assert.True(Shown(ui.MainUI));
 		Assert.True(Shown(ui.House));
 		Assert.Equal(GameState.Prepare, Master.gameState);
+		StartRun();	// and the next run
+		Assert.True(Shown(ui.GameRunUI));
+		Assert.Equal(2, PlayerPrefs.GetInt("playtime"));
 	}
 
 	[Fact]
@@ -305,5 +320,197 @@ public class MenuTests : GameTest
 		Assert.True(PropManager.self.isHelmet);
 		Assert.True(PropManager.self.isFreeHamlet);
 		Assert.True(PropManager.self.isPlaytimeDoubleCoin);
+	}
+
+	[Fact]
+	public void ShopAndBackSwingTheHouseCamera()
+	{
+		Boot();
+		var ui = UIManager.self;
+		var camera = ui.UICamera.animation;
+		Click("MainUI OnShop");
+		Assert.True(Shown(ui.RoleUI));
+		Assert.True(camera.IsPlaying("camera4"));
+		Assert.True(MainUI.self.shopGroup.activeSelf);
+		Assert.False(MainUI.self.mainGroup.activeSelf);
+		Click("MainUI OnShopBackBtn");
+		Assert.True(camera.IsPlaying("camera5"));
+		Assert.False(Shown(ui.RoleUI));
+		Assert.True(MainUI.self.mainGroup.activeSelf);
+		// The house's own way back: camera1 backwards, then the menu, with the chosen role sitting.
+		Click("UI Root (2D) ShopBackMain");
+		Assert.False(Shown(ui.MainUI));
+		Assert.True(camera.IsPlaying("camera1"));
+		var roles = ui.House.transform.Find("Roles");
+		Assert.True(roles.Find("1").animation.IsPlaying("Sit1"));
+		Assert.False(roles.Find("2").gameObject.activeSelf);
+		EngineHost.RunSeconds(1.1f);
+		Assert.False(camera.isPlaying);
+		Assert.True(Shown(ui.MainUI));
+	}
+
+	[Fact]
+	public void MirrorWalksTheRolesInAndOutAndPicksOne()
+	{
+		Boot();
+		Click("MainUI OnShop");
+		Click("3DUIHouse HideXiongDa");	// the house hands over to the mirror
+		var roles = UIManager.self.House.transform.Find("Roles");
+		var picker = UIHouse.instance.selectRole;
+		Assert.True(roles.Find("1").animation.IsPlaying("WalkIntoMirror"));
+		Click("SelectRole OnNext");
+		Assert.True(roles.Find("1").animation.IsPlaying("WalkOutMirror"));
+		EngineHost.RunSeconds(1.1f);
+		Assert.False(roles.Find("1").gameObject.activeSelf);
+		Assert.True(roles.Find("2").animation.IsPlaying("WalkIntoMirror"));
+		Assert.Equal("76", picker.selectBtn.spriteName);
+		Click("SelectRole OnSelect");
+		Assert.Equal(2, RoleManager.self.roleId);
+		Assert.Equal("77", picker.selectBtn.spriteName);
+		Click("SelectRole OnPre");
+		EngineHost.RunSeconds(1.1f);
+		Assert.True(roles.Find("1").gameObject.activeSelf);
+		Assert.False(roles.Find("2").gameObject.activeSelf);
+		Click("SelectRole OnAttri");
+		Assert.False(picker.buttons.activeSelf);
+		Click("SelectRole CloseRoleInfo");
+		Assert.True(picker.buttons.activeSelf);
+	}
+
+	[Fact]
+	public void PropTimersRunOutWithTheirBar()
+	{
+		BootAfterGuide();
+		StartRun();
+		var props = PropManager.self;
+		Click("GameRunUI UseMagnet");
+		float time = props.GetPropTime();
+		Assert.Equal(10f * (1 + RoleManager.self.GetCoinAdd()), time, 3);	// the role's lives lengthen it
+		var bar = GameRunUI.self.propProgress.GetComponent<PropProgressUI>();
+		Assert.Equal("201406191634", bar.icon.spriteName);	// the magnet's
+		EngineHost.RunSeconds(time / 2);
+		Assert.Equal(0.5f, bar.progress.fillAmount, 1);
+		EngineHost.RunSeconds(time / 2 - 0.5f);
+		Assert.True(props.isMagnet);
+		EngineHost.RunSeconds(1);
+		Assert.False(props.isMagnet);
+		Assert.False(GameRunUI.self.propProgress.activeSelf);
+	}
+
+	[Fact]
+	public void PropUseIsCappedPerRun()
+	{
+		BootAfterGuide();
+		StartRun();
+		var props = PropManager.self;
+		PropManager.HelmetNum = 40;	// bought
+		PlatformSDKManager.instance.aldeniaSdk.isjoinComptition = true;	// a contest run: 20 a run
+		for (int i = 0; i < 20; i++) Assert.True(props.UseSafeHelmet());
+		Assert.False(props.UseSafeHelmet());
+		Assert.Contains("此道具每局限制使用20次", Commands.Screen("SDKLinkUI"));
+		PlatformSDKManager.instance.aldeniaSdk.isjoinComptition = false;	// otherwise 30
+		for (int i = 0; i < 10; i++) Assert.True(props.UseSafeHelmet());
+		Assert.False(props.UseSafeHelmet());
+		Assert.Contains("此道具每局限制使用30次", Commands.Screen("SDKLinkUI"));
+		Assert.Equal(10, PropManager.HelmetNum);
+	}
+
+	[Fact]
+	public void HudGivesThePetEggAtTheServersDistance()
+	{
+		BootAfterGuide();
+		PlatformSDKManager.instance.aldeniaSdk.firstPackageDis = 30;	// the server's "petDistance"
+		StartRun();
+		var hud = GameRunUI.self;
+		Assert.True(hud.petAward.activeSelf);
+		Assert.Equal("还需[ff0000]" + (30 - Mathf.FloorToInt(Distance)) + "[-]米获得", hud.distance.text);
+		EngineHost.RunSeconds(4);	// past 30 m
+		Assert.Contains("宠物蛋x1", Commands.Screen("SDKLinkUI"));
+		Assert.Equal("1", MD5Code.Decode(PlayerPrefs.GetString("IsCollected4")));
+		Assert.Equal(ResurrectionAwardType.None, PlayerData.self.resuAwardType);
+	}
+
+	[Fact]
+	public void ExitDialogQuitsTheGame()
+	{
+		Boot();
+		UIManager.self.ShowPanel(UIManager.self.ExitUI);	// the exit dialog (a scene button opens it)
+		Click("ExitUI OnClose");
+		Assert.False(Shown(UIManager.self.ExitUI));
+		Assert.False(EngineHost.HasQuit);
+		UIManager.self.ShowPanel(UIManager.self.ExitUI);
+		Click("ExitUI OnSure");
+		Assert.True(EngineHost.HasQuit);
+	}
+
+	[Fact]
+	public void ReturningPlayersGetOneGiftOfferOnlyWhenTheServerAllowsIt()
+	{
+		PlayerPrefs.SetInt("firstin", 1);	// not the first start
+		Boot();
+		var ui = UIManager.self;
+		ui.ShowBounce();
+		EngineHost.RunSeconds(1.1f);
+		Assert.False(Shown(ui.roleGiftGroup) || Shown(ui.vipGiftGroup));	// the server's switch is off
+		PlatformSDKManager.instance.aldeniaSdk.isShowBounce = true;
+		ui.ShowBounce();
+		EngineHost.RunSeconds(0.9f);
+		Assert.False(Shown(ui.roleGiftGroup) || Shown(ui.vipGiftGroup));
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(Shown(ui.roleGiftGroup) ^ Shown(ui.vipGiftGroup));
+	}
+
+	[Fact]
+	public void PlayWithALockedRoleStartsNoRun()
+	{
+		BootAfterGuide();
+		Click("MainUI OnMainPlay");
+		Commands.Run("swipe left", TextWriter.Null);	// the next role, not bought
+		EngineHost.RunSeconds(1);
+		Assert.False(RoleManager.self.IsRoleUnlock(RoleUI.self.curRoleId));
+		Click("MainUI OnPlay");
+		EngineHost.RunSeconds(10);
+		Assert.True(Shown(UIManager.self.RoleUI));
+		Assert.False(Shown(UIManager.self.GameRunUI));
+		Assert.Equal(0, PlayerPrefs.GetInt("playtime"));
+	}
+
+	[Fact]
+	public void PkRunShowsTheNextRivalAndTheScoreStillToGo()
+	{
+		BootAfterGuide();
+		ChallengeManger.self.enterSignType = SignType.Full_Coin;	// signed up for the coin group PK
+		PlatformSDKManager.instance.aldeniaSdk.onGetChallengeRankData("{\"status\":\"1\",\"data\":{\"time\":\"3600\",\"gid\":\"7\","
+			+ "\"myrank\":{\"score\":\"0\",\"rank\":\"3\"},\"rank\":[{\"uid\":\"11\",\"nickname\":\"A\",\"score\":\"5000\",\"rank\":\"1\"},"
+			+ "{\"uid\":\"12\",\"nickname\":\"B\",\"score\":\"1200\",\"rank\":\"2\"},{\"uid\":\"13\",\"nickname\":\"me\",\"score\":\"0\",\"rank\":\"3\"}]}}");
+		Click("MainUI OnShop");
+		Click("MainUI OnPlay");
+		EngineHost.RunSeconds(11);
+		var hud = GameRunUI.self;
+		Assert.True(hud.challegeGroup.activeSelf);
+		Assert.Equal("距离下个目标", hud.tipLabel.text);
+		Assert.Equal("B", hud.challengeNameLabel.text);	// the nearest rival above
+		int toGo = int.Parse(hud.challengeLabel.text.TrimEnd('分'));
+		int score = Mathf.FloorToInt(BearUIManager.getInstance().mInf.GetGameScore());
+		Assert.InRange(toGo, 1200 - score, 1200 - score + 20);
+		Assert.True(score > 0);
+		Assert.NotNull(hud.GetComponent<ImageLoader>().image.mainTexture);	// the rival's portrait
+	}
+
+	[Fact]
+	public void MenuLinksCallThePhoneOrSayThereIsNoNetwork()
+	{
+		Boot();
+		string log = Log(() =>
+		{
+			Click("MainUI OnExit");
+			Click("MainUI OnMoreGame");
+			Click("MainUI onActIconClick");
+		});
+		Assert.Contains("PaymentJoy::exitGame", log);	// the phone's exit dialog
+		Assert.Contains("PaymentJoy::startMoreGame", log);
+		Assert.Contains("SdkAPI::getActivityPage", log);
+		Click("MainUI onCarClick");	// a web page: no network here
+		Assert.True(Shown(UIManager.self.internetTipUI.gameObject));
 	}
 }

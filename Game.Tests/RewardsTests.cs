@@ -330,4 +330,316 @@ public class RewardsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("ChristmasGiftTimes"));
 		Assert.False(UIManager.self.ChristmasRewardPanel.activeSelf);
 	}
+
+	// ---- red envelopes, lucky bag and point redemption (RedEnvolopeUI, RedPaperManager, ConversionBtn) ----
+
+	// The role screen's red-envelope button, then the envelope flies out until it can be opened.
+	// RedEnvolopeUI is internal to the game: its fields are read by name.
+	sealed class RedEnvelope
+	{
+		readonly Component ui;
+		public RedEnvelope(Component ui) { this.ui = ui; }
+		object Field(string name) => ui.GetType().GetField(name).GetValue(ui);
+		public GameObject Button(string name) => (GameObject)Field(name);
+		public int PropsCount => ((System.Collections.IList)Field("propsTemp")).Count;
+	}
+
+	static RedEnvelope OpenRedEnvelopes()
+	{
+		Run("click MainUI OnShop");
+		Run("click RoleUI RedEnvolopeBtn");
+		Assert.True(UIManager.self.RedEnvolopePanel.activeSelf);
+		Assert.False(UIManager.self.RoleUI.activeSelf);
+		EngineHost.RunSeconds(8); // the icons show and fly in, then the envelope flies out
+		var ui = new RedEnvelope(UIManager.self.RedEnvolopePanel.GetComponent("RedEnvolopeUI"));
+		Assert.True(ui.Button("btn_OpenRedEnvolope").activeSelf);
+		return ui;
+	}
+
+	[Fact]
+	public void TheDaysFirstRedEnvelopeIsFreeAndGrantsItsRewards()
+	{
+		Boot();
+		var ui = OpenRedEnvelopes();
+		Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
+		Assert.Equal(1000, PlayerData.Coin); // free
+		Assert.Equal(1, PlayerPrefs.GetInt("redEnvolopePoint"));
+		Assert.True(DateManager.Instance.isTodayActivityTaken(RoleUI.self.redEnvelopeActivity));
+		EngineHost.RunSeconds(3);
+		Assert.Equal(4, ui.PropsCount); // the free row (level 4): two of three, one of two, and an apple
+		Assert.Equal(4, Count(Commands.Screen("RedEnvolopePanel"), "/prop/Num:"));
+		Assert.True(PlayerData.Coin > 1000 || ItemDropMgr.GetFoodApple() > 0);
+		Assert.Contains("fillContentLabel: \"1/500\"", Commands.Screen("RedEnvolopePanel"));
+		Assert.True(ui.Button("btn_DrawRedEnvolope").activeSelf);
+	}
+
+	[Fact]
+	public void TheNextRedEnvelopeCostsItsLevelsPriceAndMorePoints()
+	{
+		Boot();
+		var ui = OpenRedEnvelopes();
+		Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
+		EngineHost.RunSeconds(3);
+		Run("click RedEnvolopePanel btn_DrawRedEnvolopeFun"); // level 2: 500 coins
+		Assert.Contains("label_cost: \"x 500\"", Commands.Screen("RedEnvolopePanel"));
+		EngineHost.RunSeconds(4);
+		Assert.True(ui.Button("btn_OpenRedEnvolope").activeSelf);
+		int coins = PlayerData.Coin;
+		Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
+		Assert.Equal(coins - 500, PlayerData.Coin);
+		Assert.Equal(3, PlayerPrefs.GetInt("redEnvolopePoint")); // 1 + 2
+		Assert.Equal(2, PlayerPrefs.GetInt(DateManager.Instance.getTodayStr() + "EnterTimes"));
+	}
+
+	[Fact]
+	public void WithoutTheCoinsARedEnvelopeOffersATopUp()
+	{
+		Boot();
+		DateManager.Instance.setTodayActivityTaken(RoleUI.self == null ? "redEnvelopeActivity" : RoleUI.self.redEnvelopeActivity);
+		PlayerData.self.AddCoin(-900);
+		var ui = OpenRedEnvelopes();
+		Assert.Contains("label_cost: \"x 200\"", Commands.Screen("RedEnvolopePanel")); // level 1: 200 coins
+		Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
+		Assert.True(UIManager.self.lackCoinDiamond.gameObject.activeSelf);
+		Assert.Equal(100, PlayerData.Coin);
+		Assert.Equal(0, PlayerPrefs.GetInt("redEnvolopePoint"));
+		Assert.True(ui.Button("btn_OpenRedEnvolope").activeSelf);
+	}
+
+	[Fact]
+	public void RedEnvelopePointsRedeemEachBundleOnce()
+	{
+		PlayerPrefs.SetInt("redEnvolopePoint", 10);
+		Boot();
+		OpenRedEnvelopes();
+		Run("click RedEnvolopePanel/conversion1"); // 10 points: magnets and start flights
+		Assert.Equal(1, PlayerPrefs.GetInt("isConvertedlevel1"));
+		int magnets = PropManager.self.GetPropNum(PropType.MAGIC);
+		Assert.True(magnets >= 3);
+		Run("click RedEnvolopePanel/conversion1");
+		Assert.Equal(magnets, PropManager.self.GetPropNum(PropType.MAGIC));
+
+		Run("click RedEnvolopePanel/conversion2"); // 25 points: not reached
+		Assert.Equal(0, PlayerPrefs.GetInt("isConvertedlevel2"));
+	}
+
+	[Fact]
+	public void AfterTwoOpeningsTheLuckyBagSellsARoleOnlyWhenPaid()
+	{
+		Boot();
+		var ui = OpenRedEnvelopes();
+		PlayerData.self.AddCoin(1000);
+		for (int i = 0; i < 2; i++)
+		{
+			Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
+			EngineHost.RunSeconds(3);
+			Run("click RedEnvolopePanel btn_DrawRedEnvolopeFun");
+			EngineHost.RunSeconds(4);
+		}
+		Assert.True(ui.Button("btn_OpenLuckyBag").activeSelf);
+		Run("click RedEnvolopePanel btn_OpenLuckyBagFun");
+		EngineHost.RunSeconds(11); // the bag's two particle effects, then the role on offer
+		Assert.True(ui.Button("btn_DrawLuckyBag").activeSelf);
+		string price = Commands.Screen("RedEnvolopePanel");
+		Assert.Contains("购买全部", price);
+
+		Run("click RedEnvolopePanel btn_DrawLuckyBagFun");
+		EngineHost.RunSeconds(0.5f); // not paid
+		Assert.False(RoleManager.self.IsRoleUnlock(4) || RoleManager.self.IsRoleUnlock(8) || RoleManager.self.IsRoleUnlock(9));
+
+		Billing.AnswerPaid = true;
+		Run("click RedEnvolopePanel btn_DrawLuckyBagFun");
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(RoleManager.self.IsRoleUnlock(4) || RoleManager.self.IsRoleUnlock(8) || RoleManager.self.IsRoleUnlock(9));
+	}
+
+	// ---- rank reward claim (RewardPanel, from the rank panel) ----
+
+	const string RankReply = "{\"status\":\"1\",\"data\":{\"time\":\"3600\",\"count\":\"2\","
+		+ "\"myrank\":{\"nickname\":\"me\",\"score\":\"500\",\"rank\":\"2\"},"
+		+ "\"rank\":[{\"uid\":\"1\",\"nickname\":\"top\",\"score\":\"900\",\"rank\":\"1\"},{\"uid\":\"2\",\"nickname\":\"me\",\"score\":\"500\",\"rank\":\"2\"}],"
+		+ "\"reward\":{\"game\":{\"gold\":\"300\",\"goods\":\"9_5\"}}}}";
+
+	[Fact]
+	public void ARankRewardIsShownAndClaimed()
+	{
+		Boot();
+		SDKLinkUIManager.instance.showRank(); // as the prize menu's rank button does
+		var rank = UIManager.self.RankPanelUI.GetComponent<RankPanel>();
+		Assert.False(rank.getButton.activeSelf);
+		PlatformSDKManager.instance.aldeniaSdk.onGotRankInfo(RankReply);
+		Assert.True(rank.getButton.activeSelf);
+
+		Run("click RankPanelUI onGetRewardClick");
+		Assert.Contains("rewardTips: \"获得:钻石 x300.抽奖机会 x5.\"", Commands.Screen("SDKLinkUI"));
+
+		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		string log = Log(() => Run("click rewardPanel onRecieveClick"));
+		Assert.Contains("putMyReward()", log); // the claim goes to the server
+		Assert.Null(PlatformSDKManager.instance.aldeniaSdk.reward.gameReward);
+		Assert.DoesNotContain("rewardTips", Commands.Screen("SDKLinkUI"));
+	}
+
+	// ---- gift offers and pushes ----
+
+	[Fact]
+	public void TheOneYuanPackIsGrantedOnlyWhenPaid()
+	{
+		Boot();
+		Run("click MainUI OnYiyuanButton");
+		Assert.True(UIManager.self.RewardUI.activeSelf);
+		Assert.Contains("购买价格 8 元", Commands.Screen("RewardUI")); // pack 39
+
+		Run("click RewardUI OnReceive");
+		EngineHost.RunSeconds(0.5f); // not paid
+		Assert.Equal(20, PlayerData.Diamond);
+		Assert.True(UIManager.self.RewardUI.activeSelf);
+
+		Billing.AnswerPaid = true;
+		Run("click RewardUI OnReceive");
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(100, PlayerData.Diamond); // "3_80,..."
+		Assert.Equal(2000, PlayerData.Coin);
+		Assert.Equal(1, PlayerUtils.GetInt("GetYiyuanCount", 0));
+		Assert.False(UIManager.self.RewardUI.activeSelf);
+	}
+
+	[Fact]
+	public void AServerPushedGiftBoxGivesItsFreePageThenOffersThePaidOne()
+	{
+		Boot();
+		// The server's switch: a gift box (type 2: a free page, then a paid one) on the role screen, always, once a session.
+		PlatformSDKManager.instance.aldeniaSdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"DoubleGiftBox\":\"2_2_100_1\"},\"charge\":[]}");
+		Run("click MainUI OnShop");
+		Assert.True(UIManager.self.giftClickUI.activeSelf);
+		Assert.Contains("免费礼包", Commands.Screen("giftClickUI"));
+		Run("click giftClickUI OnClose"); // the free page cannot be closed
+		Assert.True(UIManager.self.giftClickUI.activeSelf);
+
+		Run("click giftClickUI OnClickBuy");
+		Assert.Equal(1100, PlayerData.Coin); // "2_100,1_2_1"
+		Assert.Contains("特惠礼包", Commands.Screen("giftClickUI"));
+		Run("click giftClickUI OnClickBuy");
+		EngineHost.RunSeconds(0.5f); // charge 37, not paid
+		Assert.True(UIManager.self.giftClickUI.activeSelf);
+		Run("click giftClickUI OnClose");
+		Assert.False(UIManager.self.giftClickUI.activeSelf);
+		Assert.Equal(1, PlayerUtils.GetInt("DoubleGiftBoxManager_2", 0));
+	}
+
+	[Fact]
+	public void ClosingTheDailyRewardBouncesTheRoleOrVipGiftWhichSellsOnlyWhenPaid()
+	{
+		PlayerPrefs.SetInt("firstin", 1);
+		Boot();
+		PlatformSDKManager.instance.aldeniaSdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"isShowBounce\":\"1\"},\"charge\":[]}");
+		EngineHost.RunSeconds(1);
+		Run("click sevenDayRewardUI ClosePoundEgg");
+		bool role = UIManager.self.roleGiftGroup.activeSelf;
+		Assert.True(role ^ UIManager.self.vipGiftGroup.activeSelf);
+
+		string offer = role ? "roleGiftGroup onRoleGiftClick" : "vipGiftGroup onVipGiftClick";
+		Run("click " + offer);
+		EngineHost.RunSeconds(0.5f); // not paid
+		Assert.False(role ? RoleManager.self.IsUnLockAll() : VipManager.instance.getVipLevel() > 0);
+
+		Billing.AnswerPaid = true;
+		UIManager.self.ShowPanel(role ? UIManager.self.roleGiftGroup : UIManager.self.vipGiftGroup, true);
+		Run("click " + offer);
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(role ? RoleManager.self.IsUnLockAll() : VipManager.instance.getVipLevel() > 0);
+	}
+
+	[Fact]
+	public void TheLimitedGiftShowsWhereTheServerSaysAndSellsCharge37()
+	{
+		Boot();
+		PlatformSDKManager.instance.aldeniaSdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"isShowSmallAmountGift\":\"1\",\"SmallAmountGiftProbability\":\"100\",\"SmallAmountGiftPos\":\"2\"},\"charge\":[]}");
+		Run("click MainUI OnShop"); // position 2: the role screen
+		Assert.True(UIManager.self.LimitGiftUI.activeSelf);
+		Assert.Contains("剩余： 1964", Commands.Screen("LimitGiftUI"));
+		string log = Log(() => { Run("click LimitGiftUI OnClickBuyButton"); EngineHost.RunSeconds(0.5f); });
+		Assert.Contains("doCharge", log);
+		Assert.True(UIManager.self.LimitGiftUI.activeSelf); // not paid
+	}
+
+	[Fact]
+	public void TheCharacterPushSellsRoleTenWithTheFeedingPackOnlyWhenPaid()
+	{
+		PlayerPrefs.SetInt("isGuide", 1); // the guide is done
+		Boot();
+		PlatformSDKManager.instance.aldeniaSdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"isPushGuangtouqiang\":\"1\"},\"charge\":[]}");
+		Run("click MainUI/PlayButton0"); // the first play of the session pushes role 10
+		var push = UIManager.self.GuangtouqiangPushPanelUI;
+		Assert.True(push.activeSelf);
+		Run("click GuangtouqiangPushPanelUI OnBuyBtnClick");
+		EngineHost.RunSeconds(0.5f); // charge 40, not paid
+		Assert.False(push.activeSelf);
+		Assert.False(RoleManager.self.IsRoleUnlock(10));
+
+		Billing.AnswerPaid = true;
+		UIManager.self.ShowPanel(push, true);
+		Run("click GuangtouqiangPushPanelUI OnBuyBtnClick");
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(RoleManager.self.IsRoleUnlock(10));
+		Assert.Equal(140, PlayerData.Diamond); // the pack's 120 diamonds
+	}
+
+	// ---- monthly card (CUPayMonthlyUI) ----
+
+	// Only ShowGiftsBoxManager opens the card, and nothing calls it; the test opens it as it would.
+	[Fact]
+	public void TheMonthlyCardIsBoughtOnlyWhenPaidAndRunsThirtyDays()
+	{
+		Boot();
+		CUPayMonthlyUI.Show();
+		Assert.Contains("[CUButton1]", Commands.Screen("CUPayMonthlyUI")); // to buy
+		Run("click CUPayMonthlyUI OnButtonReceive");
+		EngineHost.RunSeconds(0.5f); // charge 42, not paid
+		Assert.False(CUPayMonthlyUI.IsAlreadyBuy());
+
+		Billing.AnswerPaid = true;
+		Run("click CUPayMonthlyUI OnButtonReceive");
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(CUPayMonthlyUI.IsAlreadyBuy());
+		Assert.Equal(DateTime.Now.AddDays(30).ToShortDateString(), PlayerPrefs.GetString("CU_Pay_Monthly_End_Day_"));
+		Assert.Contains("[CUButton3]", Commands.Screen("CUPayMonthlyUI")); // today's claim is the purchase
+	}
+
+	[Fact]
+	public void ABoughtMonthlyCardClaimsOnceADayUntilItExpires()
+	{
+		PlayerPrefs.SetInt("is_CU_Pay_Monthly_Enable_", 1);
+		PlayerPrefs.SetString("CU_Pay_Monthly_End_Day_", DateTime.Now.AddDays(10).ToShortDateString());
+		Boot();
+		CUPayMonthlyUI.Show();
+		Assert.Contains("[CUButton2]", Commands.Screen("CUPayMonthlyUI")); // to claim
+		Run("click CUPayMonthlyUI OnButtonReceive");
+		Assert.Equal(60, JewelManager.instance.GetJewelValue(JewelType.PEARL)); // charge 42's award: 60 pearls
+		Assert.Contains("[CUButton3]", Commands.Screen("CUPayMonthlyUI"));
+		Run("click CUPayMonthlyUI OnButtonReceive"); // claimed today
+		Assert.Equal(60, JewelManager.instance.GetJewelValue(JewelType.PEARL));
+
+		PlayerPrefs.SetString("CU_Pay_Monthly_End_Day_", DateTime.Now.AddDays(-1).ToShortDateString()); // expired
+		CUPayMonthlyUI.Show();
+		Assert.Contains("[CUButton1]", Commands.Screen("CUPayMonthlyUI"));
+		Assert.False(CUPayMonthlyUI.IsAlreadyBuy());
+	}
+
+	// ---- tap-chest bonus (ClickDemoUI) ----
+
+	// Nothing calls the panel's openPanel; the test opens it as a scene button would.
+	[Fact]
+	public void TappingTheChestFliesOutRewardsAndChargesOnce()
+	{
+		Boot();
+		var chest = (ClickDemoUI)Commands.Find("ClickDemoUI").GetComponent(typeof(ClickDemoUI));
+		chest.openPanel();
+		string log = Log(() => { for (int i = 0; i < 39; i++) Run("click ClickDemoUI btnClick"); });
+		Assert.DoesNotContain("doCharge", log); // under 80% of the 50 taps
+		Assert.NotEmpty(chest.rewardItemList);
+		log = Log(() => { for (int i = 0; i < 20; i++) Run("click ClickDemoUI btnClick"); EngineHost.RunSeconds(0.5f); });
+		Assert.Equal(1, Count(log, "Billing: payment answered")); // charge 37, once an opening
+		Assert.Equal(1000, PlayerData.Coin); // the totals are only shown
+	}
 }

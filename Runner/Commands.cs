@@ -23,6 +23,9 @@ public static class Commands
 				Click(arg);
 				EngineHost.Step();
 				break;
+			case "send":
+				Send(arg);
+				break;
 			case "swipe":
 				Swipe(arg);
 				break;
@@ -67,6 +70,21 @@ public static class Commands
 		}
 		if (message == null) UICamera.Click(go);
 		else go.SendMessage(message, go, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// "send <object name> <method> [text]": a message from the phone (UnitySendMessage), such as a
+	// server reply reaching AldeniaSDK's callbacks ("send SDKLinkUI onGotRankInfo {...}").
+	static void Send(string arg)
+	{
+		var parts = arg.Split(new[] { ' ' }, 3);
+		var go = parts.Length > 1 ? GameObject.Find(parts[0]) : null;
+		if (go == null)
+		{
+			Console.WriteLine("send: no object " + arg);
+			return;
+		}
+		go.SendMessage(parts[1], parts.Length > 2 ? parts[2] : "", SendMessageOptions.DontRequireReceiver);
+		EngineHost.Step();
 	}
 
 	static void Swipe(string direction)

@@ -8,10 +8,6 @@ public static partial class Scenes
 		// The 360 rank mode's prop allowances (read through Rank360PropInfo.self by StartGameUI, PropManager, GameRunUI, BearGameInfimpl).
 		Root("Rank360PropInfo", "Rank360PropInfo");
 
-		// The join-condition prompt's text, which Show fills before the panel is first shown.
-		var condition = Panel(uiManager, "conditionShow");
-		Set(Get(condition, "ConditionShowUI"), "tipLabel", Child(condition, "tipLabel", "UILabel"));
-
 		// The challenge rank panel's list (ChallengeListViewGroup builds the rows and runs ChallengeUI's settle countdown).
 		Child(Panel(uiManager, "challengeUI"), "ListViewGroup", "ChallengeListViewGroup");
 
@@ -21,8 +17,9 @@ public static partial class Scenes
 		Set(Get(myRank, "ListViewItem"), "userRank", true);
 		Set(Get(rankPanel, "RankPanel"), "myRank", myRank);
 		var listView = Child(rankPanel, "listView", "ListViewGroup");
-		var rankRow = Resources.Load<GameObject>("UI/Item/RankItem"); // the row prefab
-		Set(Add(rankRow, "ListViewItem"), "userRank", true);
+		var rankRow = Root("RankItem", "ListViewItem"); // the row prefab
+		Set(Get(rankRow, "ListViewItem"), "userRank", true);
+		EngineHost.RegisterPrefab("UI/RankItem", rankRow);
 		Set(Get(listView, "ListViewGroup"), "itemPrefab", rankRow);
 		Set(Get(rankPanel, "RankPanel"), "listView", listView);
 

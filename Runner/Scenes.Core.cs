@@ -30,6 +30,8 @@ public static partial class Scenes
 		control.flyerPrefab2 = Prefab("prefabs/flyer2", Model("flyer2", "FlyerControl"), "yun_01");
 		control.flyerPrefab3 = Prefab("prefabs/flyer3", Model("flyer3", "FlyerControl"), "bashou");
 		control.TigerPrefab = Prefab("prefabs/tiger", Model("tiger"), "Bip001 Head");
+		// The spark of a pickup: it goes out when its effect ends and waits for the next pickup (CoinEffect).
+		control.awardSpark = Prefab("prefabs/awardSpark", Root("awardSpark", "CoinEffect"));
 
 		// RoleManager's role models, one prefab a role of its config (12 rows): blank models (the art is missing).
 		var roles = new GameObject[12];
@@ -100,14 +102,17 @@ public static partial class Scenes
 		bomb.tag = "Dead_bomb";
 		Box(bomb, new Vector3(4f, 4f, 4f), false);
 		bossControl.bomb = Prefab("prefabs/bomb", bomb);
+		// (the weapon's pickup reach runs well ahead of it, so the runner takes it up before running into it)
 		var weapon = Model("weapon", "WeaponMove", "Rigidbody");
 		Box(weapon, new Vector3(2f, 2f, 2f), false);
 		var weaponItem = Child(weapon, "item", "WeaponControl", "Rigidbody");
 		weaponItem.GetComponent<Rigidbody>().isKinematic = true;
 		weaponItem.tag = "Player_Weapon";
-		Box(weaponItem, new Vector3(4f, 4f, 4f), true);
+		Box(weaponItem, new Vector3(10f, 10f, 20f), true);
 		bossControl.weapon = Prefab("prefabs/weapon", weapon);
-		GameObject.Find("BossManager").GetComponent<BossManager>().BossFly = Prefab("prefabs/BossFly", boss);
+		var bossManager = GameObject.Find("BossManager");
+		bossManager.GetComponent<BossManager>().BossFly = Prefab("prefabs/BossFly", boss);
+		bossManager.AddComponent<AudioSource>(); // the boss's sounds
 
 		// The guide's hint panel sits on the run screen, active, with its hints off (ShowGuide reaches it through GuideUI.self).
 		Panel(GameObject.Find("UI Root (2D)").GetComponent<UIManager>(), "GuideUI").SetActive(true);
@@ -148,6 +153,7 @@ public static partial class Scenes
 		node.ID = id;
 		Box(Child(road, "Start", "RoadStart"), new Vector3(40f, 20f, 2f), true);
 		Child(road, "End").transform.localPosition = new Vector3(0f, 0f, RoadLength);
+		Floor(road, RoadLength);
 		var coins = Child(road, "coin");
 		var path = Child(coins, "path", "SplineController");
 		path.GetComponent<SplineController>().Duration = 8; // 8 coin slots
@@ -155,6 +161,14 @@ public static partial class Scenes
 		Child(path, "to").transform.localPosition = new Vector3(0f, 3f, RoadLength * 0.7f);
 		road.GetComponent<ObjectUtil>().coin = coins;
 		return road;
+	}
+
+	// The road's surface: three lanes wide, its top at the piece's height.
+	static void Floor(GameObject road, float length)
+	{
+		var floor = Child(road, "floor").AddComponent<BoxCollider>();
+		floor.size = new Vector3(40f, 10f, length);
+		floor.center = new Vector3(0f, -5f, length / 2);
 	}
 
 	// A scripted trigger across the road at 'at' (ScriptPlayerAction).
@@ -201,6 +215,7 @@ public static partial class Scenes
 		start.GetComponent<MapNode>().ThemeID = 1;
 		Child(start, "Start");
 		Child(start, "End").transform.localPosition = new Vector3(0f, 0f, RoadLength / 2);
+		Floor(start, RoadLength / 2);
 		var scene = start.GetComponent<StartScene>();
 		scene.sceneCamera = Model("sceneCamera");
 		scene.sceneCamera.transform.parent = start.transform;

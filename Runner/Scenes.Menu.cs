@@ -27,6 +27,8 @@ public static partial class Scenes
 		var runUI = Panel(uiManager, "GameRunUI");
 		// The rival's portrait on the run screen in PK runs (GameRunUI loads it through its own ImageLoader).
 		Add(runUI, "ImageLoader");
+		// The timed prop's bar (magnet, flyer, double coins): its icon and how much time is left.
+		Set(Get(runUI, "GameRunUI"), "propProgress", Child(runUI, "propProgress", "PropProgressUI"));
 		// The fruit that flies to the score (GameRunUI.moveItemsPrefab): its icon and the flight, which ends by
 		// removing it; and the score each fruit gives (GameRunUI.scores: pineapple, banana, lollipop, as ScoreProp.getScore).
 		var moveItem = Root("moveItem", "UISprite", "TweenPosition", "GameMoveItem");

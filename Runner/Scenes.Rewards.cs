@@ -15,6 +15,11 @@ public static partial class Scenes
 		foreach (var egg in new[] { "leftEggBtn", "rightEggBtn" })
 			SendsTo(Child(sevenDay, egg), sevenDay, "PoundEgg");
 
+		// The menu's endless-mode button "PlayButton0" (UIButtonMessage OnMainPlay with the button): MainUI.OnMainPlay offers
+		// the role-10 push (GuangtouqiangPushUI) only when played from it.
+		var mainUI = Panel(uiManager, "MainUI");
+		SendsTo(Child(mainUI, "PlayButton0"), mainUI, "OnMainPlay");
+
 		// The 7-day sign-in's day marks, one a day (newSignInUI.sprite_days).
 		var signIn = Panel(uiManager, "NewSignInPanel");
 		var days = new GameObject[7];

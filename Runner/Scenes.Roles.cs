@@ -14,7 +14,7 @@ public static partial class Scenes
 		var roleUI = Get(rolePanel, "RoleUI");
 		// The role screen's models: one child a role, "1".."12", each with its animations (WalkOutMirror, Idle, ...).
 		var roles = Child(rolePanel, "roles", "ChangeRolesUI");
-		for (int i = 1; i <= 12; i++) Child(roles, i.ToString(), "Animation");
+		for (int i = 1; i <= 12; i++) Child(Child(roles, i.ToString(), "Animation"), PlayerData.transShoesName).SetActive(false); // each wears its shoe model, hidden until unlocked
 		Set(roleUI, "roles", roles);
 		// The roles' highlight rings (ChangeRolesUI.guangzis, one a role) and the shared one, beside the models, not among them.
 		var rings = new GameObject[12];
@@ -72,6 +72,9 @@ public static partial class Scenes
 		Set(petUI, "item", card);
 		// The egg drop pop-up of the pet screen is the DropPetEggPanel2 panel: the dropped egg model goes under it.
 		Set(petUI, "petEggGroup", Panel(uiManager, "DropPetEggPanel2"));
+		// The results screen's and the login reward's egg drop pop-up is DropPetEggPanel1 (they hide it when closed).
+		Set(Get(Panel(uiManager, "ScoreCountUI"), "ScoreCountPanel"), "petEggGroup", Panel(uiManager, "DropPetEggPanel1"));
+		Set(Get(Panel(uiManager, "sevenDayRewardUI"), "SevenDayRewardUI"), "petEggGroup", Panel(uiManager, "DropPetEggPanel1"));
 
 		// The egg detail card (JieYingUI) that PetUI.showJianYingPanel shows, hidden until then.
 		var card2 = Child(petPanel, "jianyingGroup", "JieYingUI");

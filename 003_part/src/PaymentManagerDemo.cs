@@ -443,6 +443,13 @@ public class PaymentManagerDemo : MonoBehaviour {
                     PlayerData.self.onBuyGoldBoxSuccess();
 
                 break;
+            case 809:         // removing the charm (FairyInfoUI): the first time for coins, later for diamonds
+            case 810:
+                if (!(type == 809 ? costCoin(item.coin) : costDiamond(item.diamand)))
+                    PlayerData.self.openChargePage();
+                else
+                    PlayerData.self.onBuyDelteFairySuccess();
+                break;
 
             case 811:
                 if (!costCoin(item.coin))          //金币支付  2013.12.31

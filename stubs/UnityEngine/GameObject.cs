@@ -97,13 +97,21 @@ namespace UnityEngine
 		{
 			foreach (var c in components)
 				if (!c.isDestroyed && type.IsInstanceOfType(c)) return c;
-			if (isPlaceholder && !isDestroyed)
+			if (isPlaceholder && !isDestroyed && SceneAssembly(type))
 			{
 				// A blank object has what is asked of it (a plain box for "a collider").
 				if (type == typeof(Collider)) type = typeof(BoxCollider);
 				if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
 			}
 			return null;
+		}
+
+		// What the missing scene art could carry: the engine's, NGUI's, the plug-ins' and the game's
+		// own (Assembly-CSharp) components. A script of a module loaded at run time never was on it.
+		static bool SceneAssembly(Type type)
+		{
+			string name = type.Assembly.GetName().Name;
+			return name == "UnityEngine" || name == "NGUI" || name == "Plugins" || name == "Assembly-CSharp";
 		}
 
 		public Component GetComponent(string type)

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Rigidbody and ForceMode (Unity engine, not available here): a body that
-// falls with gravity and keeps its velocity (no bounce, no resting contact); isKinematic stops it.
+// falls with gravity and keeps its velocity (no bounce); falling onto the top of a solid collider it
+// comes to rest there, just touching it (its downward speed stops); isKinematic stops it.
 // Its colliders take part in trigger and collision messages (Physics.CheckContacts).
 namespace UnityEngine
 {
@@ -46,9 +47,35 @@ namespace UnityEngine
 					if (rb.isKinematic) continue;
 					if (rb.useGravity) rb.velocity += Physics.gravity * dt;
 					if (rb.drag > 0f) rb.velocity *= System.Math.Max(0f, 1f - rb.drag * dt);
+					Vector3 from = rb.transform.position;
 					rb.transform.position += rb.velocity * dt;
+					if (rb.velocity.y < 0f) Land(rb, from);
 				}
 			}
+		}
+
+		// Stops a falling body on the top of the highest solid collider its own colliders reached in this step.
+		static void Land(Rigidbody rb, Vector3 from)
+		{
+			const float Touch = 0.01f;
+			float rise = 0f;
+			foreach (var own in rb.GetComponents<Collider>())
+			{
+				if (!own.IsLive || own.isTrigger) continue;
+				own.WorldBoxAt(from, out Vector3 pmin, out _);
+				own.WorldBox(out Vector3 min, out Vector3 max);
+				foreach (var other in Physics.LiveColliders())
+				{
+					if (other.isTrigger || other.transform.IsChildOf(rb.transform)) continue;
+					other.WorldBox(out Vector3 omin, out Vector3 omax);
+					bool over = min.x < omax.x && max.x > omin.x && min.z < omax.z && max.z > omin.z;
+					if (over && pmin.y >= omax.y - Touch && min.y < omax.y - Touch)
+						rise = System.Math.Max(rise, omax.y - Touch - min.y);
+				}
+			}
+			if (rise <= 0f) return;
+			rb.transform.position += new Vector3(0f, rise, 0f);
+			rb.velocity = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
 		}
 	}
 }
