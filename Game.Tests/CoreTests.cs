@@ -29,7 +29,7 @@ public class CoreTests : GameTest
 		go.SetActive(false);
 		var script = go.AddComponent<T>();
 		setup?.Invoke(script);
-		var box = go.AddComponent<BoxCollider>();
+		var box = script as BoxCollider ?? go.AddComponent<BoxCollider>();
 		box.size = new Vector3(0.8f, 2f, 1f);
 		box.center = new Vector3(0f, 1f, 0f);
 		box.isTrigger = trigger;
@@ -238,17 +238,18 @@ public class CoreTests : GameTest
 	{
 		StartRun();
 		EngineHost.RunSeconds(0.5f);
-		InTheWay<FlyItem>(10f, setup: f => f.flyTime = 2f);
+		// A short flight: up for 1 s (to 10 units), the flyer falls off, the runner drops back.
+		InTheWay<FlyItem>(10f, setup: f => { f.flySpeed = 20f; f.flyTime = 1f; });
 		EngineHost.RunSeconds(0.2f);
 		Assert.Equal(GameMode.Fly, Master.gameMode);
-		EngineHost.RunSeconds(5f);
+		EngineHost.RunSeconds(3.5f);
 		Assert.Equal(GameMode.Normal, Master.gameMode);
 		Assert.Equal(0f, Player.transform.position.y, 1);
 		Assert.Same(Player.transform, Player.role.transform.parent);
 	}
 
 	[Fact]
-	public void JumpPadsBoostsAndTheTigerChangeHowTheRunnerRuns()
+	public void JumpPadsBoostsTheTitanAndTheTigerChangeHowTheRunnerRuns()
 	{
 		StartRun();
 		EngineHost.RunSeconds(0.5f);
@@ -274,6 +275,38 @@ public class CoreTests : GameTest
 		EngineHost.RunSeconds(0.2f);
 		Assert.Equal(GameMode.Normal, Master.gameMode);
 		Assert.Same(Player.transform, Player.role.transform.parent);
+		InTheWay<TitanItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.Titan, Master.gameMode);
+		Assert.Equal(80f, Player.speed);
+	}
+
+	[Fact]
+	public void AMonkeyPadSwingsTheRunnerFromTheMonkeysHandIntoAJump()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<StartMonkeyJump>(10f);
+		var monkey = InTheWay<MonkeyJump>(160f, setup: m =>
+		{
+			m.monkey = new GameObject("monkey", typeof(Animation));
+			m.monkey.transform.parent = m.transform;
+			m.monkeyHand = new GameObject("hand").transform;
+			m.monkeyHand.parent = m.transform;
+			m.monkeyHand.localPosition = new Vector3(0f, 40f, 0f); // up in the tree
+			m.action = MonkeyAction.Swap;
+		});
+		monkey.GetComponent<BoxCollider>().size = new Vector3(40f, 100f, 4f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameMode.HighJump, Master.gameMode);
+		Assert.True(Player.isStartMonkeyJump);
+		EngineHost.RunSeconds(1f);
+		Assert.Same(monkey.monkeyHand, Player.transform.parent);
+		Assert.Equal(0.45f, Time.timeScale);
+		EngineHost.RunSeconds(3f);
+		Assert.Null(Player.transform.parent);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(Player.transform.position.z > monkey.transform.position.z);
 	}
 
 	[Fact]
@@ -314,11 +347,35 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
-	public void FallingIntoAHoleEndsTheRun()
+	public void FallingIntoAHoleOrBelowTheWorldEndsTheRun()
 	{
 		StartRun();
 		EngineHost.RunSeconds(0.5f);
 		Obstacle("Dead", 10f).name = "DeadFall";
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameState.Die, Master.gameState);
+		PlayerData.self.onSusuivalSuccuss();
+		EngineHost.RunSeconds(3.1f); // past the revive's invincibility
+		Assert.Equal(GameState.Running, Master.gameState);
+		// The world's floor (minHeight) raised above the runner: it is below it.
+		Player.minHeight = Player.transform.position.y + 1f;
+		EngineHost.RunFrames(1);
+		Assert.Equal(GameState.Die, Master.gameState);
+	}
+
+	[Fact]
+	public void OnTheLastLifeASlideObstaclePassesASlidingRunnerAndKillsAStandingOne()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		Player.life = 1;
+		Run("swipe down");
+		InTheWay<BoxCollider>(10f).tag = "Dead_xiahua";
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(GameState.Running, Master.gameState);
+		EngineHost.RunSeconds(1.5f);
+		Assert.False(Player.isSlide);
+		InTheWay<BoxCollider>(10f).tag = "Dead_xiahua";
 		EngineHost.RunSeconds(0.2f);
 		Assert.Equal(GameState.Die, Master.gameState);
 	}

@@ -72,7 +72,7 @@ public class DorleRoTests : GameTest
 		File.WriteAllText(Path.Combine(Application.persistentDataPath, "TaskExchangeConfig.xml"), xml);
 	}
 
-	static string Page(string path = "") => Commands.Screen("LTTaskExchangeUI" + path);
+	static string Page() => Commands.Screen("LTTaskExchangeUI");
 
 	// ---- DorleRoControler ----
 
@@ -98,13 +98,18 @@ public class DorleRoTests : GameTest
 		EngineHost.RunFrames(3); // the download fails: no network
 		Assert.False(Exists("CheckModulesUpdate_" + saved));
 		Assert.False(PlayerPrefs.HasKey("DorleRoControler_" + saved));
+	}
 
-		const string next = "http://modules.example/modules_config_2.assetbundle"; // the package list names another
+	[Fact]
+	public void ThePackageListsModuleAddressIsKeptAndTriedTenSecondsLater()
+	{
+		Boot(1);
+		const string url = "http://modules.example/modules_config_2.assetbundle";
 		GameObject.Find("SDKLinkUI").SendMessage("onGotPackageListData",
-			"{\"status\":\"1\",\"param\":{\"modules_config\":\"" + next + "\"},\"charge\":[]}");
+			"{\"status\":\"1\",\"param\":{\"modules_config\":\"" + url + "\"},\"charge\":[]}");
 		EngineHost.RunSeconds(9.8f);
-		Assert.True(ShowsUpWithin("CheckModulesUpdate_" + next, 0.5f));
-		Assert.Equal(next, PlayerPrefs.GetString("DorleRoManager_Url_modules_config", ""));
+		Assert.True(ShowsUpWithin("CheckModulesUpdate_" + url, 0.5f));
+		Assert.Equal(url, PlayerPrefs.GetString("DorleRoManager_Url_modules_config", ""));
 	}
 
 	[Fact]

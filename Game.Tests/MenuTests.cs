@@ -513,4 +513,23 @@ public class MenuTests : GameTest
 		Click("MainUI onCarClick");	// a web page: no network here
 		Assert.True(Shown(UIManager.self.internetTipUI.gameObject));
 	}
+
+	[Fact]
+	public void ResultRewardIconsShowTheirItemTip()
+	{
+		BootAfterGuide();
+		StartRun();
+		PlayerControl.self.SetDead(DeadMode.Dead);	// the runner hits an obstacle
+		EngineHost.RunSeconds(2.5f);
+		Click("RescurrectionUI OnClose");	// no revive
+		EngineHost.RunSeconds(5);	// the results open the run's box: coins, then the first card
+		var tip = UIManager.self.itemTipUI;
+		Click("reward1 onMouseClick");	// coins have no tip
+		Assert.False(Shown(tip.gameObject));
+		Click("reward2 onMouseClick");
+		Assert.True(Shown(tip.gameObject));
+		Assert.Equal("实物玩具卡片。收集总数16张卡片就可获得实物玩具。", tip.itemTipLabel.text);
+		Click("itemTipUI OnClose");
+		Assert.False(Shown(tip.gameObject));
+	}
 }

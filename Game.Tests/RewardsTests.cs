@@ -116,9 +116,9 @@ public class RewardsTests : GameTest
 	}
 
 	[Fact]
-	public void AfterSevenDaysTheSignInRepeatsTheEighthRow()
+	public void PastTheEighthDayTheSignInRepeatsTheEighthRow()
 	{
-		PlayerPrefs.SetInt("SignCount", 7);
+		PlayerPrefs.SetInt("SignCount", 8);
 		Boot();
 		UIManager.self.ShowPanel(UIManager.self.NewSignInPanel, true);
 		Run("click NewSignInPanel DrawBtn");
@@ -214,7 +214,7 @@ public class RewardsTests : GameTest
 		Run("click RedPacketUI OnButtonRight"); // 1 diamond
 		Assert.Equal(19, PlayerData.Diamond);
 		PlayerData.self.AddCoin(-1000);
-		UIManager.self.RedPacketUI.GetComponent<RedPacketUI>().OnButtonLeft(); // 100 coins, none left
+		Run("click RedPacketUI OnButtonLeft"); // 100 coins, none left
 		Assert.True(UIManager.self.lackCoinDiamond.gameObject.activeSelf);
 	}
 
@@ -227,7 +227,8 @@ public class RewardsTests : GameTest
 		bool? closed = null;
 		CardUI.Show(result => closed = result); // as the revive screen does after a run of 300 m
 		var cards = CardUI.instance.cards;
-		string log = Log(() => { Run("click CardUIPanel/card1 OnClickCard"); EngineHost.RunSeconds(2); });
+		Run("click CardUIPanel/card1 OnClickCard");
+		EngineHost.RunSeconds(2);
 		Assert.True(cards[0].isShowContent);
 		Assert.Contains("AlertTipWithPic(Clone)", Commands.Screen("SDKLinkUI"));
 		for (int i = 1; i < 5; i++) Assert.True(cards[i].isShowContent);
@@ -263,9 +264,11 @@ public class RewardsTests : GameTest
 		Assert.Equal(20, PlayerData.Diamond);
 
 		PlayerData.self.AddDiamond(100);
-		int before = PlayerData.Diamond;
+		int expected = PlayerData.Diamond - 60; // 60 paid, then the four other cards (not the member card) are granted
+		for (int i = 1; i < 5; i++)
+			if (CardUI.instance.cards[i].bindItem.id == "3") expected += CardUI.instance.cards[i].bindItem.count;
 		Run("click CardUIPanel CollectionAll");
-		Assert.True(PlayerData.Diamond >= before - 60); // 60 paid; diamond cards add back
+		Assert.Equal(expected, PlayerData.Diamond);
 		Assert.False(CardUI.instance.rlButton.activeSelf);
 		Assert.All(CardUI.instance.cards.GetRange(0, 5), c => Assert.Equal("fpgn_6", c.spBg.spriteName));
 	}
@@ -361,6 +364,7 @@ public class RewardsTests : GameTest
 	{
 		Boot();
 		var ui = OpenRedEnvelopes();
+		int apples = ItemDropMgr.GetFoodApple();
 		Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
 		Assert.Equal(1000, PlayerData.Coin); // free
 		Assert.Equal(1, PlayerPrefs.GetInt("redEnvolopePoint"));
@@ -368,7 +372,7 @@ public class RewardsTests : GameTest
 		EngineHost.RunSeconds(3);
 		Assert.Equal(4, ui.PropsCount); // the free row (level 4): two of three, one of two, and an apple
 		Assert.Equal(4, Count(Commands.Screen("RedEnvolopePanel"), "/prop/Num:"));
-		Assert.True(PlayerData.Coin > 1000 || ItemDropMgr.GetFoodApple() > 0);
+		Assert.True(ItemDropMgr.GetFoodApple() > apples); // the row's apple, granted
 		Assert.Contains("fillContentLabel: \"1/500\"", Commands.Screen("RedEnvolopePanel"));
 		Assert.True(ui.Button("btn_DrawRedEnvolope").activeSelf);
 	}
@@ -394,8 +398,8 @@ public class RewardsTests : GameTest
 	[Fact]
 	public void WithoutTheCoinsARedEnvelopeOffersATopUp()
 	{
+		DateManager.Instance.setTodayActivityTaken("redEnvelopeActivity"); // today's free opening is used (RoleUI.redEnvelopeActivity)
 		Boot();
-		DateManager.Instance.setTodayActivityTaken(RoleUI.self == null ? "redEnvelopeActivity" : RoleUI.self.redEnvelopeActivity);
 		PlayerData.self.AddCoin(-900);
 		var ui = OpenRedEnvelopes();
 		Assert.Contains("label_cost: \"x 200\"", Commands.Screen("RedEnvolopePanel")); // level 1: 200 coins
@@ -412,36 +416,32 @@ public class RewardsTests : GameTest
 		PlayerPrefs.SetInt("redEnvolopePoint", 10);
 		Boot();
 		OpenRedEnvelopes();
-		Run("click RedEnvolopePanel/conversion1"); // 10 points: magnets and start flights
-		Assert.Equal(1, PlayerPrefs.GetInt("isConvertedlevel1"));
 		int magnets = PropManager.self.GetPropNum(PropType.MAGIC);
-		Assert.True(magnets >= 3);
+		Run("click RedEnvolopePanel/conversion1"); // 10 points: 3 magnets and 3 start flights
+		Assert.Equal(1, PlayerPrefs.GetInt("isConvertedlevel1"));
+		Assert.Equal(magnets + 3, PropManager.self.GetPropNum(PropType.MAGIC));
 		Run("click RedEnvolopePanel/conversion1");
-		Assert.Equal(magnets, PropManager.self.GetPropNum(PropType.MAGIC));
+		Assert.Equal(magnets + 3, PropManager.self.GetPropNum(PropType.MAGIC));
 
 		Run("click RedEnvolopePanel/conversion2"); // 25 points: not reached
 		Assert.Equal(0, PlayerPrefs.GetInt("isConvertedlevel2"));
 	}
 
 	[Fact]
-	public void AfterTwoOpeningsTheLuckyBagSellsARoleOnlyWhenPaid()
+	public void AtTheServersRateTheLuckyBagComesAndSellsARoleOnlyWhenPaid()
 	{
 		Boot();
-		var ui = OpenRedEnvelopes();
-		PlayerData.self.AddCoin(1000);
-		for (int i = 0; i < 2; i++)
-		{
-			Run("click RedEnvolopePanel btn_OpenRedEnvolopeFun");
-			EngineHost.RunSeconds(3);
-			Run("click RedEnvolopePanel btn_DrawRedEnvolopeFun");
-			EngineHost.RunSeconds(4);
-		}
+		// The server's switches: lucky bags by rate, always at level 1.
+		PlatformSDKManager.instance.aldeniaSdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"isLuckyBagByRate\":\"1\",\"LuckyBagDrawRate\":\"1_100\"},\"charge\":[]}");
+		Run("click MainUI OnShop");
+		Run("click RoleUI RedEnvolopeBtn");
+		EngineHost.RunSeconds(2.5f); // the bag drops in
+		var ui = new RedEnvelope(UIManager.self.RedEnvolopePanel.GetComponent("RedEnvolopeUI"));
 		Assert.True(ui.Button("btn_OpenLuckyBag").activeSelf);
 		Run("click RedEnvolopePanel btn_OpenLuckyBagFun");
 		EngineHost.RunSeconds(11); // the bag's two particle effects, then the role on offer
 		Assert.True(ui.Button("btn_DrawLuckyBag").activeSelf);
-		string price = Commands.Screen("RedEnvolopePanel");
-		Assert.Contains("购买全部", price);
+		Assert.Contains("购买全部", Commands.Screen("RedEnvolopePanel"));
 
 		Run("click RedEnvolopePanel btn_DrawLuckyBagFun");
 		EngineHost.RunSeconds(0.5f); // not paid
@@ -585,6 +585,22 @@ public class RewardsTests : GameTest
 		Assert.Equal(140, PlayerData.Diamond); // the pack's 120 diamonds
 	}
 
+	[Fact]
+	public void TheRoleScreensSuperGiftAddsItsPropsWhenPaid()
+	{
+		Boot();
+		Run("click MainUI OnShop");
+		Run("click RoleUI OnSuperGift");
+		Assert.True(UIManager.self.superGriftGroup.activeSelf);
+		int magnets = PropManager.self.GetPropNum(PropType.Magnet);
+		Billing.AnswerPaid = true;
+		Run("click superGriftGroup BuyParkage"); // charge 18, as the super gift
+		Assert.False(UIManager.self.superGriftGroup.activeSelf);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(magnets + 6, PropManager.self.GetPropNum(PropType.Magnet));
+		Assert.Equal(20, PlayerData.Diamond); // not charge 18's plain 140 diamonds
+	}
+
 	// ---- monthly card (CUPayMonthlyUI) ----
 
 	// Only ShowGiftsBoxManager opens the card, and nothing calls it; the test opens it as it would.
@@ -635,10 +651,11 @@ public class RewardsTests : GameTest
 		Boot();
 		var chest = (ClickDemoUI)Commands.Find("ClickDemoUI").GetComponent(typeof(ClickDemoUI));
 		chest.openPanel();
-		string log = Log(() => { for (int i = 0; i < 39; i++) Run("click ClickDemoUI btnClick"); });
+		Action tap = () => { chest.gameObject.SendMessage("btnClick"); EngineHost.Step(); }; // the chest's button
+		string log = Log(() => { for (int i = 0; i < 39; i++) tap(); });
 		Assert.DoesNotContain("doCharge", log); // under 80% of the 50 taps
 		Assert.NotEmpty(chest.rewardItemList);
-		log = Log(() => { for (int i = 0; i < 20; i++) Run("click ClickDemoUI btnClick"); EngineHost.RunSeconds(0.5f); });
+		log = Log(() => { for (int i = 0; i < 20; i++) tap(); EngineHost.RunSeconds(0.5f); });
 		Assert.Equal(1, Count(log, "Billing: payment answered")); // charge 37, once an opening
 		Assert.Equal(1000, PlayerData.Coin); // the totals are only shown
 	}

@@ -33,6 +33,9 @@ public static class Commands
 				EngineHost.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
 				EngineHost.RunFrames(2);
 				break;
+			case "net":
+				EngineHost.InternetReachability = arg == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+				break;
 			case "screen":
 				output.Write(Screen(arg));
 				break;

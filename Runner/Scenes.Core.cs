@@ -21,6 +21,7 @@ public static partial class Scenes
 		body.radius = 2f;
 		body.center = new Vector3(0f, 5f, 0f);
 		control.MaxShift = 10f;
+		player.AddComponent<Animation>(); // the runner's own clips (the titan's "GrowUp")
 		// The camera follows a point above and ahead of the runner (CameraTarget sets its local position), not the runner's feet.
 		var cameraTarget = Child(player, "CameraTarget", "CameraTarget");
 		cameraTarget.GetComponent<CameraTarget>().player = player.transform;

@@ -13,12 +13,12 @@ public static partial class Scenes
 		// The daily reward's two golden eggs: buttons whose UIButtonMessage sends PoundEgg (with the button) to the panel.
 		var sevenDay = Panel(uiManager, "sevenDayRewardUI");
 		foreach (var egg in new[] { "leftEggBtn", "rightEggBtn" })
-			SendsTo(Child(sevenDay, egg), sevenDay, "PoundEgg");
+			RewardButton(Child(sevenDay, egg), sevenDay, "PoundEgg");
 
 		// The menu's endless-mode button "PlayButton0" (UIButtonMessage OnMainPlay with the button): MainUI.OnMainPlay offers
 		// the role-10 push (GuangtouqiangPushUI) only when played from it.
 		var mainUI = Panel(uiManager, "MainUI");
-		SendsTo(Child(mainUI, "PlayButton0"), mainUI, "OnMainPlay");
+		RewardButton(Child(mainUI, "PlayButton0"), mainUI, "OnMainPlay");
 
 		// The 7-day sign-in's day marks, one a day (newSignInUI.sprite_days).
 		var signIn = Panel(uiManager, "NewSignInPanel");
@@ -55,7 +55,7 @@ public static partial class Scenes
 	}
 
 	// A button whose UIButtonMessage sends message (with the button) to target.
-	static void SendsTo(GameObject button, GameObject target, string message)
+	static void RewardButton(GameObject button, GameObject target, string message)
 	{
 		var msg = Add(button, "UIButtonMessage");
 		Set(msg, "target", target);
@@ -73,7 +73,7 @@ public static partial class Scenes
 		{
 			var group = Child(panel, "popIn" + (i + 1), "TweenScale");
 			group.GetComponent<UITweener>().enabled = false;
-			popsIn[i] = PathIcon(group, "pop");
+			popsIn[i] = RewardPathIcon(group, "pop");
 		}
 		Set(ui, "popsIn", popsIn);
 		// Six reward icons flying out (popsOut): group (TweenScale) / row / icon (Path_tween) / prop picture (UISprite, "Num" label, "LightGlow 1").
@@ -83,7 +83,7 @@ public static partial class Scenes
 		var popsOut = new GameObject[6];
 		for (int i = 0; i < popsOut.Length; i++)
 		{
-			popsOut[i] = PathIcon(outRow, "popOut" + (i + 1));
+			popsOut[i] = RewardPathIcon(outRow, "popOut" + (i + 1));
 			var prop = Child(popsOut[i], "prop", "UISprite");
 			Child(prop, "Num", "UILabel");
 			Child(prop, "LightGlow 1");
@@ -95,7 +95,7 @@ public static partial class Scenes
 			"pathOut_pop1_RedEnvolope_Level1", "pathOut_pop2_RedEnvolope_Level1", "pathOut_pop3_RedEnvolope_Level1", "pathOut_pop4_RedEnvolope_Level1",
 			"pathOut_pop1_RedEnvolope_Level2", "pathOut_pop2_RedEnvolope_Level2", "pathOut_pop3_RedEnvolope_Level2", "pathOut_pop4_RedEnvolope_Level2", "pathOut_pop5_RedEnvolope_Level2",
 			"pathOut_pop1_RedEnvolope_Level3", "pathOut_pop2_RedEnvolope_Level3", "pathOut_pop3_RedEnvolope_Level3", "pathOut_pop4_RedEnvolope_Level3", "pathOut_pop5_RedEnvolope_Level3", "pathOut_pop6_RedEnvolope_Level3" })
-			Set(ui, path, Waypoints(Child(panel, path), 2));
+			Set(ui, path, RewardWaypoints(Child(panel, path), 2));
 		// The five point-redemption buttons (ConversionBtn, with their sprite), at the points RedEnvolopeUI's bar marks.
 		int[] needPoints = { 10, 25, 88, 188, 500 };
 		for (int i = 0; i < needPoints.Length; i++)
@@ -107,7 +107,7 @@ public static partial class Scenes
 	}
 
 	// An icon that flies along a path: a Path_tween moving the icon itself.
-	static GameObject PathIcon(GameObject parent, string name)
+	static GameObject RewardPathIcon(GameObject parent, string name)
 	{
 		var icon = Child(parent, name, "Path_tween");
 		Set(Get(icon, "Path_tween"), "targetObj", icon);
@@ -115,7 +115,7 @@ public static partial class Scenes
 	}
 
 	// A path of n waypoints "p0".."p<n-1>" under holder.
-	static Transform[] Waypoints(GameObject holder, int n)
+	static Transform[] RewardWaypoints(GameObject holder, int n)
 	{
 		var points = new Transform[n];
 		for (int i = 0; i < n; i++)
@@ -188,7 +188,7 @@ public static partial class Scenes
 		for (int i = 0; i < paths.Length; i++)
 		{
 			paths[i] = Child(panel, "path" + (i + 1));
-			Waypoints(paths[i], 2);
+			RewardWaypoints(paths[i], 2);
 		}
 		Set(ui, "path_ObjsInspect", paths);
 		// The reward prefabs: an icon that flies (Path_tween) with its count label.

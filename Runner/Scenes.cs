@@ -77,7 +77,7 @@ public static partial class Scenes
 		Child(player, "Fairy");
 		Root("Scoll", "Scoll");
 		Root("FairyControl", "FairyControl");
-		var camera = Root("Main Camera", "Camera", "CameraFollow", "CameraTarget");
+		var camera = Root("Main Camera", "Camera", "CameraFollow"); // its target, CameraTarget, rides on the player (Scenes.Core.cs)
 		camera.tag = "MainCamera";
 		foreach (var name in new[] { "MapManager", "MapRandom", "AssetManager", "BossManager", "SceneLoadManager" })
 			Root(name, name);
@@ -94,7 +94,6 @@ public static partial class Scenes
 		var uiManager = Get(uiRoot, "UIManager");
 		Set(uiManager, "PanelAnchor", anchor);
 		Set(uiManager, "House", house);
-		Set(uiManager, "UICamera", uiCamera);
 		foreach (var field in uiManager.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			if (field.GetValue(uiManager) as UnityEngine.Object != null) continue;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using DorleRo;
+using MiniJSON;
 
 public class DorleRoControler : MonoBehaviour
 {

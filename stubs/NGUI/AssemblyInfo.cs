@@ -1,1 +1,0 @@
-// Stand-in for NGUI: see README.md.

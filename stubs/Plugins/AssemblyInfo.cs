@@ -1,1 +1,0 @@
-// Stand-in for Plugins: see README.md.

@@ -1,1 +1,0 @@
-// Stand-in for UnityEngine: see README.md.
