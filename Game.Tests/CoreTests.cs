@@ -447,6 +447,7 @@ public class CoreTests : GameTest
 		StartRun(guide: true);
 		Assert.Equal(GameMode.Guide, Master.gameMode);
 		Assert.StartsWith("Guide_1_1", MapManager.self.nextMap.name);
+		Assert.False(GuideUI.self.leftPanel.activeSelf);
 		// The first guide road's hint stands halfway along it, 600 units from the start (150 units a second).
 		EngineHost.RunSeconds(4.2f);
 		Assert.True(GuideUI.self.leftPanel.activeSelf);

@@ -259,9 +259,10 @@ public class RewardsTests : GameTest
 		CardUI.Show(null);
 		Run("click CardUIPanel/card1 OnClickCard");
 		EngineHost.RunSeconds(2);
-		Run("click CardUIPanel CollectionAll"); // 20 diamonds: too few
+		int diamonds = PlayerData.Diamond; // 20, and the picked card's diamonds if any: too few
+		Run("click CardUIPanel CollectionAll");
 		Assert.True(UIManager.self.lackCoinDiamond.gameObject.activeSelf);
-		Assert.Equal(20, PlayerData.Diamond);
+		Assert.Equal(diamonds, PlayerData.Diamond);
 
 		PlayerData.self.AddDiamond(100);
 		int expected = PlayerData.Diamond - 60; // 60 paid, then the four other cards (not the member card) are granted

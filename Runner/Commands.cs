@@ -102,7 +102,7 @@ public static class Commands
 			default: delta = new Vector2(0, -200); break;
 		}
 		EngineHost.QueueSwipe(from, from + delta, 4);
-		EngineHost.RunFrames(6);
+		EngineHost.RunFrames(16); // half a second: two swipes closer together would read as a double tap
 	}
 
 	// An object by its path from a root ("UI Root (2D)/Camera/PanelAnchor/MainUI"), or by the end of

@@ -34,11 +34,6 @@ public static partial class Scenes
 		// The spark of a pickup: it goes out when its effect ends and waits for the next pickup (CoinEffect).
 		control.awardSpark = Prefab("prefabs/awardSpark", Root("awardSpark", "CoinEffect"));
 
-		// RoleManager's role models, one prefab a role of its config (12 rows): blank models (the art is missing).
-		var roles = new GameObject[12];
-		for (int i = 0; i < roles.Length; i++) roles[i] = Resources.Load<GameObject>("Player_" + (i + 1));
-		GameObject.Find("RoleManager").GetComponent<RoleManager>().roles = roles;
-
 		// The road pieces of the three themes' folders (Resources/scene<N>/Road_<N>_<i>), id 0 included (CheckNextMapForFly asks for it).
 		for (int theme = 1; theme <= 3; theme++)
 			for (int id = 0; id <= RoadIds; id++)
@@ -75,7 +70,7 @@ public static partial class Scenes
 			assets.SceneTranslateList[theme - 1] = Prefab("prefabs/SceneTranslate_" + theme, translate);
 			assets.TranslateMapList[theme - 1] = Prefab("prefabs/Translate_" + theme, Road("Translate_" + theme + "_1", theme, 61));
 		}
-		// The pickups the road layout (ObjectUtil) places: the pooled coin (1 coin each), the fruit (score items), a drop box.
+		// The pickups the road layout (ObjectUtil) places: the pooled coin (1 coin each), the fruit (score items), a drop box, a jewel, the shoes.
 		var coin = Pickup("coin", "Coins");
 		coin.GetComponent<Coins>().coinValue = 1;
 		coin.GetComponent<Coins>().tr = coin.transform;
@@ -116,7 +111,14 @@ public static partial class Scenes
 		bossManager.AddComponent<AudioSource>(); // the boss's sounds
 
 		// The guide's hint panel sits on the run screen, active, with its hints off (ShowGuide reaches it through GuideUI.self).
-		Panel(GameObject.Find("UI Root (2D)").GetComponent<UIManager>(), "GuideUI").SetActive(true);
+		var guideUI = Panel(GameObject.Find("UI Root (2D)").GetComponent<UIManager>(), "GuideUI");
+		foreach (var hint in new[] { "upPanel", "downPanel", "leftPanel", "rightPanel", "helmetPanel" })
+		{
+			var panel = Child(guideUI, hint);
+			panel.SetActive(false);
+			Set(guideUI.GetComponent<GuideUI>(), hint, panel);
+		}
+		guideUI.SetActive(true);
 	}
 
 	// A prefab of the game's asset folders (an asset: never in the scene, Instantiate copies it).

@@ -53,6 +53,7 @@ public static partial class Scenes
 		{ "PetPushPanel", "" }, { "ChristmasRewardPanel", "ChristmasRewardUI" },
 		{ "RoleLotteryPanel", "RoleLotteryUI" },
 		{ "LoadingUI", "" }, // the in-game loading panel: LoadingUI's script belongs to scene 0 only
+		{ "AlertTipWithPic", "" }, // a prefab (Scenes.Rewards.cs), not a panel
 	};
 
 	// Scene 1: the game. Order matters: Awake runs in this order once the scene is built.
@@ -67,9 +68,7 @@ public static partial class Scenes
 		foreach (var manager in new[] { "RoleManager", "PropManager", "FairyManager", "AchievementManager",
 			"ExpManager", "AdvancedManager", "ChallengeManger", "DeathRelayManager", "RankManager", "MusicManager",
 			"JewelManager", "VipManager", "FileLoader", "NetLoader", "PetUpdateController", "MissionManager",
-			"SignInManager", "RedPaperManager", "CardManager", "PuzzleManager", "RewardManager", "ItemDropMgr",
-			"GiftBoxManager", "ShowGiftsBoxManager", "IOSPaymentManager", "MessageManager",
-			"LogPageManager", "DevieceLogManager", "DateManager" })
+			"PuzzleManager", "ShowGiftsBoxManager", "IOSPaymentManager", "MessageManager", "LogPageManager" })
 			Root(manager, manager);
 
 		var player = Root("Player", "CharacterController", "PlayerControl");

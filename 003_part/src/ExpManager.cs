@@ -45,8 +45,9 @@ public class ExpManager : MonoBehaviour
 	/// </summary>
 	public void ReadData()
 	{
-		curLevel = RoleManager.self.GetRoleLevel(RoleManager.self.roleId);
-		curExp = RoleManager.self.GetRoleExp(RoleManager.self.roleId);
+		// The saved values AddExp writes (RoleManager's copies are read once at its start).
+		curLevel = GetCurLevel(RoleManager.self.roleId);
+		curExp = PlayerPrefs.GetInt((PlatformSDKManager.instance.aldeniaSdk.is360RankPkModel ? "Rank360roleExp" : "roleExp") + RoleManager.self.roleId, 0);
 	}
 
 	// Update is called once per frame

@@ -151,6 +151,7 @@ namespace UnityEngine
 			LoadedLevel = -1;
 			LoadedLevelName = "";
 			Time.Reset();
+			Random.Reset();
 			Input.Reset();
 			Physics.Reset();
 			Resources.Reset();

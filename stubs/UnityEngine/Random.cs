@@ -4,7 +4,11 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static System.Random rng = new System.Random(12345);
+		const int Seed = 12345;
+		static System.Random rng = new System.Random(Seed);
+
+		// A new run of the host starts the same stream again (EngineHost.Reset).
+		internal static void Reset() => rng = new System.Random(Seed);
 
 		// Integer range: max is excluded (min when max <= min).
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
