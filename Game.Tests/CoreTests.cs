@@ -506,4 +506,44 @@ public class CoreTests : GameTest
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.True(Player.Distance > 0f);
 	}
+
+	// A spline path on the current road piece from 'from' to 'to' (world), taking 'duration' seconds.
+	static SplineController Path(Vector3 from, Vector3 to, float duration)
+	{
+		var go = new GameObject("spline");
+		go.transform.parent = MapManager.self.curMap.transform;
+		var spline = go.AddComponent<SplineController>();
+		spline.Duration = duration;
+		new GameObject("from").transform.parent = go.transform;
+		new GameObject("to").transform.parent = go.transform;
+		go.transform.GetChild(0).position = from;
+		go.transform.GetChild(1).position = to;
+		return spline;
+	}
+
+	[Fact]
+	public void OnASplineRoadTheRunnerFollowsThePathAndSwipesShiftItsLane()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		var at = Player.transform.position;
+		// 600 units in 2 s: twice the runner's own pace, so only the path can carry it this far.
+		var spline = Path(new Vector3(0f, 0f, at.z + 10f), new Vector3(0f, 0f, at.z + 610f), 2f);
+		InTheWay<StartSpline>(10f, setup: s => s.splineCtrl = spline);
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(Player.isSpline);
+		float z = Player.transform.position.z;
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(150f, Player.transform.position.z - z, 0);
+		Run("swipe left");
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(-Player.MaxShift, Player.transform.position.x, 0);
+		InTheWay<EndSpline>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.False(Player.isSpline);
+		z = Player.transform.position.z;
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.InRange(Player.transform.position.z - z, 10f, 140f);
+	}
 }
