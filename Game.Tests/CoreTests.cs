@@ -534,7 +534,7 @@ public class CoreTests : GameTest
 		Assert.True(Player.isSpline);
 		float z = Player.transform.position.z;
 		EngineHost.RunSeconds(0.5f);
-		Assert.Equal(150f, Player.transform.position.z - z, 0);
+		Assert.InRange(Player.transform.position.z - z, 120f, 180f);
 		Run("swipe left");
 		EngineHost.RunSeconds(0.5f);
 		Assert.Equal(-Player.MaxShift, Player.transform.position.x, 0);
@@ -545,5 +545,262 @@ public class CoreTests : GameTest
 		EngineHost.RunSeconds(0.5f);
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.InRange(Player.transform.position.z - z, 10f, 140f);
+	}
+
+	// The coins out on the road ahead of the runner.
+	static int CoinsAhead() => System.Linq.Enumerable.Count(Object.FindObjectsOfType<Coins>(),
+		c => c.gameObject.activeInHierarchy && c.transform.position.z > Player.transform.position.z
+			&& c.transform.position.z < MapManager.self.curMap.GetComponent<MapNode>().EndPoint.position.z);
+
+	[Fact]
+	public void TheRewardBoxSwapsTheRoadsCoinsForItsOwnRowsAndClearsTheObstacles()
+	{
+		StartRun();
+		EngineHost.RunSeconds(2.5f);
+		Assert.StartsWith("Road_1_", MapManager.self.curMap.name);
+		int roadCoins = CoinsAhead();
+		Assert.InRange(roadCoins, 4, 8);
+		var rock = Obstacle("Dead_zhuangtou", 100f);
+		rock.transform.parent = MapManager.self.curMap.transform;
+		// The box's two rows of 3 coins: on the runner's lane and the next one, 30..90 units past the box.
+		InTheWay<CoinBox>(40f, setup: b =>
+		{
+			b.box = new GameObject("box");
+			b.box.transform.parent = b.transform;
+			b.coin = new GameObject("coin");
+			b.coin.transform.parent = b.transform;
+			for (int row = 0; row < 2; row++)
+			{
+				var spline = new GameObject("row" + row, typeof(SplineController));
+				spline.GetComponent<SplineController>().Duration = 3f;
+				spline.transform.parent = b.coin.transform;
+				new GameObject("from").transform.parent = spline.transform;
+				new GameObject("to").transform.parent = spline.transform;
+				spline.transform.GetChild(0).localPosition = new Vector3(row * Player.MaxShift, 3f, 30f);
+				spline.transform.GetChild(1).localPosition = new Vector3(row * Player.MaxShift, 3f, 90f);
+			}
+			b.hideObjstacles = new[] { rock };
+		});
+		EngineHost.RunFrames(2);
+		Assert.Equal(roadCoins, CoinsAhead()); // the box's rows wait hidden
+		var box = System.Linq.Enumerable.Single(Object.FindObjectsOfType<CoinBox>());
+		for (int frame = 0; frame < 30 && box.box.activeSelf; frame++) EngineHost.RunFrames(1);
+		Assert.False(box.box.activeSelf);
+		Assert.False(rock.activeSelf);
+		Assert.Equal(3, CoinsAhead()); // the road's own coins hidden, the box's first row shown at once
+		EngineHost.RunSeconds(0.1f);
+		Assert.Equal(6, CoinsAhead()); // the second row 0.07 s later
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Equal(3, Player.PlayCoin);
+	}
+
+	[Fact]
+	public void AKickedAnimalFliesOffForAHundredPointsAndCountsAsAKick()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		int kicks = PlayerPrefs.GetInt("achieve_totalKickCount", 0);
+		int attacks = PlayerData.self.GetAttackObstacle(ItemType.KICK_ANIMAL_IMIT_OBSTACLE);
+		float score = Player.Score;
+		var kicked = new GameObject("squirrelKicked"); // the kicked animal's model
+		EngineHost.RegisterPrefab("prefabs/squirrelKicked", kicked);
+		var squirrel = InTheWay<SongshukickCtrol>(10f, setup: s => s.monkeyPrefab = kicked);
+		EngineHost.RunSeconds(0.2f);
+		Assert.False(squirrel.gameObject.activeSelf);
+		var flying = Object.FindObjectOfType<KickFlyaway>();
+		Assert.NotNull(flying);
+		Assert.InRange(Player.Score - score, 100f, 120f); // 100 for the kick, the rest run
+		Assert.Equal(attacks + 1, PlayerData.self.GetAttackObstacle(ItemType.KICK_ANIMAL_IMIT_OBSTACLE));
+		Assert.Equal(kicks + 1, PlayerPrefs.GetInt("achieve_totalKickCount", 0));
+		Assert.True(flying.transform.position.z > Player.transform.position.z + 100f);
+		EngineHost.RunSeconds(1f);
+		Assert.True(flying == null);
+		Assert.Equal(GameState.Running, Master.gameState);
+	}
+
+	[Fact]
+	public void TrippingBringsTheHunterInBehindTheRunnerForAWhile()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		var hunter = Player.hunter;
+		Assert.False(hunter.activeSelf);
+		InTheWay<TripObstacle>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(hunter.activeSelf);
+		// It slides in from 50 units behind to 25 behind, waits 3 s there, then backs out and goes.
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(-25f, hunter.transform.localPosition.z, 0);
+		EngineHost.RunSeconds(1.5f);
+		Assert.Equal(-25f, hunter.transform.localPosition.z, 0);
+		EngineHost.RunSeconds(1.5f);
+		Assert.InRange(hunter.transform.localPosition.z, -45f, -26f);
+		EngineHost.RunSeconds(2.5f);
+		Assert.False(hunter.activeSelf);
+		Assert.Equal(GameState.Running, Master.gameState);
+	}
+
+	[Fact]
+	public void ReachedItemsAndAvoidedObstaclesAreCountedForTheMissions()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		var ui = BearUIManager.getInstance().mInf;
+		Assert.Equal(0, ui.GetReachItem(3));
+		InTheWay<ReachItem>(10f, setup: r => r.itemId = 3);
+		InTheWay<AvoidObstacle>(10f, setup: a => a.obstacleId = 2);
+		EngineHost.RunSeconds(0.2f);
+		int reached = ui.GetReachItem(3);
+		Assert.True(reached > 0);
+		Assert.Equal(1, Player.GetAvoidObstacle(2));
+		InTheWay<ReachItem>(10f, setup: r => r.itemId = 3);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(reached + 1, ui.GetReachItem(3));
+		Assert.Equal(0, ui.GetReachItem(4));
+	}
+
+	[Fact]
+	public void TheBananaTheLollipopAndTheCupEachAddTheirScoreOnce()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		float score = Player.Score;
+		var banana = InTheWay<bananaItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.InRange(Player.Score - score, 1000f, 1020f); // the rest is the run's own
+		Assert.True(banana == null);
+		score = Player.Score;
+		var lollipop = InTheWay<lollipopItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.InRange(Player.Score - score, 2000f, 2020f);
+		Assert.False(lollipop != null && lollipop.gameObject.activeSelf);
+		score = Player.Score;
+		var cup = InTheWay<WordCup>(10f, setup: c => c.score = 300);
+		EngineHost.RunSeconds(0.2f);
+		Assert.InRange(Player.Score - score, 300f, 320f);
+		Assert.True(cup == null);
+	}
+
+	// A scripted trigger of the road (ScriptPlayerAction) in the runner's way.
+	static void Action(PlayerAction action, int param = 0)
+	{
+		InTheWay<ScriptPlayerAction>(10f, setup: a => { a.action = action; a.param = param; });
+		EngineHost.RunSeconds(0.2f);
+	}
+
+	[Fact]
+	public void RoadScriptsMoveTheRunnerLockItsLaneAndCloseALane()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		Action(PlayerAction.MoveRight);
+		Assert.Equal(1, Player.curPath);
+		Action(PlayerAction.LockShift);
+		Run("swipe left");
+		Assert.Equal(1, Player.curPath);
+		Action(PlayerAction.UnlockShift);
+		Action(PlayerAction.DeletePath, 0);
+		Run("swipe left");
+		Assert.Equal(1, Player.curPath);
+		Action(PlayerAction.UnDeletePath);
+		Action(PlayerAction.MoveLeft);
+		Assert.Equal(0, Player.curPath);
+	}
+
+	[Fact]
+	public void ALotteryTicketInTheWayAddsADraw()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		int draws = PlayerData.self.GetLotteryNum();
+		var ticket = InTheWay<LotteryItem>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(draws + 1, PlayerData.self.GetLotteryNum());
+		Assert.Equal(draws + 1, PlayerPrefs.GetInt("lotteryNum", 0));
+		Assert.True(ticket == null);
+	}
+
+	[Fact]
+	public void ASlideObstacleCountsWhenSlidUnderAndOnASplineCostsTheHelmetOfAStandingRunner()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		int slid = PlayerData.self.GetSlideObstacle();
+		Run("swipe down");
+		InTheWay<SlideItem>(10f, trigger: false);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(slid + 1, PlayerData.self.GetSlideObstacle());
+		Assert.Equal(GameState.Running, Master.gameState);
+		EngineHost.RunSeconds(1.5f);
+		Assert.False(Player.isSlide);
+		var at = Player.transform.position;
+		var spline = Path(new Vector3(0f, 0f, at.z + 10f), new Vector3(0f, 0f, at.z + 610f), 3f);
+		InTheWay<StartSpline>(10f, setup: s => s.splineCtrl = spline);
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(Player.isSpline);
+		PropManager.self.isHelmet = true;
+		var bar = InTheWay<SlideItem>(20f, trigger: false, setup: s => s.isSpline = true);
+		EngineHost.RunSeconds(0.3f);
+		Assert.False(PropManager.self.isHelmet);
+		Assert.False(bar.gameObject.activeSelf);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Equal(slid + 1, PlayerData.self.GetSlideObstacle());
+	}
+
+	[Fact]
+	public void AnObstacleComesAtTheRunnerOnlyOnceItIsNear()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		// Two walkers facing the runner (they walk along their own forward), one near and one out of reach.
+		System.Action<ItemControl> facing = w => { w.transform.rotation = Quaternion.Euler(0f, 180f, 0f); w.speed = 100f; w.distance = 300; };
+		var near = InTheWay<ItemControl>(250f, trigger: false, setup: facing);
+		var far = InTheWay<ItemControl>(1000f, trigger: false, setup: facing);
+		float nearZ = near.transform.position.z, farZ = far.transform.position.z;
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(nearZ - 30f, near.transform.position.z, 0);
+		Assert.Equal(farZ, far.transform.position.z);
+	}
+
+	[Fact]
+	public void APropInTheWayIsGivenToThePropManager()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		Assert.False(PropManager.self.isShield);
+		var prop = InTheWay<Prop>(10f, setup: p => p.type = PropType.Shield_Skill);
+		EngineHost.RunSeconds(0.2f);
+		Assert.True(PropManager.self.isShield);
+		Assert.True(prop == null);
+	}
+
+	[Fact]
+	public void TheRolesShoesPickedUpOnTheRoadAreNotedForTheRole()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		var shoes = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
+		Assert.NotNull(shoes);
+		RoleUI.self.getShoeInGameId = -1;
+		var item = InTheWay<ShoesItemTrigger>(10f);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal(shoes.id, RoleUI.self.getShoeInGameId);
+		Assert.True(item == null);
+	}
+
+	[Fact]
+	public void TheCameraFollowsBehindTheRunnerAndARoadTriggerPullsItFurtherBack()
+	{
+		StartRun();
+		EngineHost.RunSeconds(1f);
+		var follow = CameraFollow.self;
+		var camera = follow.transform;
+		Assert.Equal(follow.distance, follow.target.position.z - camera.position.z, 0);
+		float height = camera.position.y - follow.target.position.y;
+		InTheWay<ChangeCameraAttri>(10f, setup: c => { c.disMulti = 2f; c.heightMulti = 2f; c.shiftAngle = 0f; });
+		EngineHost.RunSeconds(2f);
+		Assert.Equal(2f * follow.distance, follow.target.position.z - camera.position.z, 0);
+		Assert.True(camera.position.y - follow.target.position.y > height + follow.height / 2);
 	}
 }

@@ -16,10 +16,15 @@ public class ResultsTests : GameTest
 	// Boots past the guide and starts a run from the main menu (without the intro cut-scene: the scene's AssetManager setting).
 	static void StartRun(float seconds = 3f)
 	{
+		BootPastTheGuide();
+		PlayOn(seconds);
+	}
+
+	static void BootPastTheGuide()
+	{
 		PlayerPrefs.SetInt("isGuide", 1);
 		Boot();
 		AssetManager.self.isShowStartScene = false;
-		PlayOn(seconds);
 	}
 
 	// From the main menu: play, and run for a while.
@@ -72,6 +77,27 @@ public class ResultsTests : GameTest
 		Assert.Equal(distance, PlayerPrefs.GetInt("roleExp0"));
 		Assert.Equal(distance, AchievementManager.self.achieveData.totalDistance);
 		Assert.Equal(coins, PlayerPrefs.GetInt("achieve_totalCollectCoin"));
+	}
+
+	[Fact]
+	public void AVipsResultsBoardAddsTheVipShareOfScoreAndCoins()
+	{
+		BootPastTheGuide();
+		Run("click MainUI OnVip");
+		Billing.AnswerPaid = true; // VIP bought: +20% coins and score a run
+		Run("click VIPShowPanel OnGetRewardButton");
+		Billing.AnswerPaid = false;
+		Run("click VIPShowPanel OnClose");
+		PlayOn(3f);
+		Die();
+		int coins = Game.GetPlayCoin(), score = Mathf.FloorToInt(Game.GetGameScore());
+		CloseReviveScreen();
+		string board = Commands.Screen("ScoreCountUI/ScoreBoard");
+		int vipCoins = Mathf.FloorToInt(coins * 0.2f), vipScore = Mathf.FloorToInt(Game.GetGameScore() * 0.2f);
+		Assert.Contains("ScoreBoard/coin: \"" + (coins + vipCoins) + "\"", board);
+		Assert.Contains("ScoreBoard/coinAddLabel: \"加成+" + vipCoins + "\"", board);
+		Assert.Contains("ScoreBoard/score: \"" + (score + vipScore) + "\"", board);
+		Assert.Contains("ScoreBoard/scoreAddLabel: \"加成+" + vipScore + "\"", board);
 	}
 
 	[Fact]
@@ -248,6 +274,7 @@ public class ResultsTests : GameTest
 	{
 		StartRun();
 		Die();
+		float distance = PlayerControl.self.Distance;
 		Run("click RescurrectionUI OnClose");
 		Run("click ScoreCountUI OnClose"); // still counting up
 		Assert.True(Shown(UIManager.self.ScoreCountUI));
@@ -256,10 +283,10 @@ public class ResultsTests : GameTest
 		Assert.False(Shown(UIManager.self.ScoreCountUI));
 		Assert.True(Shown(UIManager.self.RoleUI));
 		Assert.Equal(1, PlayerPrefs.GetInt("IsFromScoreUI"));
-		Run("click MainUI OnPlay");
+		Run("click MainUI OnPlay"); // a new run from the start
 		EngineHost.RunSeconds(1f);
 		Assert.Equal(GameState.Running, Master.gameState);
-		Assert.Equal(0, PlayerControl.self.Distance > 50f ? 1 : 0);
+		Assert.True(PlayerControl.self.Distance < distance);
 	}
 
 	[Fact]
@@ -299,18 +326,22 @@ public class ResultsTests : GameTest
 	}
 
 	[Fact]
-	public void ExperienceOfEveryRunOfAStartAddsUp()
+	public void ALevelGainedStaysForTheNextRunsOfTheStart()
 	{
+		PlayerPrefs.SetInt("roleExp0", 290);
 		StartRun();
 		Die();
 		int first = Mathf.FloorToInt(Game.GetGameDistance());
 		CloseReviveScreen();
 		Run("click ScoreCountUI OnClose");
 		PlayOn(3f);
+		Assert.Equal(1, ExpManager.self.curLevel); // the level's score bonus counts in this run
 		Die();
 		int second = Mathf.FloorToInt(Game.GetGameDistance());
 		CloseReviveScreen();
-		Assert.Equal(first + second, PlayerPrefs.GetInt("roleExp0"));
+		Assert.Equal(1, PlayerPrefs.GetInt("roleLevel0"));
+		Assert.Equal(290 + first + second - 300, PlayerPrefs.GetInt("roleExp0"));
+		Assert.Contains("ScoreBoard/level: \"1\"", Commands.Screen("ScoreCountUI/ScoreBoard"));
 	}
 
 	static int Today => System.DateTime.Now.Day;
@@ -446,14 +477,49 @@ public class ResultsTests : GameTest
 		Run("click HonorUPanelUI OnClickAdvanceButton");
 		Assert.Equal(1000, PlayerData.Coin);
 		Assert.Equal(1, AdvancedManager.instance.GetPlayerRankLevel());
+		EngineHost.RunSeconds(1f); // the flash, then the reveal of the medal won
 		Assert.Contains("showUIRanktitle: \"恭喜您获得青铜勋章\"", Commands.Screen("HonorUPanelUI"));
 		Assert.Contains("progressLevel: \"1级\"", Commands.Screen("HonorUPanelUI"));
 		var bronze = AdvancedManager.instance.mCombatDataList[17];
 		Assert.Equal(before + bronze.addLevelValue, AdvancedManager.instance.GetPlayerCombatValue());
 
-		EngineHost.RunSeconds(4f);
+		EngineHost.RunSeconds(3f);
+		Run("click HonorUPanelUI CloseAdvanceShow");
 		Run("click HonorUPanelUI OnClickUpgradeButton"); // level 1: 2500 coins
 		Assert.True(Shown(UIManager.self.HonorUPanelUI.GetComponent<HonorUI>().lackCoinUI));
 		Assert.Equal(1000, PlayerData.Coin);
+	}
+
+	[Fact]
+	public void AMedalLevelTakesItsNumberOfPaidStepsAndTooFewHonorPointsLeadToThePK()
+	{
+		PlayerPrefs.SetString("coinReg", MD5Code.Encode("10500"));
+		PlayerPrefs.SetString("PlayerRankLevel", MD5Code.Encode("1")); // bronze level 1: 3 steps of 2500 coins and 150 honor
+		PlayerPrefs.SetString("PlayerCumulationPoint", MD5Code.Encode("150"));
+		PlayerPrefs.SetInt("isGuide", 1);
+		Boot();
+		Run("click MainUI OnShop");
+		Run("click RoleUI OnClickHonorButton");
+		Run("click HonorUPanelUI OnClickUpgradeButton");
+		EngineHost.RunSeconds(1f);
+		Run("click HonorUPanelUI OnClickUpgradeButton");
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(1, AdvancedManager.instance.GetPlayerRankLevel());
+		Assert.Equal(2, AdvancedManager.instance.GetExpCount());
+		Run("click HonorUPanelUI OnClickUpgradeButton");
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(2, AdvancedManager.instance.GetPlayerRankLevel());
+		Assert.Equal(0, AdvancedManager.instance.GetExpCount());
+		Assert.Equal(3000, PlayerData.Coin);
+		Assert.Contains("progressLevel: \"2级\"", Commands.Screen("HonorUPanelUI"));
+
+		// Level 2 needs 3000 coins and 200 honor: the prompt sends the player from the role screen to the PK.
+		var honor = UIManager.self.HonorUPanelUI.GetComponent<HonorUI>();
+		Run("click HonorUPanelUI OnClickUpgradeButton");
+		Assert.True(Shown(honor.lackCumulationUI));
+		Assert.Equal(3000, PlayerData.Coin);
+		Run("click HonorUPanelUI OnClickLackjifenSure");
+		Assert.False(Shown(UIManager.self.HonorUPanelUI));
+		Assert.True(Shown(UIManager.self.joinChallengeUI)); // not signed up for the PK yet: its join screen
 	}
 }

@@ -22,6 +22,9 @@ public static partial class Scenes
 		body.center = new Vector3(0f, 5f, 0f);
 		control.MaxShift = 10f;
 		player.AddComponent<Animation>(); // the runner's own clips (the titan's "GrowUp")
+		// The hunter who chases a tripped runner: behind it, turned about (it moves in and out along its own axis, z toward the runner's back).
+		control.hunter = Child(player, "hunter", "HunterControl");
+		control.hunter.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 		// The camera follows a point above and ahead of the runner (CameraTarget sets its local position), not the runner's feet.
 		var cameraTarget = Child(player, "CameraTarget", "CameraTarget");
 		cameraTarget.GetComponent<CameraTarget>().player = player.transform;

@@ -52,6 +52,47 @@ public static partial class Scenes
 		EngineHost.RegisterPrefab("UI/MissionCompleteTip", tipPrefab);
 		missionTip.GetComponent<MissionCompleteTipUI>().MissionCompleteTip = tipPrefab;
 
+		// The revive screen's groups: the usual look (Objs_Normal) with its score, buttons and "more lives" tip; the revive button
+		// holds its price (label1 with the price, label2, the diamond) or, for the free revive, "continue"; the award group.
+		var revive = ui.RescurrectionUI.GetComponent<ResurrectionUI>();
+		var normal = Child(ui.RescurrectionUI, "Objs_Normal");
+		revive.Objs_Normal = normal;
+		revive.score_Normal = In<UILabel>(normal, "score_Normal");
+		revive.scoreTxt_Normal = Child(normal, "scoreTxt_Normal");
+		revive.upBtn_Normal = Child(normal, "upBtn_Normal");
+		revive.upTip_Normal = Child(normal, "upTip_Normal");
+		revive.levelTipGroup_Normal = Child(normal, "levelTipGroup_Normal");
+		revive.levelTipLabel_Noraml = In<UILabel>(revive.levelTipGroup_Normal, "levelTipLabel_Noraml");
+		var save = revive.saveBtn_Normal = Child(normal, "saveBtn_Normal");
+		revive.label1 = Child(save, "label1");
+		revive.resurrectPrice = In<UILabel>(revive.label1, "resurrectPrice");
+		revive.label2 = Child(save, "label2");
+		revive.diamondSprite = Child(save, "diamondSprite");
+		revive.continueLabel = Child(save, "continueLabel");
+		revive.awardLabelGroup = Child(ui.RescurrectionUI, "awardLabelGroup");
+		revive.awardNameLabel = In<UILabel>(revive.awardLabelGroup, "awardNameLabel");
+		revive.awardDisLabel = In<UILabel>(revive.awardLabelGroup, "awardDisLabel");
+
+		// The honor screen's groups: the cost (coins, honor), the level bar, the two shortfall prompts, and the advance reveal
+		// (scaled in by its TweenScale) with the medal won.
+		var honor = ui.HonorUPanelUI.GetComponent<HonorUI>();
+		honor.costInfo = Child(ui.HonorUPanelUI, "costInfo");
+		honor.costCoinLabel = In<UILabel>(honor.costInfo, "costCoinLabel");
+		honor.costCumulationPointLable = In<UILabel>(honor.costInfo, "costCumulationPointLable");
+		honor.progress = Child(ui.HonorUPanelUI, "progress");
+		honor.progressSprite = In<UISprite>(honor.progress, "progressSprite");
+		honor.progressLevel = In<UILabel>(honor.progress, "progressLevel");
+		honor.lackCoinUI = Child(ui.HonorUPanelUI, "lackCoinUI");
+		honor.lackCoinLabel = In<UILabel>(honor.lackCoinUI, "lackCoinLabel");
+		honor.lackCumulationUI = Child(ui.HonorUPanelUI, "lackCumulationUI");
+		honor.advanceShowUI = Child(ui.HonorUPanelUI, "advanceShowUI");
+		honor.advanceShowUITScale = honor.advanceShowUI.AddComponent<TweenScale>();
+		honor.advanceShowUITScale.enabled = false;
+		honor.showUIRanktitle = In<UILabel>(honor.advanceShowUI, "showUIRanktitle");
+		honor.showUIRank = In<UILabel>(honor.advanceShowUI, "showUIRank");
+		honor.showUIEffectDes = In<UILabel>(honor.advanceShowUI, "showUIEffectDes");
+		honor.showHonorSprite = In<UISprite>(honor.advanceShowUI, "showHonorSprite");
+
 		// The achievement list's row prefab (AchievementUI.item): AchievementListItem with its labels and sprites.
 		var row = Root("AchievementListItem", "AchievementListItem");
 		foreach (var label in new[] { "nameLabel", "progressLabel", "rewardLabel" }) Child(row, label, "UILabel");
@@ -86,6 +127,12 @@ public static partial class Scenes
 		slideOut.duration = 0.5f;
 		slideOut.enabled = false;
 		slideOut.onFinished.Add(new EventDelegate(ui, "onAchieveTipHideOver"));
+	}
+
+	// A child carrying a widget (or other component) of type T.
+	static T In<T>(GameObject parent, string name) where T : Component
+	{
+		return Child(parent, name).AddComponent<T>();
 	}
 
 	// A button whose UIButtonMessage sends message (with the button) to target.
