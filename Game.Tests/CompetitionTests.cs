@@ -8,7 +8,6 @@ public class CompetitionTests : GameTest
 {
 	static AldeniaSDK Sdk => PlatformSDKManager.instance.aldeniaSdk;
 
-	static void Run(string command) => Commands.Run(command, TextWriter.Null);
 
 	const string CompetitionReply = "{\"status\":1,\"data\":{\"time\":90061,\"id\":\"7\",\"images\":\"\",\"title\":\"Spring Cup\","
 		+ "\"myrank\":{\"score\":\"1200\",\"rank\":5},\"rank\":[{\"uid\":\"11\",\"nickname\":\"Ann\",\"score\":\"3000\",\"rank\":1},"

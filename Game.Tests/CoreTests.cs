@@ -6,7 +6,6 @@ using Xunit;
 // pickups and obstacles placed in the runner's way where a road prefab would hold them.
 public class CoreTests : GameTest
 {
-	static void Run(string line) => Commands.Run(line, TextWriter.Null);
 
 	static PlayerControl Player => PlayerControl.self;
 

@@ -31,7 +31,6 @@ public class DorleRoTests : GameTest
 		DorleRoGameEventDispatcher.ClearSceneListeners();
 	}
 
-	static void Run(string command) => Commands.Run(command, TextWriter.Null);
 
 	static bool Exists(string name) => EngineHost.AllObjects.Any(g => g.name == name);
 

@@ -25,6 +25,23 @@ public abstract class GameTest : IDisposable
 		EngineHost.RunSeconds(seconds);
 	}
 
+	// One typed command of the start (see Runner/Commands.cs).
+	protected static void Run(string command)
+	{
+		Commands.Run(command, TextWriter.Null);
+	}
+
+	// What the game logs (the phone's calls among it) while the action runs.
+	protected static string Log(Action action)
+	{
+		var old = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(old); }
+		return log.ToString();
+	}
+
 	public void Dispose()
 	{
 		EngineHost.Reset();

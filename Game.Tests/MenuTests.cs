@@ -29,16 +29,6 @@ public class MenuTests : GameTest
 
 	static bool Shown(GameObject panel) => panel.activeInHierarchy;
 
-	// What the game logs (the phone's calls among it) while the action runs.
-	static string Log(Action action)
-	{
-		var old = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return log.ToString();
-	}
 
 	[Fact]
 	public void EachMenuButtonOpensItsPanel()

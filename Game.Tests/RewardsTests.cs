@@ -8,20 +8,9 @@ using Xunit;
 // monthly card and the tap-chest bonus.
 public class RewardsTests : GameTest
 {
-	static void Run(string command) => Commands.Run(command, TextWriter.Null);
 
 	static string Decoded(string key) => MD5Code.Decode(PlayerPrefs.GetString(key));
 
-	// What the game logs (the phone's calls among it) while the action runs.
-	static string Log(Action action)
-	{
-		var old = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(old); }
-		return log.ToString();
-	}
 
 	static int Count(string text, string part)
 	{

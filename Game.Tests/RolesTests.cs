@@ -7,10 +7,6 @@ using Xunit;
 // as the player reaches it.
 public class RolesTests : GameTest
 {
-	static void Run(string line)
-	{
-		Commands.Run(line, TextWriter.Null);
-	}
 
 	// Boots to the main menu; what other areas' parts throw while booting is theirs, not the job's.
 	static void BootToMenu()

@@ -7,21 +7,6 @@ using Xunit;
 // start, as the player and the phone reach it.
 public class ShopTests : GameTest
 {
-	static void Run(string line)
-	{
-		Commands.Run(line, TextWriter.Null);
-	}
-
-	// What the game logs (the phone's calls among it) while the commands run.
-	static string Logged(Action act)
-	{
-		var before = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { act(); }
-		finally { Console.SetOut(before); }
-		return log.ToString();
-	}
 
 	// Boots to the main menu; what other areas' parts throw while booting is theirs, not the job's.
 	static void BootToMenu()
@@ -51,14 +36,14 @@ public class ShopTests : GameTest
 	{
 		BootToMenu();
 		Run("click BuyCoinPanel BuyCoin");
-		string log = Logged(() => { Run("click good3 onClick"); Run("wait 0.2"); });
+		string log = Log(() => { Run("click good3 onClick"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::doCharge(15)", log);
 		Assert.Contains("not paid", log);
 		Assert.Equal(20, PlayerData.Diamond);
 		Assert.Equal(0, PlayerPrefs.GetInt("PayByIdOnce_15", 0));
 		// The payment is over: the next one reaches the billing again.
 		Assert.False(PaymentManagerDemo.instance.isPaying);
-		Assert.Contains("doCharge(17)", Logged(() => Run("click good4 onClick")));
+		Assert.Contains("doCharge(17)", Log(() => Run("click good4 onClick")));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -69,7 +54,7 @@ public class ShopTests : GameTest
 		Billing.AnswerPaid = true;
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Run("click BuyCoinPanel BuyCoin");
-		string log = Logged(() => { Run("click good3 onClick"); Run("wait 0.2"); });
+		string log = Log(() => { Run("click good3 onClick"); Run("wait 0.2"); });
 		Assert.Contains("LogAPI::setChargeId(15)", log);
 		Assert.Equal(40, PlayerData.Diamond);
 		Assert.Equal(2, PlayerPrefs.GetInt("totalPay"));
@@ -88,7 +73,7 @@ public class ShopTests : GameTest
 		Run("wait 0.2");
 		Assert.True(RoleManager.self.IsRoleUnlock(5));
 		Assert.Equal(1888, PlayerData.Coin);
-		string log = Logged(() => Run("click good1 onClick"));
+		string log = Log(() => Run("click good1 onClick"));
 		Assert.DoesNotContain("doCharge", log);
 		Assert.Contains("\"已购买\"", Commands.Screen("SDKLinkUI"));
 		Assert.Empty(EngineHost.Exceptions);
@@ -146,7 +131,7 @@ public class ShopTests : GameTest
 		Run("click paymentTipUI OnSure");
 		Assert.True(Shown(UIManager.self.lackCoinDiamond.gameObject));
 		Assert.Contains("钻石不足, 花费10元即可获得解锁角色功夫熊大", Commands.Screen("lackCoinDiamond"));
-		string log = Logged(() => { Run("click lackCoinDiamond OnSure"); Run("wait 0.2"); });
+		string log = Log(() => { Run("click lackCoinDiamond OnSure"); Run("wait 0.2"); });
 		Assert.Contains("doCharge(605)", log);
 		Assert.False(RoleManager.self.IsRoleUnlock(4));
 		Assert.Equal(20, PlayerData.Diamond);
@@ -163,13 +148,13 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("local_isPayConfirm"));
 		PlayerData.self.openPropShop();
 		Run("wait 0.1");
-		Assert.DoesNotContain("doCharge", Logged(() => Run("click PropUI BuyParkage")));
+		Assert.DoesNotContain("doCharge", Log(() => Run("click PropUI BuyParkage")));
 		Assert.True(Shown(UIManager.self.paymentConfirm.gameObject));
 		Assert.Contains("花费5元即可获得道具礼包，是否确定购买？", Commands.Screen("paymentConfirm"));
 		Run("click paymentConfirm OnClose");
 		Assert.False(PaymentManagerDemo.instance.isPaying);
 		Run("click PropUI BuyParkage");
-		string log = Logged(() => { Run("click paymentConfirm OnSure"); Run("wait 0.2"); });
+		string log = Log(() => { Run("click paymentConfirm OnSure"); Run("wait 0.2"); });
 		Assert.Contains("doCharge(22)", log);
 		Assert.Contains("not paid", log);
 		Assert.Equal(0, PropManager.HelmetNum);
@@ -194,7 +179,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ThePlatformHubPicksThePlainChannelAndTakesTheNativeGrants()
 	{
-		string log = Logged(BootToMenu);
+		string log = Log(BootToMenu);
 		Assert.Equal(typeof(BaseSDK), PlatformSDKManager.instance.channelSDK.GetType());
 		Assert.Contains("SdkAPI::initAPIT", log);
 		Assert.Contains("SdkAPI::getPacksListT(onGotPackageListData)", log);
@@ -217,7 +202,7 @@ public class ShopTests : GameTest
 	{
 		BootToMenu();
 		// As the results screen reports a run (ScoreBoard.OnEnable): offline, the log and the score are dropped.
-		string log = Logged(() => PlatformSDKManager.instance.onGameOver(1200, 300, 1, "1_0_0", 10, 50));
+		string log = Log(() => PlatformSDKManager.instance.onGameOver(1200, 300, 1, "1_0_0", 10, 50));
 		Assert.DoesNotContain("setDeathScore", log);
 		Assert.DoesNotContain("uploadRankDataT", log);
 		Assert.Empty(EngineHost.Exceptions);
@@ -249,7 +234,7 @@ public class ShopTests : GameTest
 		Run("click gameCenterUI/Button_3");
 		Assert.True(Shown(UIManager.self.inputUI.gameObject));
 		UIManager.self.inputUI.input.text = "ABCD1234";
-		string log = Logged(() => Run("click inputUI onGetClick"));
+		string log = Log(() => Run("click inputUI onGetClick"));
 		Assert.Contains("SdkAPI::getCDKeyT(ABCD1234, onGotCDKeyData)", log);
 		Sdk.onGotCDKeyData("{\"status\":\"1\",\"data\":[\"2_300\",\"3_5\",\"1_1_2\"]}");
 		Assert.Equal(1300, PlayerData.Coin);
@@ -273,12 +258,12 @@ public class ShopTests : GameTest
 		Run("click gameCenterUI/Button_5");
 		Assert.True(Shown(UIManager.self.internetTipUI.gameObject));
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		string log = Logged(() => Run("click gameCenterUI/Button_5"));
+		string log = Log(() => Run("click gameCenterUI/Button_5"));
 		Assert.Contains("SdkAPI::setPlayerTotalPrice(0)", log);
 		Assert.Contains("SdkAPI::showWebPage(reward)", log);
 		Assert.Contains("SdkAPI::myGoodsT", log);
 		// The rank list: the rank panel, and the server asked for its rows.
-		log = Logged(() => Run("click gameCenterUI/Button_2"));
+		log = Log(() => Run("click gameCenterUI/Button_2"));
 		Assert.True(Shown(UIManager.self.RankPanelUI));
 		Assert.Contains("SdkAPI::getAddRankT", log);
 		EngineHost.Exceptions.Clear(); // what the rank panel (competition-pk-rank) throws is its own
@@ -291,7 +276,7 @@ public class ShopTests : GameTest
 		BootToMenu();
 		Run("click MainUI onKefuClick");
 		Assert.True(Shown(UIManager.self.CustomerServicePanelUI));
-		Assert.Contains("SdkAPI::showKefu()", Logged(() => Run("click CustomerServicePanelUI OnClickComplaint")));
+		Assert.Contains("SdkAPI::showKefu()", Log(() => Run("click CustomerServicePanelUI OnClickComplaint")));
 		Run("click CustomerServicePanelUI OnClose");
 		Assert.False(Shown(UIManager.self.CustomerServicePanelUI));
 		Assert.Empty(EngineHost.Exceptions);
@@ -303,18 +288,18 @@ public class ShopTests : GameTest
 		BootToMenu();
 		ItemDropMgr.SetTicket(5, 4);
 		// The Java side's calls into the game (UnitySendMessage to AldeniaSDK).
-		string log = Logged(() => Sdk.addUserItem("2_100,3_5,1_2_3,10_4"));
+		string log = Log(() => Sdk.addUserItem("2_100,3_5,1_2_3,10_4"));
 		Assert.Equal(1100, PlayerData.Coin);
 		Assert.Equal(25, PlayerData.Diamond);
 		Assert.Equal(1 + 3, PropManager.MagnetNum);
 		Assert.Contains("SdkAPI::showToastT(恭喜你获得金币x100", log);
-		log = Logged(() => Sdk.reduceUserItems("1_300,2_3"));
+		log = Log(() => Sdk.reduceUserItems("1_300,2_3"));
 		Assert.Equal(800, PlayerData.Coin);
 		Assert.Equal(1, ItemDropMgr.GetTicket(5));
 		Assert.Contains("SdkAPI::myGoodsT", log);
 		// An exchange for a role the player lacks may go on; one for a role owned may not.
-		Assert.Contains("checkExchange({\"data\":[\"4_3\"]}, True)", Logged(() => Sdk.checkExchange("{\"data\":[\"4_3\"]}")));
-		Assert.Contains("checkExchange({\"data\":[\"4_0\"]}, False)", Logged(() => Sdk.checkExchange("{\"data\":[\"4_0\"]}")));
+		Assert.Contains("checkExchange({\"data\":[\"4_3\"]}, True)", Log(() => Sdk.checkExchange("{\"data\":[\"4_3\"]}")));
+		Assert.Contains("checkExchange({\"data\":[\"4_0\"]}, False)", Log(() => Sdk.checkExchange("{\"data\":[\"4_0\"]}")));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -336,7 +321,7 @@ public class ShopTests : GameTest
 	public void APushedDiscountIsGrantedOnlyWithAPaidCharge()
 	{
 		BootToMenu();
-		string log = Logged(() => { Sdk.discount("{\"chargeId\":\"15\",\"data\":\"2_100\"}"); Run("wait 0.2"); });
+		string log = Log(() => { Sdk.discount("{\"chargeId\":\"15\",\"data\":\"2_100\"}"); Run("wait 0.2"); });
 		Assert.Contains("doCharge(15)", log);
 		Assert.Equal("", Sdk.discountStr);
 		Assert.Equal(1000, PlayerData.Coin);
@@ -355,7 +340,7 @@ public class ShopTests : GameTest
 		BootToMenu();
 		Run("click sevenDayRewardUI OnClose");
 		EngineHost.Exceptions.Clear();
-		Assert.Contains("PaymentJoy::exitGame", Logged(() => Run("key Escape")));
+		Assert.Contains("PaymentJoy::exitGame", Log(() => Run("key Escape")));
 	}
 
 	[Fact]
@@ -420,7 +405,7 @@ public class ShopTests : GameTest
 		Sdk.onGotRechargeInfo("{\"status\":\"1\",\"data\":{\"des\":\"x\",\"isshow\":\"1\",\"uid\":\"777\"}}");
 		Assert.Contains("gameIdLabel: \"游戏ID:777\"", Commands.Screen("activityDesUI"));
 		Assert.True(Shown(UIManager.self.activityDesUI.goBtn));
-		Assert.Contains("SdkAPI::showWebPage(reward)", Logged(() => Run("click activityDesUI onGoClick")));
+		Assert.Contains("SdkAPI::showWebPage(reward)", Log(() => Run("click activityDesUI onGoClick")));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -431,11 +416,11 @@ public class ShopTests : GameTest
 		// The shop's prefab carries its page id (LogPage), as the panels' prefabs do.
 		var page = (LogPage)UIManager.self.CoinShopUI.AddComponent(typeof(LogPage));
 		page.pageId = 7;
-		string log = Logged(() => { Run("click BuyCoinPanel BuyCoin"); Run("wait 0.2"); });
+		string log = Log(() => { Run("click BuyCoinPanel BuyCoin"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::setMapid(7)", log);
-		log = Logged(() => { Run("click CoinShopUI OnClose"); Run("wait 0.2"); });
+		log = Log(() => { Run("click CoinShopUI OnClose"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::setMapid(0)", log);
-		Assert.Contains("LogAPI::setPageRemark(7_1)", Logged(() => GameObject.Find("LogPageManager").SendMessage("Flush")));
+		Assert.Contains("LogAPI::setPageRemark(7_1)", Log(() => GameObject.Find("LogPageManager").SendMessage("Flush")));
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
@@ -471,7 +456,7 @@ public class ShopTests : GameTest
 		Run("wait 0.2");
 		Assert.Equal(1, VipManager.instance.getVipLevel());
 		Assert.True(answer);
-		Assert.DoesNotContain("doCharge", Logged(() => PaymentManagerDemo.instance.purchaseVIP(ok => answer = ok, 1)));
+		Assert.DoesNotContain("doCharge", Log(() => PaymentManagerDemo.instance.purchaseVIP(ok => answer = ok, 1)));
 		Assert.Contains("\"您已是黄金Vip\"", Commands.Screen("SDKLinkUI"));
 		Assert.Empty(EngineHost.Exceptions);
 	}
