@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,8 +6,6 @@ using Xunit;
 // the server's switches reach the game through AldeniaSDK's callback, as the phone gives them.
 public class ResultsTests : GameTest
 {
-	static void Run(string command) => Commands.Run(command, TextWriter.Null);
-
 	static AldeniaSDK Sdk => PlatformSDKManager.instance.aldeniaSdk;
 
 	static bool Shown(GameObject go) => go.activeInHierarchy;

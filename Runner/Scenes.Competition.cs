@@ -46,13 +46,4 @@ public static partial class Scenes
 		}
 		Set(Get(relay, "DeathrelayUI"), "highlightGO", highlightGO);
 	}
-
-	// A button that, when clicked, sends `message` with itself to `target` (NGUI's UIButtonMessage).
-	static GameObject MessageButton(GameObject parent, string name, GameObject target, string message)
-	{
-		var button = Child(parent, name, "BoxCollider", "UIButtonMessage");
-		Set(Get(button, "UIButtonMessage"), "target", target);
-		Set(Get(button, "UIButtonMessage"), "functionName", message);
-		return button;
-	}
 }

@@ -6,8 +6,6 @@ public static partial class Scenes
 	static void BuildResultsParts(Component uiManager)
 	{
 		var ui = (UIManager)uiManager;
-		// The pet manager (PetManager.self): the results screen ranks the run with the chosen pet's id.
-		if (PetManager.self == null) Root("PetManager", "PetManager");
 
 		// The results screen (ScoreCountUI): its score board, whose ScoreBoard counts the run up each time the screen shows.
 		var results = Panel(uiManager, "ScoreCountUI");
@@ -133,13 +131,5 @@ public static partial class Scenes
 	static T In<T>(GameObject parent, string name) where T : Component
 	{
 		return Child(parent, name).AddComponent<T>();
-	}
-
-	// A button whose UIButtonMessage sends message (with the button) to target.
-	static void ButtonTo(GameObject button, GameObject target, string message)
-	{
-		var msg = button.AddComponent<UIButtonMessage>();
-		msg.target = target;
-		msg.functionName = message;
 	}
 }

@@ -13,12 +13,12 @@ public static partial class Scenes
 		// The daily reward's two golden eggs: buttons whose UIButtonMessage sends PoundEgg (with the button) to the panel.
 		var sevenDay = Panel(uiManager, "sevenDayRewardUI");
 		foreach (var egg in new[] { "leftEggBtn", "rightEggBtn" })
-			RewardButton(Child(sevenDay, egg), sevenDay, "PoundEgg");
+			ButtonTo(Child(sevenDay, egg), sevenDay, "PoundEgg");
 
 		// The menu's endless-mode button "PlayButton0" (UIButtonMessage OnMainPlay with the button): MainUI.OnMainPlay offers
 		// the role-10 push (GuangtouqiangPushUI) only when played from it.
 		var mainUI = Panel(uiManager, "MainUI");
-		RewardButton(Child(mainUI, "PlayButton0"), mainUI, "OnMainPlay");
+		ButtonTo(Child(mainUI, "PlayButton0"), mainUI, "OnMainPlay");
 
 		// The 7-day sign-in's day marks, one a day (newSignInUI.sprite_days).
 		var signIn = Panel(uiManager, "NewSignInPanel");
@@ -52,14 +52,6 @@ public static partial class Scenes
 		Set(Get(rewardPanel, "RewardPanel"), "inputTipsLabel", Child(inputGroup, "inputTips", "UILabel"));
 		inputGroup.SetActive(false);
 		Set(Get(sdk, "SDKLinkUIManager"), "rewardPanel", rewardPanel);
-	}
-
-	// A button whose UIButtonMessage sends message (with the button) to target.
-	static void RewardButton(GameObject button, GameObject target, string message)
-	{
-		var msg = Add(button, "UIButtonMessage");
-		Set(msg, "target", target);
-		Set(msg, "functionName", message);
 	}
 
 	// The red-envelope panel (RedEnvolopeUI): its sound, the flying reward icons and their paths, the point-redemption buttons.

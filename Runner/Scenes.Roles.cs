@@ -43,7 +43,7 @@ public static partial class Scenes
 		var card = Root("PetEggItem", "PetEggUIListItem");
 		foreach (var button in new[] { "Hatch:Hatch", "HatchSpeedUp:SpeedUpHatch", "BuyBtn:OnBuyPet", "HatchFeed:HatchFeed",
 			"SureHatch:SureHatch", "UpGrade:UpGrade", "FullPet:GetFullPet" })
-			SendButton(card, button.Split(':')[0], null, button.Split(':')[1]);
+			MessageButton(card, button.Split(':')[0], null, button.Split(':')[1]);
 		var cardScript = Get(card, "PetEggUIListItem");
 		var buy = card.transform.Find("BuyBtn").gameObject;
 		Set(cardScript, "buyBtn", buy);
@@ -55,9 +55,9 @@ public static partial class Scenes
 		Set(cardScript, "priceSprite", Child(speedUp, "priceSprite", "UISprite"));
 		// Show/hide the grown pet (the card's own handlers), and "collect" (go to the role screen).
 		var summon = Child(card, "SummonButton");
-		SendButton(summon, "Button_Show", card, "onShowClick");
-		SendButton(summon, "Button_Hide", card, "onHideClick");
-		Set(cardScript, "collectBtn", SendButton(card, "CollectBtn", card, "onCollectClick"));
+		MessageButton(summon, "Button_Show", card, "onShowClick");
+		MessageButton(summon, "Button_Hide", card, "onHideClick");
+		Set(cardScript, "collectBtn", MessageButton(card, "CollectBtn", card, "onCollectClick"));
 		// The hatch countdown bar, its back, the time and progress labels, food icons, the "?" egg, name and property labels, sex and star.
 		Child(card, "bar", "UISprite", "BarManager");
 		foreach (var label in new[] { "TimeShow", "ProportionShow", "Name", "LV", "PropertyLabel", "PropertyLabel1", "PropertyLabel2" })
@@ -105,14 +105,5 @@ public static partial class Scenes
 		var infos = new PetInfo[names.Length];
 		for (int i = 0; i < infos.Length; i++) infos[i] = new PetInfo { petName = names[i] };
 		Set(fairyManager, "petInfos", infos);
-	}
-
-	// A button whose UIButtonMessage sends the message to the target (its own object when null), with the button as the argument.
-	static GameObject SendButton(GameObject parent, string name, GameObject target, string message)
-	{
-		var button = Child(parent, name, "BoxCollider", "UIButtonMessage");
-		Set(Get(button, "UIButtonMessage"), "target", target);
-		Set(Get(button, "UIButtonMessage"), "functionName", message);
-		return button;
 	}
 }

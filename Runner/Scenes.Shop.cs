@@ -15,12 +15,12 @@ public static partial class Scenes
 		// The treasure-box menu's buttons (GameCenterUI.buttons), dispatched by name; the last one (mail) is hidden on channel 1000000.
 		var gameCenter = Panel(uiManager, "gameCenterUI");
 		var buttons = new GameObject[7];
-		for (int i = 0; i < buttons.Length; i++) buttons[i] = MessageButton(gameCenter, "Button_" + (i + 1), "onButtonClick");
+		for (int i = 0; i < buttons.Length; i++) buttons[i] = MessageButton(gameCenter, "Button_" + (i + 1), gameCenter, "onButtonClick");
 		Set(Get(gameCenter, "GameCenterUI"), "buttons", buttons);
 
 		// The iOS shop's six App Store packs, buttons "1".."6" (IOSCoinShopUI.onBuyClick reads the number from the name).
 		var iosShop = Panel(uiManager, "IOSCoinShopUI");
-		for (int i = 1; i <= 6; i++) MessageButton(iosShop, i.ToString(), "onBuyClick");
+		for (int i = 1; i <= 6; i++) MessageButton(iosShop, i.ToString(), iosShop, "onBuyClick");
 
 		// The in-run helmet offer (BuyHelmetUI), a scene-only panel: hidden until shown.
 		Child(Panel(uiManager, "PanelAnchor"), "BuyHelmetUI", "BuyHelmetUI").SetActive(false);
@@ -48,14 +48,5 @@ public static partial class Scenes
 		Set(Get(banner, "ExchangeBannerPanel"), "imgs", imgs);
 		Set(Get(banner, "ExchangeBannerPanel"), "points", points);
 		Set(links, "exchangeBannerPanel", banner);
-	}
-
-	// A button whose UIButtonMessage sends the message to its panel, with the button as the argument.
-	static GameObject MessageButton(GameObject panel, string name, string message)
-	{
-		var button = Child(panel, name, "UIButtonMessage");
-		Set(Get(button, "UIButtonMessage"), "target", panel);
-		Set(Get(button, "UIButtonMessage"), "functionName", message);
-		return button;
 	}
 }

@@ -54,6 +54,7 @@ public static partial class Scenes
 		{ "RoleLotteryPanel", "RoleLotteryUI" },
 		{ "LoadingUI", "" }, // the in-game loading panel: LoadingUI's script belongs to scene 0 only
 		{ "AlertTipWithPic", "" }, // a prefab (Scenes.Rewards.cs), not a panel
+		{ "achieveCompleteTip", "" }, // the achievement toast: tweens only (Scenes.Results.cs)
 	};
 
 	// Scene 1: the game. Order matters: Awake runs in this order once the scene is built.
@@ -68,7 +69,8 @@ public static partial class Scenes
 		foreach (var manager in new[] { "RoleManager", "PropManager", "FairyManager", "AchievementManager",
 			"ExpManager", "AdvancedManager", "ChallengeManger", "DeathRelayManager", "RankManager", "MusicManager",
 			"JewelManager", "VipManager", "FileLoader", "NetLoader", "PetUpdateController", "MissionManager",
-			"PuzzleManager", "ShowGiftsBoxManager", "IOSPaymentManager", "MessageManager", "LogPageManager" })
+			"PuzzleManager", "ShowGiftsBoxManager", "IOSPaymentManager", "MessageManager", "LogPageManager",
+			"PetManager" })
 			Root(manager, manager);
 
 		var player = Root("Player", "CharacterController", "PlayerControl");
@@ -162,6 +164,23 @@ public static partial class Scenes
 	{
 		var type = FindType(typeName);
 		return type == null ? null : go.GetComponent(type);
+	}
+
+	// A button whose UIButtonMessage sends the message to the target, with the button as the argument.
+	static GameObject MessageButton(GameObject parent, string name, GameObject target, string message)
+	{
+		var button = Child(parent, name, "BoxCollider", "UIButtonMessage");
+		Set(Get(button, "UIButtonMessage"), "target", target);
+		Set(Get(button, "UIButtonMessage"), "functionName", message);
+		return button;
+	}
+
+	// The same on an object that is already there.
+	static void ButtonTo(GameObject button, GameObject target, string message)
+	{
+		var msg = Add(button, "UIButtonMessage");
+		Set(msg, "target", target);
+		Set(msg, "functionName", message);
 	}
 
 	// Sets a field the scene would have set in the inspector.
