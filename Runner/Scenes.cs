@@ -55,6 +55,9 @@ public static partial class Scenes
 		{ "LoadingUI", "" }, // the in-game loading panel: LoadingUI's script belongs to scene 0 only
 		{ "AlertTipWithPic", "" }, // a prefab (Scenes.Rewards.cs), not a panel
 		{ "achieveCompleteTip", "" }, // the achievement toast: tweens only (Scenes.Results.cs)
+		// Panels with no script of their own: other scripts show and hide them.
+		{ "SinglePKPauseTipUI", "" }, { "portraitUI", "" }, { "challengeRecordUI", "" },
+		{ "challengeRewardUI", "" }, { "rankChangeUI", "" },
 	};
 
 	// Scene 1: the game. Order matters: Awake runs in this order once the scene is built.
