@@ -9,17 +9,6 @@ public class CoreTests : GameTest
 
 	static PlayerControl Player => PlayerControl.self;
 
-	// Boots and starts a run from the main menu, as a player does: past the guide unless asked for, and without the intro
-	// cut-scene unless asked for (the scene's AssetManager.isShowStartScene; without it MainUI starts the run at once).
-	static void StartRun(bool guide = false, bool intro = false)
-	{
-		if (!guide) PlayerPrefs.SetInt("isGuide", 1);
-		Boot();
-		AssetManager.self.isShowStartScene = intro;
-		Run("click MainUI OnMainPlay");
-		Run("click MainUI OnPlay");
-	}
-
 	// The game's component on an object with a trigger (or solid) box, 'ahead' units before the runner on its lane, on the
 	// current road piece, as a road prefab holds it; 'setup' sets its inspector values before it wakes.
 	static T InTheWay<T>(float ahead, bool trigger = true, System.Action<T> setup = null) where T : Component

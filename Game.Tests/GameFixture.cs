@@ -25,6 +25,16 @@ public abstract class GameTest : IDisposable
 		EngineHost.RunSeconds(seconds);
 	}
 
+	// A run from the main menu, as a player starts one (past the guide and the intro unless asked).
+	protected static void StartRun(bool guide = false, bool intro = false)
+	{
+		if (!guide) PlayerPrefs.SetInt("isGuide", 1);
+		Boot();
+		AssetManager.self.isShowStartScene = intro;
+		Run("click MainUI OnMainPlay");
+		Run("click MainUI OnPlay");
+	}
+
 	// One typed command of the start (see Runner/Commands.cs).
 	protected static void Run(string command)
 	{

@@ -21,18 +21,7 @@ public class JewelTests : GameTest
 
 	static AldeniaSDK Sdk => PlatformSDKManager.instance.aldeniaSdk;
 	static JewelManager Jewels => JewelManager.instance;
-	static void Do(string command) => Commands.Run(command, TextWriter.Null);
 	static bool Shown(GameObject panel) => panel.activeInHierarchy;
-
-	// A run started from the main menu as a player starts it (past the guide, without the intro scene).
-	static void StartRun()
-	{
-		PlayerPrefs.SetInt("isGuide", 1);
-		Boot();
-		AssetManager.self.isShowStartScene = false;
-		Do("click MainUI OnMainPlay");
-		Do("click MainUI OnPlay");
-	}
 
 	// A jewel on the road a few steps ahead of the runner (the road prefab's JewelItemTrigger with its box).
 	static GameObject JewelAhead(float ahead)
@@ -54,10 +43,10 @@ public class JewelTests : GameTest
 	// After a run with a jewel: the result screen's jewel summary, then its "to the event" button.
 	static void OpenCollectionScreen()
 	{
-		Do("click MainUI OnMainPlay"); // the role screen every run starts from
+		Run("click MainUI OnMainPlay"); // the role screen every run starts from
 		Jewels.AddJewelInGame(JewelType.PURPLEJEWEL); // the pickup path of the road's trigger
 		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
-		Do("click JewelResultPanelUI OnCheckActivity");
+		Run("click JewelResultPanelUI OnCheckActivity");
 	}
 
 	// The event open with a server day and the network on, as the daily challenge needs.
@@ -138,8 +127,8 @@ public class JewelTests : GameTest
 		EventDay("2024-03-05");
 		Assert.Equal(1, Jewels.loginDay);
 		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
-		Do("click MainUI OnEverydayTaskUIOpen");
-		Do("click EverydayTaskPanelUI OnGetReward");
+		Run("click MainUI OnEverydayTaskUIOpen");
+		Run("click EverydayTaskPanelUI OnGetReward");
 		Assert.Equal(1, Jewels.EveryDayTaskCompleteCount());
 
 		Sdk.onGotPackageListData(DayReply("2024-03-06"));
@@ -157,15 +146,15 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		EventDay("2024-03-05");
-		Do("click MainUI OnEverydayTaskUIOpen");
+		Run("click MainUI OnEverydayTaskUIOpen");
 		Assert.True(Shown(UIManager.self.EverydayTaskPanelUI));
 		Assert.Contains("rewardCount0: \"500\"", Commands.Screen("EverydayTaskPanelUI"));
-		Do("click EverydayTaskPanelUI OnGetReward");
+		Run("click EverydayTaskPanelUI OnGetReward");
 		Assert.Contains("任务未完成", Commands.Screen("SDKLinkUI"));
 		Assert.Equal(1000, PlayerData.Coin);
 
 		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
-		Do("click EverydayTaskPanelUI OnGetReward");
+		Run("click EverydayTaskPanelUI OnGetReward");
 		Assert.Equal(1500, PlayerData.Coin);
 		Assert.Equal(1, PlayerPrefs.GetInt("isCompleteTodayTask"));
 		Assert.True(Shown(UIManager.self.EverydayTaskPanelUI.GetComponent<EverydayTaskUI>().GotRewardButton));
@@ -177,10 +166,10 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		Sdk.onGotPackageListData(DayReply("2024-03-05"));
-		Do("click MainUI OnEverydayTaskUIOpen");
+		Run("click MainUI OnEverydayTaskUIOpen");
 		Assert.Contains("请联网重新登录游戏", Commands.Screen("SDKLinkUI"));
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		Do("click MainUI OnEverydayTaskUIOpen");
+		Run("click MainUI OnEverydayTaskUIOpen");
 		Assert.Contains("每日任务尚未开启", Commands.Screen("SDKLinkUI"));
 		Assert.False(Shown(UIManager.self.EverydayTaskPanelUI));
 
@@ -190,10 +179,10 @@ public class JewelTests : GameTest
 		PlayerPrefs.SetInt("isCompleteTodayTask", 1);
 		EventDay("2024-03-06");
 		Assert.Equal(5, Jewels.loginDay);
-		Do("click MainUI OnEverydayTaskUIOpen");
+		Run("click MainUI OnEverydayTaskUIOpen");
 		for (int i = 0; i < 6; i++) Jewels.AddJewelInGame((JewelType)i);
 		int coins = PlayerData.Coin, diamonds = PlayerData.Diamond;
-		Do("click EverydayTaskPanelUI OnGetReward");
+		Run("click EverydayTaskPanelUI OnGetReward");
 		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
 		Assert.Contains(Jewels.jRewardItems, r => r.rewardInfo == Jewels.rewardInfoStr);
 		Assert.True(PlayerData.Coin > coins || PlayerData.Diamond > diamonds || Jewels.rewardInfoStr.StartsWith("9_") || Jewels.rewardInfoStr.StartsWith("10_"));
@@ -210,7 +199,7 @@ public class JewelTests : GameTest
 		Assert.Contains("openButtonlabel: \"免费兑换\"", screen);
 		int red = Jewels.GetJewelValue(JewelType.REDJEWEL, "0000");
 
-		Do("click JewelPanelUI OnOpenBoxButton");
+		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.Equal(1000 + 2888, PlayerData.Coin);
 		Assert.Equal(red - 1, Jewels.GetJewelValue(JewelType.REDJEWEL, "0000"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isFirstGetJewelBox", 1));
@@ -223,24 +212,24 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
-		Do("click JewelPanelUI OnOpenBoxButton");
+		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.True(Shown(UIManager.self.LackFragmentPanelUI)); // no pearls for the missing red
-		Do("click LackFragmentPanelUI OnCloseButton");
+		Run("click LackFragmentPanelUI OnCloseButton");
 
 		Jewels.AddPearl(25);
 		int coins = PlayerData.Coin, diamonds = PlayerData.Diamond, yellow = Jewels.GetJewelValue(JewelType.YELLOWJEWEL, "0000");
-		Do("click JewelPanelUI OnOpenBoxButton");
+		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.Equal(15, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
 		Assert.Equal(yellow - 1, Jewels.GetJewelValue(JewelType.YELLOWJEWEL, "0000"));
 		Assert.Contains(Jewels.jRewardItemsFromLocal, r => r.rewardInfo == Jewels.rewardInfoStr);
 		Assert.True(PlayerData.Coin > coins || PlayerData.Diamond > diamonds || Jewels.rewardInfoStr.StartsWith("9_") || Jewels.rewardInfoStr.StartsWith("10_"));
 
 		// Without pearls in use, a missing colour asks for more.
-		Do("click JewelGetRewardPanelUI OnClose");
+		Run("click JewelGetRewardPanelUI OnClose");
 		UIManager.self.JewelPanelUI.GetComponent<JewelUI>().AutoUsePearl.value = false;
-		Do("click JewelPanelUI ChangeIsAutoUsePearlValue");
-		Do("click JewelPanelUI OnOpenBoxButton");
+		Run("click JewelPanelUI ChangeIsAutoUsePearlValue");
+		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.True(Shown(UIManager.self.LackFragmentPanelUI));
 		Assert.Equal(15, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
 	}
@@ -250,12 +239,12 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnOpenBoxButton");
+		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.Contains("rewardDes: \"金币x2888\"", Commands.Screen("JewelGetRewardPanelUI"));
-		Do("click JewelGetRewardPanelUI OnClose");
+		Run("click JewelGetRewardPanelUI OnClose");
 		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
 		EngineHost.RunSeconds(3);
-		Do("click JewelGetRewardPanelUI OnClose");
+		Run("click JewelGetRewardPanelUI OnClose");
 		Assert.False(Shown(UIManager.self.JewelGetRewardPanelUI));
 		Assert.True(Shown(UIManager.self.JewelPanelUI));
 	}
@@ -265,22 +254,22 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnJewelShopButton");
+		Run("click JewelPanelUI OnJewelShopButton");
 		string screen = Commands.Screen("JewelShopPanelUI");
 		Assert.Contains("smallCount: \"x60\"", screen);
 		Assert.Contains("bigPrice: \"12 元\"", screen);
 
-		Do("click JewelShopPanelUI OnBuySmallItem");
+		Run("click JewelShopPanelUI OnBuySmallItem");
 		EngineHost.RunFrames(2);
 		Assert.Equal(0, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
 
 		Billing.AnswerPaid = true;
-		Do("click JewelShopPanelUI OnBuyBigItem");
+		Run("click JewelShopPanelUI OnBuyBigItem");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 		Assert.Equal(160, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
 		Assert.Contains("pearlCount: \"160\"", Commands.Screen("JewelShopPanelUI"));
-		Do("click JewelShopPanelUI OnClose");
+		Run("click JewelShopPanelUI OnClose");
 		Assert.Contains("拥有珍珠: 160", Commands.Screen("JewelPanelUI"));
 	}
 
@@ -289,25 +278,25 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
-		Do("click JewelGetRewardPanelUI OnClose");
-		Do("click JewelPanelUI OnOpenBoxButton");
-		Do("click LackFragmentPanelUI OnPayButton");
+		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Run("click JewelGetRewardPanelUI OnClose");
+		Run("click JewelPanelUI OnOpenBoxButton");
+		Run("click LackFragmentPanelUI OnPayButton");
 		Assert.Contains("OnSureLabel: \"购  买\"", Commands.Screen("LackFragmentPanelUI"));
-		Do("click LackFragmentPanelUI OnSureButton");
+		Run("click LackFragmentPanelUI OnSureButton");
 		EngineHost.RunFrames(2);
 		Assert.True(Shown(UIManager.self.LackFragmentPanelUI)); // not paid
 		Billing.AnswerPaid = true;
-		Do("click LackFragmentPanelUI OnSureButton");
+		Run("click LackFragmentPanelUI OnSureButton");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 		Assert.Equal(60, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
 		Assert.False(Shown(UIManager.self.LackFragmentPanelUI));
 
-		Do("click JewelPanelUI OnFragmentButton");
-		Do("click FragmentInfoPanelUI OnCollection");
-		Do("click LackFragmentPanelUI OnFreeButton");
-		Do("click LackFragmentPanelUI OnSureButton");
+		Run("click JewelPanelUI OnFragmentButton");
+		Run("click FragmentInfoPanelUI OnCollection");
+		Run("click LackFragmentPanelUI OnFreeButton");
+		Run("click LackFragmentPanelUI OnSureButton");
 		Assert.False(Shown(UIManager.self.LackFragmentPanelUI));
 		Assert.False(Shown(UIManager.self.JewelPanelUI));
 		Assert.True(Shown(UIManager.self.RoleUI)); // the run's role choice
@@ -318,14 +307,14 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
-		Do("click JewelPanelUI OnFragmentButton");
+		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
+		Run("click JewelPanelUI OnFragmentButton");
 		var info = UIManager.self.FragmentInfoPanelUI.GetComponent<FragmentInfo>();
 		Assert.Equal("x0", info.counts[0].text);
 		Assert.Equal(Color.red, info.counts[0].color);
 		Assert.Equal("x" + Jewels.GetJewelValue(JewelType.BLUEJEWEL, "0000"), info.counts[2].text);
 		Assert.Equal(Color.white, info.counts[2].color);
-		Do("click FragmentInfoPanelUI OnClose");
+		Run("click FragmentInfoPanelUI OnClose");
 		Assert.False(Shown(UIManager.self.FragmentInfoPanelUI));
 	}
 
@@ -342,7 +331,7 @@ public class JewelTests : GameTest
 		Assert.Contains("itemsLocal0: [" + Jewels.GetJewelSpriteName((int)type) + "]", screen);
 		Assert.Contains("itemsLocal0/count: \"x1\"", screen);
 		Assert.True(Shown(UIManager.self.JewelResultPanelUI.GetComponent<JewelResultUI>().OnSureButton));
-		Do("click JewelResultPanelUI OnSure");
+		Run("click JewelResultPanelUI OnSure");
 		Assert.False(Shown(UIManager.self.JewelResultPanelUI));
 		Assert.Equal(0, Jewels.getJewelCount.Sum());
 	}
@@ -352,9 +341,9 @@ public class JewelTests : GameTest
 	{
 		Boot();
 		OpenCollectionScreen();
-		Do("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up, 10 pearls short
-		Do("click JewelGetRewardPanelUI OnClose");
-		Do("click JewelPanelUI OnClose");
+		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up, 10 pearls short
+		Run("click JewelGetRewardPanelUI OnClose");
+		Run("click JewelPanelUI OnClose");
 		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
 		Assert.False(Shown(UIManager.self.JewelResultPanelUI)); // no jewel since the last summary
 		Jewels.AddJewelInGame(JewelType.PEARL);
@@ -364,7 +353,7 @@ public class JewelTests : GameTest
 		Assert.Contains("160珍珠", result.buyDes.text);
 
 		Billing.AnswerPaid = true;
-		Do("click JewelResultPanelUI OnBuyPearlButton");
+		Run("click JewelResultPanelUI OnBuyPearlButton");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 		Assert.Equal(161, Jewels.GetJewelValue(JewelType.PEARL, "0000"));
