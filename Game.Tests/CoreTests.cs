@@ -206,6 +206,23 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
+	public void EveryFruitPickedUpFliesToTheScoreAndIsGone()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		for (int i = 0; i < 3; i++)
+		{
+			float score = Player.Score;
+			var fruit = Object.Instantiate(AssetManager.self.pineapplePrefab, Player.transform.position + new Vector3(0f, 1f, 20f), Quaternion.identity) as GameObject;
+			EngineHost.RunSeconds(0.2f);
+			Assert.True(Player.Score >= score + 500f);
+			Assert.False(fruit.activeSelf);
+			EngineHost.RunSeconds(1f); // the flight to the score ends, and its copy of the flying fruit is removed
+		}
+		Assert.NotNull(GameRunUI.self.moveItemsPrefab);
+	}
+
+	[Fact]
 	public void MagnetDoubleCoinAndFlyerPickupsStartTheirProps()
 	{
 		StartRun();

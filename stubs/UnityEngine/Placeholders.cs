@@ -176,8 +176,9 @@ namespace UnityEngine
 			return false;
 		}
 
-		// The stand-ins' own state: every field, with references into the copied tree redirected.
-		static object CopyLoose(object v, Dictionary<Object, Object> map)
+		// The stand-ins' own state: every field, with references into the copied tree redirected, inside
+		// the stand-ins' plain objects (a tween's EventDelegates) too, which are copied as Unity's serializer does.
+		static object CopyLoose(object v, Dictionary<Object, Object> map, int depth = 0)
 		{
 			switch (v)
 			{
@@ -185,15 +186,22 @@ namespace UnityEngine
 				case Array a when a.Rank == 1:
 				{
 					var arr = (Array)a.Clone();
-					for (int i = 0; i < arr.Length; i++)
-						if (arr.GetValue(i) is Object e) arr.SetValue(Remap(e, map), i);
+					for (int i = 0; i < arr.Length; i++) arr.SetValue(CopyLoose(arr.GetValue(i), map, depth + 1), i);
 					return arr;
 				}
 				case IList l when v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>):
 				{
 					var list = (IList)Activator.CreateInstance(v.GetType());
-					foreach (var item in l) list.Add(item is Object e ? Remap(e, map) : item);
+					foreach (var item in l) list.Add(CopyLoose(item, map, depth + 1));
 					return list;
+				}
+				case object p when p.GetType().IsClass && IsStandIn(p.GetType()) && depth < 7:
+				{
+					object o = New(p.GetType());
+					for (Type t = p.GetType(); t != null && t != typeof(object); t = t.BaseType)
+						foreach (var f in t.GetFields(Fields))
+							if (!f.IsStatic) f.SetValue(o, CopyLoose(f.GetValue(p), map, depth + 1));
+					return o;
 				}
 				default: return v;
 			}
