@@ -160,13 +160,13 @@ public class CompetitionTests : GameTest
 		Boot();
 		Run("click MainUI OnChallengeClick");
 		Assert.True(UIManager.self.joinChallengeUI.activeSelf);
-		Commands.Find("joinChallengeUI/nameInput").GetComponent<UIInput>().text = "  ";
+		Run("type joinChallengeUI");
 		Run("click joinChallengeUI OnJoinClick");
 		Assert.Contains("请输入昵称！", Commands.Screen("SDKLinkUI"));
 
-		Commands.Find("joinChallengeUI/nameInput").GetComponent<UIInput>().text = "Bear";
+		Run("type joinChallengeUI Bear");
 		Run("click joinChallengeUI OnPortraitClick");
-		Run("click joinChallengeUI OnJoinClick");
+		Assert.Contains("updateNickNameT(Bear, afterUpdateUserName)", Log(() => Run("click joinChallengeUI OnJoinClick")));
 		Sdk.afterUpdateUserName("{\"status\":0}");
 		Assert.Contains("无效用户名，请重新输入！", Commands.Screen("SDKLinkUI"));
 		Assert.True(UIManager.self.joinChallengeUI.activeSelf);

@@ -85,14 +85,19 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
-	public void ADoubleTapPutsOnAHelmetFromTheStock()
+	public void ADoubleTapPutsOnAHelmetFromTheStockOrAsksToBuyOne()
 	{
 		StartRun();
+		Assert.Equal(0, PropManager.self.GetPropNum(PropType.Safe_Helmet));
+		Run("tap");
+		Run("tap");
+		Assert.False(PropManager.self.isHelmet);
+		Assert.Contains("请购买安全帽", Commands.Screen("SDKLinkUI"));
+		EngineHost.RunSeconds(1f);
 		PropManager.self.AddPropNum(PropType.Safe_Helmet, 1);
 		int stock = PropManager.self.GetPropNum(PropType.Safe_Helmet);
-		EngineHost.QueueTap(new Vector2(640, 360));
-		EngineHost.QueueTap(new Vector2(640, 360));
-		EngineHost.RunFrames(4);
+		Run("tap");
+		Run("tap");
 		Assert.True(PropManager.self.isHelmet);
 		Assert.Equal(stock - 1, PropManager.self.GetPropNum(PropType.Safe_Helmet));
 	}

@@ -148,7 +148,7 @@ public class MenuTests : GameTest
 		Click("MainUI onHuaweiClick");
 		Click("inputUI onGetClick");	// nothing typed: stays open
 		Assert.True(Shown(ui.inputUI.gameObject));
-		ui.inputUI.input.text = "ABCD";
+		Run("type inputUI ABCD");
 		Click("inputUI onGetClick");
 		Assert.False(Shown(ui.inputUI.gameObject));
 		Assert.True(Shown(ui.internetTipUI.gameObject));	// no network: the code is not sent

@@ -39,6 +39,8 @@ public class ShopTests : GameTest
 		string log = Log(() => { Run("click good3 onClick"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::doCharge(15)", log);
 		Assert.Contains("not paid", log);
+		// The billing's answer cannot be typed in as the phone's.
+		Assert.Contains("handleResult is the billing's answer", Log(() => Run("send SDKLinkUI handleResult 1")));
 		Assert.Equal(20, PlayerData.Diamond);
 		Assert.Equal(0, PlayerPrefs.GetInt("PayByIdOnce_15", 0));
 		// The payment is over: the next one reaches the billing again.
@@ -233,7 +235,8 @@ public class ShopTests : GameTest
 		Run("click MainUI onGameCenterClick");
 		Run("click gameCenterUI/Button_3");
 		Assert.True(Shown(UIManager.self.inputUI.gameObject));
-		UIManager.self.inputUI.input.text = "ABCD1234";
+		Assert.DoesNotContain("getCDKeyT", Log(() => Run("click inputUI onGetClick"))); // nothing typed
+		Run("type inputUI ABCD1234");
 		string log = Log(() => Run("click inputUI onGetClick"));
 		Assert.Contains("SdkAPI::getCDKeyT(ABCD1234, onGotCDKeyData)", log);
 		Sdk.onGotCDKeyData("{\"status\":\"1\",\"data\":[\"2_300\",\"3_5\",\"1_1_2\"]}");

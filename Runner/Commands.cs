@@ -29,6 +29,13 @@ public static class Commands
 			case "swipe":
 				Swipe(arg);
 				break;
+			case "tap":
+				EngineHost.QueueTap(new Vector2(640, 360));
+				EngineHost.RunFrames(4); // within the double tap's half second: two taps in a row are a double tap
+				break;
+			case "type":
+				Type(arg);
+				break;
 			case "key":
 				EngineHost.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
 				EngineHost.RunFrames(2);
@@ -86,8 +93,36 @@ public static class Commands
 			Console.WriteLine("send: no object " + arg);
 			return;
 		}
+		if (Array.IndexOf(BillingResults, parts[1]) >= 0)
+		{
+			Console.WriteLine("send: " + parts[1] + " is the billing's answer to a payment; only the billing gives it (unpaid here), so it is not sent");
+			return;
+		}
 		go.SendMessage(parts[1], parts.Length > 2 ? parts[2] : "", SendMessageOptions.DontRequireReceiver);
 		EngineHost.Step();
+	}
+
+	// The messages by which the payment SDK (PaymentSDK, the task module's JavaInterface) and the
+	// App Store (StoreKitBinding, IOSPaymentManager) report a payment's result.
+	static readonly string[] BillingResults = { "handleResult", "purchaseSuccessful", "onStoreKitPaySuccess" };
+
+	// "type <path> <text>": the text put into that object's text field (UIInput), as the phone's keyboard does.
+	// The path is the shortest start of the line that names an object with a text field (paths may hold spaces).
+	static void Type(string arg)
+	{
+		for (int cut = arg.IndexOf(' '); ; cut = arg.IndexOf(' ', cut + 1))
+		{
+			var go = Find(cut < 0 ? arg : arg.Substring(0, cut));
+			var input = go == null ? null : go.GetComponentInChildren<UIInput>();
+			if (input != null)
+			{
+				input.text = cut < 0 ? "" : arg.Substring(cut + 1);
+				EngineHost.Step();
+				return;
+			}
+			if (cut < 0) break;
+		}
+		Console.WriteLine("type: no text field at " + arg);
 	}
 
 	static void Swipe(string direction)
