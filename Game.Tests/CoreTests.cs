@@ -367,10 +367,15 @@ public class CoreTests : GameTest
 		PlayerData.self.onSusuivalSuccuss();
 		EngineHost.RunSeconds(3.1f); // past the revive's invincibility
 		Assert.Equal(GameState.Running, Master.gameState);
-		// The world's floor (minHeight) raised above the runner: it is below it.
-		Player.minHeight = Player.transform.position.y + 1f;
-		EngineHost.RunFrames(1);
+		// No floor under the road here or ahead: the runner falls below the world's floor (minHeight).
+		MapManager.self.curMap.transform.Find("floor").gameObject.SetActive(false);
+		MapManager.self.nextMap.transform.Find("floor").gameObject.SetActive(false);
+		EngineHost.RunSeconds(1f);
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.True(Player.transform.position.y < -10f);
+		EngineHost.RunSeconds(10f);
 		Assert.Equal(GameState.Die, Master.gameState);
+		Assert.True(Player.transform.position.y < Player.minHeight);
 	}
 
 	[Fact]

@@ -1,9 +1,9 @@
 // Stand-in for UnityEngine's CharacterController, CollisionFlags and ControllerColliderHit (Unity
 // engine, not available here). An upright capsule (kept as its box) that Move() carries through the
 // scene, plainly: a solid collider in the way stops the sideways part of the move (Sides), one below
-// is landed on (Below), one above stops a rise (Above). With no solid collider under the controller
-// the ground is the plane y = 0 (the capsule's bottom rests there). Each solid collider touched is
-// reported to the controller's scripts with OnControllerColliderHit, as Unity does during Move.
+// is landed on (Below), one above stops a rise (Above); with none under it, it falls.
+// Each solid collider touched is reported to the controller's scripts with OnControllerColliderHit,
+// as Unity does during Move.
 using System;
 using System.Collections.Generic;
 
@@ -67,7 +67,6 @@ namespace UnityEngine
 			var flags = CollisionFlags.None;
 			var hits = new List<ControllerColliderHit>();
 			WorldBoxAt(start, out Vector3 smin, out Vector3 smax);
-			bool groundUnder = false;
 
 			foreach (var other in Physics.LiveColliders())
 			{
@@ -75,8 +74,6 @@ namespace UnityEngine
 				other.WorldBox(out Vector3 omin, out Vector3 omax);
 				Vector3 d = target - start;
 				Vector3 tmin = smin + d, tmax = smax + d;
-				bool overHorizontally = tmin.x < omax.x && tmax.x > omin.x && tmin.z < omax.z && tmax.z > omin.z;
-				if (overHorizontally && omax.y <= smin.y + Skin) groundUnder = true;
 				// The box swept from start to target.
 				Vector3 wmin = Min(smin, tmin), wmax = Max(smax, tmax);
 				if (!(wmin.x < omax.x && wmax.x > omin.x && wmin.y < omax.y && wmax.y > omin.y && wmin.z < omax.z && wmax.z > omin.z))
@@ -107,16 +104,6 @@ namespace UnityEngine
 					hit.point = new Vector3(Math.Max(omin.x, Math.Min(start.x, omax.x)), start.y, Math.Max(omin.z, Math.Min(start.z, omax.z)));
 				}
 				hits.Add(hit);
-			}
-
-			if ((flags & CollisionFlags.Below) == 0 && !groundUnder)
-			{
-				float bottom = smin.y + (target.y - start.y);
-				if (bottom <= 0f)
-				{
-					target.y -= bottom;
-					flags |= CollisionFlags.Below;
-				}
 			}
 
 			transform.position = target;
