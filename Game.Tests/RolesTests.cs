@@ -356,7 +356,7 @@ public class RolesTests : GameTest
 		FileLoader.instance.loadAsyncImage(url, t => got = t);
 		EngineHost.RunSeconds(0.1f);
 		Assert.NotNull(got);
-		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "ImageCache", url.GetHashCode().ToString())));
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "ImageCache", FileLoader.CacheName(url))));
 		File.Delete(file);
 		got = null;
 		FileLoader.instance.loadAsyncImage(url, t => got = t);

@@ -95,6 +95,16 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void ThePhoneGrantsAnItemThatThePropShopThenShows()
+	{
+		BootToMenu();
+		Run("send SDKLinkUI AddItem 1_2");
+		Run("click MainUI OnPlayNew");
+		Assert.Contains("helmetNum: \"已有:2\"", Commands.Screen("PropUI"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ThePropShopSendsAPlayerShortOfCoinsToTheDiamondShop()
 	{
 		BootToMenu();

@@ -30,9 +30,9 @@ public class FileLoader : MonoBehaviour
     /// </summary>
     public void loadAsyncImage(string url, System.Action<Texture> onLoaded)
     {
-        // The cache file name is the string hash of the url with no extension, so the same url
-        // always maps to one file; two urls with equal hashes share a file.
-        if (!File.Exists(path + url.GetHashCode()))//Local cache could not be found, then download it.
+        // The cache file name is the MD5 of the url with no extension, so the same url maps to
+        // one file in every start (string.GetHashCode differs from one process to the next on .NET).
+        if (!File.Exists(path + CacheName(url)))//Local cache could not be found, then download it.
         {
             StartCoroutine(downloadImg(url, onLoaded));
         }
@@ -55,18 +55,23 @@ public class FileLoader : MonoBehaviour
         Texture2D result = wwg.texture as Texture2D;
         byte[] bytes = result.EncodeToPNG();
         // The downloaded image is re-encoded to PNG before saving, whatever its original format.
-        File.WriteAllBytes(path + url.GetHashCode(), bytes);
+        File.WriteAllBytes(path + CacheName(url), bytes);
         onLoaded(result);
     }
 
     IEnumerator loadLocalImg(string url, System.Action<Texture> onLoaded)
     {
         // Reuses WWW for the local copy by turning the cache path into a file URL.
-        string path = "file:///" + this.path + url.GetHashCode();
+        string path = "file:///" + this.path + CacheName(url);
         WWW wwg = new WWW(path);
         yield return wwg;
         Texture2D result = wwg.texture as Texture2D;
         onLoaded(result);
+    }
+
+    public static string CacheName(string url)
+    {
+        return System.BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(url))).Replace("-", "");
     }
 
     void Awake()

@@ -605,6 +605,7 @@ public class PlayerData : MonoBehaviour
     public void AddItemForSDK(int itemId, int itemNum)
     {
         Debug.Log("AddItemForSDK____itemId:" + itemId + ",itemNum:"+itemNum);
+        AddItem((ItemType)itemId, itemNum);
     }
 
     //游戏中道具加成的方法
