@@ -446,7 +446,8 @@ public class CompetitionTests : GameTest
 		Assert.Contains("请保持网络通畅！", Commands.Screen("SDKLinkUI"));
 		Assert.False(UIManager.self.Rank360UI.activeSelf);
 
-		GameObject.Find("SDKLinkUI").SendMessage("rank360EnterRoleUI", "360uid"); // the 360 page's "enter"
+		Run("send SDKLinkUI rank360EnterRoleUI 360uid"); // the 360 page's "enter"
+		Assert.Empty(EngineHost.Exceptions);
 		Assert.True(Sdk.is360RankPkModel);
 		Assert.Equal("360uid", PlayerData.self.uid);
 		Assert.True(UIManager.self.RoleUI.activeSelf);

@@ -2307,7 +2307,7 @@ public class AldeniaSDK : MonoBehaviour
 		Set360RankPkModel (true);
 		if (UIManager.self.MainUI != null)
 			UIManager.self.MainUI.SendMessage("OnShop", SendMessageOptions.DontRequireReceiver);
-		Rank360UI.self.OnClose ();
+		UIManager.self.ShowPanel(UIManager.self.Rank360UI, false);
     }
     #endregion
     #region "提交消费成功的日志"
