@@ -198,6 +198,20 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void APlayerWhoNeverSawTheRoleScreenStartsARunFromThePropShop()
+	{
+		BootAfterGuide();
+		Click("MainUI OnPlayNew");
+		Click("PropUI StartGame");
+		Click("commonShowTipUI OnClose");	// no relay hero: play on
+		EngineHost.RunSeconds(10);
+		Assert.True(Shown(UIManager.self.GameRunUI));
+		Assert.Equal(GameState.Running, Master.gameState);
+		Assert.Equal(RoleManager.self.roleId, MainUI.self.preGameRoleID);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void HudPropButtonsUseAPropOrOpenThePropShop()
 	{
 		BootAfterGuide();

@@ -558,9 +558,11 @@ public class MainUI : MonoBehaviour {
 		// The resurrection count is cleared before the unlock check, so it is reset even when the
 		// buy tip is shown instead of starting.
 		GameManager.self.newReeurrectionTimes = 0;//newResurrectionTimes清零
-        if (!RoleManager.self.IsRoleUnlock(RoleUI.self.curRoleId))
+        // Started from the prop shop before the role screen was ever shown: the saved role.
+        int curRoleId = RoleUI.self != null ? RoleUI.self.curRoleId : RoleManager.self.roleId;
+        if (!RoleManager.self.IsRoleUnlock(curRoleId))
         {
-            PaymentManagerDemo.instance.ShowBuyTip(RoleUI.self.curRoleId);
+            PaymentManagerDemo.instance.ShowBuyTip(curRoleId);
             return;
         }
 		if (PlatformSDKManager.instance.aldeniaSdk.isjoinComptition) {
@@ -600,7 +602,7 @@ public class MainUI : MonoBehaviour {
 		// switch to the run panel is left to it.
 		if (BearUIManager.getInstance ().mInf.IsShowStartScene () == true)
 						return;
-        preGameRoleID = RoleUI.self.curRoleId;
+        preGameRoleID = curRoleId;
 		MusicManager.self.PlayBackgroundMusic();
 		Master.gameState = GameState.Playing;
         UIManager.self.ShowPanel(UIManager.self.MainUI, false);
