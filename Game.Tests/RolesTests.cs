@@ -50,7 +50,8 @@ public class RolesTests : GameTest
 		Run("wait 3.5");
 		Assert.Equal(1, RoleUI.self.curRoleId);
 		Assert.Contains("name2: \"熊二", Commands.Screen("RoleUI"));
-		Assert.Contains("price1: \"20000\"", Commands.Screen("RoleUI"));
+		Assert.Contains("price1: \"0/50\"", Commands.Screen("RoleUI")); // 50 melons, none held
+		Assert.Contains("price2: \"20000\"", Commands.Screen("RoleUI"));
 		Assert.Equal(0, PlayerPrefs.GetInt("RoleId")); // role 1 is locked: the selection stays
 		Run("key A");
 		Run("wait 3.5");

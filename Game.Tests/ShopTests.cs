@@ -149,6 +149,29 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void ARolePricedInMelonsOrPeachesTakesTheFruitElsePromptsForIt()
+	{
+		BootToMenu();
+		foreach (int role in new[] { 1, 3 }) // 50 melons, 80 peaches (the role config's)
+		{
+			PaymentManagerDemo.instance.ShowBuyTip(role);
+			Run("click paymentTipUI OnSure");
+			Assert.Contains(role == 1 ? "西瓜不足" : "桃子不足", Commands.Screen("lackCoinDiamond"));
+			Run("click lackCoinDiamond OnClose");
+		}
+		Run("send SDKLinkUI AddItem 19_60," + string.Join(",", System.Linq.Enumerable.Repeat("20_1", 80)));
+		PaymentManagerDemo.instance.ShowBuyTip(1);
+		Run("click paymentTipUI OnSure");
+		PaymentManagerDemo.instance.ShowBuyTip(3);
+		Run("click paymentTipUI OnSure");
+		Assert.True(RoleManager.self.IsRoleUnlock(1) && RoleManager.self.IsRoleUnlock(3));
+		Assert.Equal(10, PlayerData.Melon);
+		Assert.Equal(0, PlayerData.Peach);
+		Assert.Equal(1000, PlayerData.Coin);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void TheServerCanAskForAPaymentConfirmWhichCancelsOrPays()
 	{
 		BootToMenu();
