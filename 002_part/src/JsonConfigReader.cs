@@ -67,7 +67,18 @@ public class JsonConfigReader : MonoBehaviour {
 	
 	
      public string uncode(string str)
-     {
-         return ProjectUtil.self.uncode(str);
+         {
+             string outStr = "";
+ 
+             // Case-insensitive match of a backslash, 'u' and exactly four hex digits. Each match
+             // becomes one character, and any other text is left as it is.
+             Regex reg = new Regex(@"(?i)\\u([0-9a-f]{4})");
+             outStr = reg.Replace(str, delegate(Match m1)
+             {
+                 return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
+             }
+            );
+ 
+             return outStr;
      }
 }

@@ -76,7 +76,10 @@ public class ExpManager : MonoBehaviour
 	/// <returns></returns>
 	public string uncode(string str)//unicode编码转换成中文
 	{
-		return ProjectUtil.self.uncode(str);
+		string outStr="";
+		System.Text.RegularExpressions.Regex reg=new System.Text.RegularExpressions.Regex(@"(?i)\\u([0-9a-f]{4})");
+		outStr=reg.Replace(str,(m1)=>{return ((char)System.Convert.ToInt32(m1.Groups[1].Value,16)).ToString();});
+		return outStr;
 	}
 
 	/// <summary>

@@ -248,7 +248,15 @@ public class MissionManager : MonoBehaviour
 
     public string uncode(string str)
     {
-        return ProjectUtil.self.uncode(str);
+        string outStr = "";
+        Regex reg = new Regex(@"(?i)\\u([0-9a-f]{4})");
+        outStr = reg.Replace(str,
+            delegate(Match m1)
+            {
+                return ((char)System.Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
+            }
+        );
+        return outStr;
     }
 
     /// <summary>
