@@ -97,6 +97,16 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void ThePhoneGrantsAnItemThatThePropShopThenShows()
+	{
+		BootToMenu();
+		Run("send SDKLinkUI AddItem 1_2");
+		Run("click MainUI OnPlayNew");
+		Assert.Contains("helmetNum: \"已有:2\"", Commands.Screen("PropUI"));
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
 	public void ThePropShopSendsAPlayerShortOfCoinsToTheDiamondShop()
 	{
 		BootToMenu();
@@ -137,6 +147,29 @@ public class ShopTests : GameTest
 		Assert.Contains("doCharge(605)", log);
 		Assert.False(RoleManager.self.IsRoleUnlock(4));
 		Assert.Equal(20, PlayerData.Diamond);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
+	[Fact]
+	public void ARolePricedInMelonsOrPeachesTakesTheFruitElsePromptsForIt()
+	{
+		BootToMenu();
+		foreach (int role in new[] { 1, 3 }) // 50 melons, 80 peaches (the role config's)
+		{
+			PaymentManagerDemo.instance.ShowBuyTip(role);
+			Run("click paymentTipUI OnSure");
+			Assert.Contains(role == 1 ? "西瓜不足" : "桃子不足", Commands.Screen("lackCoinDiamond"));
+			Run("click lackCoinDiamond OnClose");
+		}
+		Run("send SDKLinkUI AddItem 19_60," + string.Join(",", System.Linq.Enumerable.Repeat("20_1", 80)));
+		PaymentManagerDemo.instance.ShowBuyTip(1);
+		Run("click paymentTipUI OnSure");
+		PaymentManagerDemo.instance.ShowBuyTip(3);
+		Run("click paymentTipUI OnSure");
+		Assert.True(RoleManager.self.IsRoleUnlock(1) && RoleManager.self.IsRoleUnlock(3));
+		Assert.Equal(10, PlayerData.Melon);
+		Assert.Equal(0, PlayerData.Peach);
+		Assert.Equal(1000, PlayerData.Coin);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
