@@ -480,12 +480,18 @@ public class CompetitionTests : GameTest
 		Run("click PropUI StartGame");
 		EngineHost.RunSeconds(0.5f);
 		Assert.True(UIManager.self.GameRunUI.activeSelf);
-		DeathRelayData relay = BearGameManager.getInstance().mInf.getDeathRelayData(); // the run asks when the runner falls
-		Assert.True(relay.isCanRelay);
-		Assert.Equal(1, relay.relayRoleId);
-		Assert.NotNull(relay.relayModel);
+		Assert.Equal("Player_1(Clone)", PlayerControl.self.role.name);
+		WallAhead();
+		EngineHost.RunSeconds(2.5f);
+		Assert.False(UIManager.self.RescurrectionUI.activeSelf); // the relay role runs on
+		Assert.NotEqual(GameState.Die, Master.gameState);
+		Assert.Equal("Player_2(Clone)", PlayerControl.self.role.name);
 		Assert.Equal(1, PlayerPrefs.GetInt("todayDeathRelayFreeCount"));
-		Assert.False(BearGameManager.getInstance().mInf.getDeathRelayData().isCanRelay); // one relay a join
+		EngineHost.RunSeconds(3f); // past the relay's invincibility
+		WallAhead();
+		EngineHost.RunSeconds(2.5f);
+		Assert.True(UIManager.self.RescurrectionUI.activeSelf); // one relay a join
+		Assert.Equal(1, PlayerPrefs.GetInt("todayDeathRelayFreeCount"));
 	}
 
 	[Fact]

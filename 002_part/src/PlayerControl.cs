@@ -1526,8 +1526,8 @@ public class PlayerControl : MonoBehaviour {
 	
 	/// <summary>
 	/// After 2 s, revival is tried in order: the guide (unless fallen below minHeight), one pet
-	/// revive, then one revive for role ids 6, 7 and 8. Otherwise the pre-death UI or auto-survival
-	/// follows.
+	/// revive, one revive for role ids 6, 7 and 8, then one death relay to the chosen relay role.
+	/// Otherwise the pre-death UI or auto-survival follows.
 	/// </summary>
 	IEnumerator PlayDieAnim (DeadMode deadMode) {
 		deadNum ++;
@@ -1549,6 +1549,12 @@ public class PlayerControl : MonoBehaviour {
 		{
 			PlayerControl.self.SurrectionPlayer();
 			roleReviveNum ++;
+		}
+		else if(deathRelayNum == 0 && (relayData = BearGameManager.getInstance().mInf.getDeathRelayData()) != null && relayData.isCanRelay)
+		{
+			createRole(relayData.relayModel);
+			PlayerControl.self.SurrectionPlayer();
+			deathRelayNum ++;
 		}
 		else
 		{
