@@ -183,9 +183,12 @@ public class RewardsTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt(PlayerData.PlayerPrefs_RedPacket + DateTime.Now.ToShortDateString()));
 		Assert.True(Commands.Find("RedPacketUI/step2").activeSelf);
 
+		int magnets = PropManager.self.GetPropNum(PropType.Magnet);
 		Run("click RedPacketUI OnOpen");
 		Assert.True(Commands.Find("RedPacketUI/step3").activeSelf);
 		Assert.Equal(2, Count(Commands.Screen("RedPacketUI"), "RedPacketItem(Clone)/lab")); // two rewards
+		Assert.Equal(1100, PlayerData.Coin); // the seeded draw, given: 200 coins and a magnet
+		Assert.Equal(magnets + 1, PropManager.self.GetPropNum(PropType.Magnet));
 	}
 
 	[Fact]
@@ -589,6 +592,51 @@ public class RewardsTests : GameTest
 		EngineHost.RunSeconds(0.5f);
 		Assert.Equal(magnets + 6, PropManager.self.GetPropNum(PropType.Magnet));
 		Assert.Equal(20, PlayerData.Diamond); // not charge 18's plain 140 diamonds
+	}
+
+	// Nothing shows the sell-payment offer or the bounce role gift, and nothing calls ShowGiftsBoxManager.TryShow or sets its
+	// server config; the tests open them as their openers would.
+	[Fact]
+	public void TheSellPaymentOfferBillsCharge17AndGivesNothingUnpaid()
+	{
+		Boot();
+		UIManager.self.ShowPanel(UIManager.self.sellPaymentGroup, true);
+		string log = Log(() => { Run("click sellPaymentGroup onSellPaymentClick"); EngineHost.RunSeconds(0.5f); });
+		Assert.Contains("doCharge(17)", log);
+		Assert.Contains("not paid", log);
+		Assert.Equal(20, PlayerData.Diamond);
+		Assert.False(MainUI.self.sellpaymentBtn.activeSelf);
+	}
+
+	[Fact]
+	public void TheBounceRoleGiftBillsCharge29AndUnlocksNothingUnpaid()
+	{
+		Boot();
+		Commands.Find("BounceRoleGiftUI").SetActive(true);
+		string log = Log(() => { Run("click BounceRoleGiftUI OnBuy"); EngineHost.RunSeconds(0.5f); });
+		Assert.Contains("doCharge(29)", log);
+		Assert.Contains("not paid", log);
+		Assert.False(RoleManager.self.IsUnLockAll());
+		Run("click BounceRoleGiftUI OnClose");
+		Assert.False(Commands.Find("BounceRoleGiftUI").activeSelf);
+	}
+
+	[Fact]
+	public void TheGiftPushShowsTheServersGiftOnItsPageAndBillsCharge608Unpaid()
+	{
+		Boot();
+		ShowGiftsBoxManager.Instance.GetType().GetField("giftServerCfg", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(ShowGiftsBoxManager.Instance, "6_1_100_1"); // the server's config: gift 6 on the main menu, always, once
+		ShowGiftsBoxManager.Instance.TryShow(GiftPushPageId.主界面);
+		Assert.True(UIManager.self.ShowGiftBoxPushUI.activeSelf);
+		Assert.Contains("[gift_6_button]", Commands.Screen("ShowGiftBoxPushUI"));
+		string log = Log(() => { Run("click ShowGiftBoxPushUI OnClickBuy"); EngineHost.RunSeconds(0.5f); });
+		Assert.Contains("doCharge(608)", log);
+		Assert.Contains("not paid", log);
+		Assert.False(RoleManager.self.IsRoleUnlock(8));
+		Run("click ShowGiftBoxPushUI OnClose");
+		ShowGiftsBoxManager.Instance.TryShow(GiftPushPageId.主界面); // shown its one time
+		Assert.False(UIManager.self.ShowGiftBoxPushUI.activeSelf);
 	}
 
 	// ---- monthly card (CUPayMonthlyUI) ----

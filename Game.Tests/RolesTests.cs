@@ -298,6 +298,24 @@ public class RolesTests : GameTest
 		Assert.Empty(EngineHost.Exceptions);
 	}
 
+	// Only MainPetUIManager's hit test on an egg opens the egg card, and the scene holds none; the test opens it as it would.
+	[Fact]
+	public void EggCardShowsAnUncollectedEggAndGoesToTheShop()
+	{
+		BootToMenu();
+		OpenPetScreen();
+		JieYingUI.id = 2;
+		PetUI.self.showJianYingPanel();
+		string screen = Commands.Screen("jianyingGroup");
+		Assert.Contains("Name: \"" + PetEggManager.GetInstance().GetPetEgg("2").name + "\"", screen);
+		Assert.Contains("未收集", screen);
+		Assert.True(Commands.Find("jianyingGroup/GoCollect").activeSelf);
+		Run("click jianyingGroup GoCollect");
+		Assert.False(UIManager.self.NewPetUI.activeSelf);
+		Assert.True(MainUI.self.shopGroup.activeSelf);
+		Assert.Empty(EngineHost.Exceptions);
+	}
+
 	// ---- fairies ----
 
 	[Fact]

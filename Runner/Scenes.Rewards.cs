@@ -30,6 +30,8 @@ public static partial class Scenes
 		BuildCards(Panel(uiManager, "CardUIPanel"));
 		BuildRedPacket(Panel(uiManager, "RedPacketUI"));
 		BuildClickDemo(Panel(uiManager, "PanelAnchor"));
+		// The bounce role gift (BounceRoleGiftUI), a panel that no UIManager field names: hidden until shown.
+		Child(Panel(uiManager, "PanelAnchor"), "BounceRoleGiftUI", "BounceRoleGiftUI").SetActive(false);
 
 		// The prize board's four card rows (PuzzleUI.puzzleNumLabels).
 		var puzzle = Panel(uiManager, "PuzzleUI");

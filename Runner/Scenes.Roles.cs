@@ -80,6 +80,12 @@ public static partial class Scenes
 		var card2 = Child(petPanel, "jianyingGroup", "JieYingUI");
 		card2.SetActive(false);
 		Set(petUI, "jianyingGroup", card2);
+		// Its egg pictures, textures that it loads untyped: the "?" egg and one a pet of the config (9).
+		for (int i = 0; i <= 9; i++)
+		{
+			string picture = "PetEggs/" + (i == 0 ? "wenhaodan" : "petjianying" + i);
+			EngineHost.RegisterAsset(picture, Resources.Load<Texture2D>(picture));
+		}
 		// The pet push offer's egg models (PushEggUI.egg), one a pet it may offer (ids 1..8).
 		var eggs = new GameObject[8];
 		for (int i = 0; i < eggs.Length; i++) eggs[i] = Resources.Load<GameObject>("PetEggs/biHeDan" + (i + 1));

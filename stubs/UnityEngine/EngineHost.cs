@@ -168,6 +168,10 @@ namespace UnityEngine
 
 		public static void ReloadPrefs() => PlayerPrefs.Load();
 
+		// An asset of another kind (a texture) the game's asset folders would hold at that path:
+		// Resources.Load(path) gives it, untyped or of its type.
+		public static void RegisterAsset(string path, Object asset) => Resources.assets[path] = asset;
+
 		// A prefab the game's asset folders would hold: Resources.Load(path) gives it (before the
 		// blank fallback). It becomes an asset: out of the scene, never awake; Instantiate copies it.
 		public static void RegisterPrefab(string path, GameObject prefab)

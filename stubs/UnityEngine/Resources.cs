@@ -3,8 +3,8 @@
 // Resources.Load("data/x") reads Resources/data/x.txt (or .json, .xml, .bytes...). The art is not
 // here: a prefab, texture, atlas or clip path gives a blank one named after the path's last part
 // (a prefab is a blank placeholder GameObject outside the scene, for Instantiate to copy), unless
-// the start registered a prefab for that path (EngineHost.RegisterPrefab: what the game's asset
-// folders would hold).
+// the start registered a prefab or another asset for that path (EngineHost.RegisterPrefab,
+// EngineHost.RegisterAsset: what the game's asset folders would hold).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +41,7 @@ namespace UnityEngine
 		static readonly string[] TextExtensions = { ".txt", ".json", ".xml", ".bytes", ".csv", ".html", ".htm", ".yaml", ".fnt" };
 		static readonly Dictionary<(string, Type), Object> cache = new Dictionary<(string, Type), Object>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		public static Object Load(string path) => Load(path, typeof(Object));
 
@@ -51,6 +52,7 @@ namespace UnityEngine
 			Type type = systemTypeInstance ?? typeof(Object);
 			if (cache.TryGetValue((path, type), out var hit) && hit) return hit;
 			Object result;
+			if (assets.TryGetValue(path, out var asset) && type.IsInstanceOfType(asset)) return asset;
 			if (prefabs.TryGetValue(path, out var prefab) && (type == typeof(Object) || type == typeof(GameObject)))
 				return prefab;
 			if (prefab != null && typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
@@ -102,6 +104,7 @@ namespace UnityEngine
 		{
 			cache.Clear();
 			prefabs.Clear();
+			assets.Clear();
 		}
 	}
 }
