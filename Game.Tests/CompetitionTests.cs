@@ -113,7 +113,7 @@ public class CompetitionTests : GameTest
 		Assert.True(Sdk.isjoinComptition);
 	}
 
-	const string SignReply = "{\"status\":1,\"data\":{\"machId\":\"88\",\"1\":120,\"2\":45,\"11\":7,\"12\":8,\"13\":9,\"14\":10,\"cpcount\":321}}";
+	internal const string SignReply = "{\"status\":1,\"data\":{\"machId\":\"88\",\"1\":120,\"2\":45,\"11\":7,\"12\":8,\"13\":9,\"14\":10,\"cpcount\":321}}";
 
 	[Fact]
 	public void CpContestShowsTheCountAndJoinsWhenOpen()
@@ -146,7 +146,7 @@ public class CompetitionTests : GameTest
 	}
 
 	// A player who took part before: nickname and portrait are kept, the guide is done.
-	static void Registered()
+	internal static void Registered()
 	{
 		PlayerPrefs.SetInt("isGuide", 1);
 		PlayerPrefs.SetString("NickName", "Bear");

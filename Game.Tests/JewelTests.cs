@@ -40,12 +40,38 @@ public class JewelTests : GameTest
 		return jewel;
 	}
 
-	// After a run with a jewel: the result screen's jewel summary, then its "to the event" button.
+	// A player who took part in a PK before, on the main menu.
+	static void BootPkPlayer()
+	{
+		CompetitionTests.Registered();
+		Boot();
+		AssetManager.self.isShowStartScene = false; // no intro cut-scene
+	}
+
+	// A single PK run (the 600-coin entry) in which the pickup happens, then the runner dies; closing the
+	// results after their count-up (ScoreCountPanel.OnClose) opens the run's jewel summary, as the game reaches it.
+	static void PkRun(System.Action pickup)
+	{
+		Sdk.JumpIntoGameType("singlePK");
+		Sdk.onGotSignData(CompetitionTests.SignReply);
+		Run("click singleChoseUI/GroupCoin1/Button");
+		Run("click MainUI OnPlay");
+		Sdk.onGetSinglePKBaomingData("{\"status\":1,\"baomin\":{\"uuid\":\"1844\",\"nickname\":\"Rival\",\"score\":\"5\"}}");
+		EngineHost.RunSeconds(10); // the match screen, then the run
+		pickup();
+		EngineHost.RunSeconds(1);
+		PlayerControl.self.SetDead(DeadMode.Dead); // as an obstacle kills the runner
+		EngineHost.RunSeconds(2.5f);
+		Run("click RescurrectionUI OnClose");
+		EngineHost.RunSeconds(2f);
+		Run("click ScoreCountUI OnClose");
+	}
+
+	// After a PK run with a jewel: the jewel summary, then its "to the event" button.
 	static void OpenCollectionScreen()
 	{
-		Run("click MainUI OnMainPlay"); // the role screen every run starts from
-		Jewels.AddJewelInGame(JewelType.PURPLEJEWEL); // the pickup path of the road's trigger
-		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		BootPkPlayer();
+		PkRun(() => JewelAhead(3));
 		Run("click JewelResultPanelUI OnCheckActivity");
 	}
 
@@ -191,16 +217,15 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheFirstBoxGives2888CoinsForOneOfEachColourAndIsGivenOnce()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Assert.True(Shown(UIManager.self.JewelPanelUI));
 		string screen = Commands.Screen("JewelPanelUI");
 		Assert.Contains("pearlCount: \"拥有珍珠: 0\"", screen);
 		Assert.Contains("openButtonlabel: \"免费兑换\"", screen);
-		int red = Jewels.GetJewelValue(JewelType.REDJEWEL, "0000");
+		int red = Jewels.GetJewelValue(JewelType.REDJEWEL, "0000"), coins = PlayerData.Coin;
 
 		Run("click JewelPanelUI OnOpenBoxButton");
-		Assert.Equal(1000 + 2888, PlayerData.Coin);
+		Assert.Equal(coins + 2888, PlayerData.Coin);
 		Assert.Equal(red - 1, Jewels.GetJewelValue(JewelType.REDJEWEL, "0000"));
 		Assert.Equal(0, PlayerPrefs.GetInt("isFirstGetJewelBox", 1));
 		Assert.True(Shown(UIManager.self.JewelGetRewardPanelUI));
@@ -210,7 +235,6 @@ public class JewelTests : GameTest
 	[Fact]
 	public void LaterBoxesTakeTenPearlsForEachMissingColourOrAskForMore()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
 		Run("click JewelPanelUI OnOpenBoxButton");
@@ -237,7 +261,6 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheRewardRevealShowsThePrizeAndClosesOnlyAfterItsAnimation()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnOpenBoxButton");
 		Assert.Contains("rewardDes: \"金币x2888\"", Commands.Screen("JewelGetRewardPanelUI"));
@@ -252,7 +275,6 @@ public class JewelTests : GameTest
 	[Fact]
 	public void ThePearlShopSellsPearlPacksThroughBilling()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnJewelShopButton");
 		string screen = Commands.Screen("JewelShopPanelUI");
@@ -276,7 +298,6 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheLackPromptSellsPearlsOrSendsThePlayerToARun()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
 		Run("click JewelGetRewardPanelUI OnClose");
@@ -305,7 +326,6 @@ public class JewelTests : GameTest
 	[Fact]
 	public void FragmentInfoShowsEachCountAndMarksMissingOnesRed()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up
 		Run("click JewelPanelUI OnFragmentButton");
@@ -321,11 +341,9 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheRunSummaryListsThisRunsJewels()
 	{
-		StartRun();
-		JewelAhead(3);
-		EngineHost.RunSeconds(1);
-		var type = (JewelType)System.Array.FindIndex(Jewels.getJewelCount, n => n > 0);
-		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		BootPkPlayer();
+		var type = JewelType.NONE;
+		PkRun(() => { JewelAhead(3); EngineHost.RunSeconds(1); type = (JewelType)System.Array.FindIndex(Jewels.getJewelCount, n => n > 0); });
 		Assert.True(Shown(UIManager.self.JewelResultPanelUI));
 		string screen = Commands.Screen("JewelResultPanelUI");
 		Assert.Contains("itemsLocal0: [" + Jewels.GetJewelSpriteName((int)type) + "]", screen);
@@ -339,15 +357,13 @@ public class JewelTests : GameTest
 	[Fact]
 	public void TheRunSummaryOffersPearlsWhenAFewAreMissing()
 	{
-		Boot();
 		OpenCollectionScreen();
 		Run("click JewelPanelUI OnOpenBoxButton"); // the first box: red is used up, 10 pearls short
 		Run("click JewelGetRewardPanelUI OnClose");
 		Run("click JewelPanelUI OnClose");
-		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
-		Assert.False(Shown(UIManager.self.JewelResultPanelUI)); // no jewel since the last summary
-		Jewels.AddJewelInGame(JewelType.PEARL);
-		UIManager.self.ScoreCountUI.GetComponent<ScoreCountPanel>().ShowJewelOrPetEgg();
+		PkRun(() => { });
+		Assert.False(Shown(UIManager.self.JewelResultPanelUI)); // no jewel in that run
+		PkRun(() => Jewels.AddJewelInGame(JewelType.PEARL)); // the pickup path of the road's trigger
 		var result = UIManager.self.JewelResultPanelUI.GetComponent<JewelResultUI>();
 		Assert.True(Shown(result.BuyPearl));
 		Assert.Contains("160珍珠", result.buyDes.text);
