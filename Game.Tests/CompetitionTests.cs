@@ -72,15 +72,6 @@ public class CompetitionTests : GameTest
 		Assert.Contains("美熊王", Commands.Screen("lackCoinDiamond"));
 	}
 
-	// A wall across the runner's lane, as a road prefab holds one, that ends the run.
-	static void WallAhead()
-	{
-		var wall = new GameObject("wall");
-		var box = wall.AddComponent<BoxCollider>();
-		box.size = new Vector3(0.8f, 2f, 1f);
-		wall.transform.position = PlayerControl.self.transform.position + PlayerControl.self.transform.forward * 10f;
-	}
-
 	[Fact]
 	public void CompetitionRunEndsOnTheResultScreenWhichUploadsTheScoreAndListsTheRanking()
 	{
@@ -91,9 +82,7 @@ public class CompetitionTests : GameTest
 		Sdk.onGotCompetitionData(CompetitionReply);
 		Run("click competitionUI onGoClick");
 		Run("click MainUI OnPlay");
-		EngineHost.RunSeconds(0.5f);
-		WallAhead();
-		EngineHost.RunSeconds(2.5f);
+		RunIntoTheRoad();
 		Assert.True(UIManager.self.RescurrectionUI.activeSelf);
 		Run("click RescurrectionUI OnClose");
 		Assert.True(UIManager.self.competitionCountUI.activeSelf);
@@ -376,9 +365,7 @@ public class CompetitionTests : GameTest
 		EnteredSinglePk();
 		Run("click MainUI OnPlay");
 		Sdk.onGetSinglePKBaomingData("{\"status\":1,\"baomin\":{\"uuid\":\"1844\",\"nickname\":\"Rival\",\"score\":\"5\"}}");
-		EngineHost.RunSeconds(10);
-		WallAhead();
-		EngineHost.RunSeconds(2.5f);
+		RunIntoTheRoad();
 		Assert.True(UIManager.self.RescurrectionUI.activeSelf);
 		Run("click RescurrectionUI OnClose");
 		Assert.Equal(VSState.Win, ChallengeManger.self.vsUIState);
@@ -447,12 +434,14 @@ public class CompetitionTests : GameTest
 		Assert.False(UIManager.self.Rank360UI.activeSelf);
 
 		GameObject.Find("SDKLinkUI").SendMessage("rank360EnterRoleUI", "360uid"); // the 360 page's "enter"
+		// Its NullReferenceException (AldeniaSDK2.cs:2310) is expected until the game's mend on another branch lands.
+		Assert.IsType<System.NullReferenceException>(Assert.Single(EngineHost.Exceptions));
+		EngineHost.Exceptions.Clear();
 		Assert.True(Sdk.is360RankPkModel);
 		Assert.Equal("360uid", PlayerData.self.uid);
 		Assert.True(UIManager.self.RoleUI.activeSelf);
 		Run("click MainUI OnPlay");
-		EngineHost.RunSeconds(0.5f);
-		BearGameManager.getInstance().mInf.ShowStartGameUI(); // the start piece's ShowStartUI trigger
+		EngineHost.RunSeconds(0.5f); // past the start piece's ShowStartUI trigger
 		Assert.True(UIManager.self.StartGameUI.activeSelf);
 		Assert.Equal(10, Rank360PropInfo.self.haveReviveTime);
 		Assert.Equal(9, Rank360PropInfo.self.haveStartFlyerTime); // the automatic start flight took one of the ten

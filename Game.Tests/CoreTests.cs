@@ -65,7 +65,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void SwipesAndKeysChangeLaneJumpAndSlide()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0 }); // its wall on the left lane, passed on the middle one
 		EngineHost.RunSeconds(0.5f);
 		Run("swipe left");
 		EngineHost.RunSeconds(0.5f);
@@ -126,7 +126,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void EnteringARoadStreamsTheNextOneAtItsExitAndPoolsTheOldOne()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0, 7 }); // a wall on the left lane, a mole on the right: the middle lane is clear
 		var first = MapManager.self.nextMap;
 		EngineHost.RunSeconds(6.5f);
 		var map = MapManager.self;
@@ -142,7 +142,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void AtTheEndOfTheThemesTableTheRoadsOfTheNextThemeAreLoadedAndFollow()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0 }); // its wall on the left lane, passed on the middle one
 		// The theme's table is used up: the next piece is the scene-change road, whose trigger loads theme 2's roads.
 		MapRandom.self.SceneMapId = MapRandom.self.mapIndexTable1.GetLength(0);
 		EngineHost.RunSeconds(2.5f);
@@ -224,7 +224,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void AFlightEndsBackOnTheRoad()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0, 7 }); // a wall on the left lane, a mole on the right: the middle lane is clear
 		EngineHost.RunSeconds(0.5f);
 		// A short flight: up for 1 s (to 10 units), the flyer falls off, the runner drops back.
 		InTheWay<FlyItem>(10f, setup: f => { f.flySpeed = 20f; f.flyTime = 1f; });
@@ -239,7 +239,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void JumpPadsBoostsTheTitanAndTheTigerChangeHowTheRunnerRuns()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0, 7, 0, 7 }); // walls on the left lane, moles on the right: the middle lane is clear
 		EngineHost.RunSeconds(0.5f);
 		InTheWay<HighJumpItem>(10f);
 		EngineHost.RunSeconds(0.5f);
@@ -354,18 +354,14 @@ public class CoreTests : GameTest
 	[Fact]
 	public void OnTheLastLifeASlideObstaclePassesASlidingRunnerAndKillsAStandingOne()
 	{
-		StartRun();
-		EngineHost.RunSeconds(0.5f);
-		Player.life = 1;
-		Run("swipe down");
-		InTheWay<BoxCollider>(10f).tag = "Dead_xiahua";
-		EngineHost.RunSeconds(0.2f);
+		StartRun(roads: new[] { 14, 32 }); // a bar on the middle lane on each (a magnet, double coins)
+		Assert.Equal(1, Player.life);
+		RunDodging(6f); // under the first bar
 		Assert.Equal(GameState.Running, Master.gameState);
-		EngineHost.RunSeconds(1.5f);
-		Assert.False(Player.isSlide);
-		InTheWay<BoxCollider>(10f).tag = "Dead_xiahua";
-		EngineHost.RunSeconds(0.2f);
+		Assert.StartsWith("Road_1_32", MapManager.self.curMap.name);
+		RunIntoTheRoad(); // standing at the second
 		Assert.Equal(GameState.Die, Master.gameState);
+		Assert.True(MapManager.self.curMap.transform.Find("obstacle").position.z - Player.transform.position.z < 10f);
 	}
 
 	[Fact]
@@ -386,10 +382,7 @@ public class CoreTests : GameTest
 	public void AReviveSetsTheRunnerBackOnItsRoadAndTheRunGoesOn()
 	{
 		StartRun();
-		EngineHost.RunSeconds(3f);
-		Player.life = 1;
-		Obstacle("Dead_zhuangtou", 10f);
-		EngineHost.RunSeconds(2.5f);
+		RunIntoTheRoad();
 		Assert.True(UIManager.self.RescurrectionUI.activeInHierarchy);
 		PlayerData.self.onSusuivalSuccuss();
 		Assert.Equal(GameState.Running, Master.gameState);
@@ -406,7 +399,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void TheBossIsBeatenWithTheWeaponsItDrops()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0 }); // its wall on the left lane, passed on the middle one
 		// The theme's table is run through up to its last row: the boss road comes next.
 		MapManager.self.themeMapCount = MapRandom.self.mapIndexTable1.GetLength(0) - 1;
 		EngineHost.RunSeconds(2.5f);

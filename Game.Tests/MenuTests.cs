@@ -18,9 +18,10 @@ public class MenuTests : GameTest
 
 	// A run as the player starts it: the role screen, then play; the house scene and the intro
 	// run take about 9.7 s before the run screen shows.
-	static void StartRun()
+	static void StartRun(bool flight = false)
 	{
 		Click("MainUI OnMainPlay");
+		PropManager.self.isFlyAuto = flight;	// the start piece's automatic flight on a held start flyer
 		Click("MainUI OnPlay");
 		EngineHost.RunSeconds(10);
 	}
@@ -224,6 +225,7 @@ public class MenuTests : GameTest
 	{
 		BootAfterGuide();
 		StartRun();
+		EngineHost.RunSeconds(3);	// the start panel closes (no pause while it shows)
 		var ui = UIManager.self;
 		Click("GameRunUI OnPause");
 		Assert.True(Shown(ui.PauseUI));
@@ -244,6 +246,7 @@ public class MenuTests : GameTest
 	{
 		BootAfterGuide();
 		StartRun();
+		EngineHost.RunSeconds(3);	// the start panel closes (no pause while it shows)
 		var ui = UIManager.self;
 		Click("GameRunUI OnPause");
 		Click("PauseUI OnMenu");
@@ -262,6 +265,7 @@ public class MenuTests : GameTest
 	{
 		BootAfterGuide();
 		StartRun();
+		EngineHost.RunSeconds(3);	// the start panel closes (no pause while it shows)
 		EngineHost.Broadcast("OnApplicationPause", true);
 		Assert.True(Shown(UIManager.self.PauseUI));
 		Assert.Equal(GameState.Pause, Master.gameState);
@@ -282,18 +286,20 @@ public class MenuTests : GameTest
 	public void StartPanelSpendsTheHeldStartFlyerElseOffersTheShop()
 	{
 		BootAfterGuide();
-		StartRun();
-		var panel = UIManager.self.StartGameUI;
 		Assert.Equal(1, PropManager.StartFlyerNum);	// a new player holds one
-		BearGameManager.getInstance().mInf.ShowStartGameUI();	// the road's "show start panel" action
+		StartRun(flight: true);	// the start piece's "show start panel" action, right after the intro
+		var panel = UIManager.self.StartGameUI;
 		Assert.True(Shown(panel));
 		Assert.Equal(0, PropManager.StartFlyerNum);	// flown at once (fly automatically is on)
+		Assert.Equal(GameMode.Fly, Master.gameMode);
 		Assert.False(panel.GetComponent<StartGameUI>().flyButton.activeSelf);
 		EngineHost.RunSeconds(3.1f);
 		Assert.False(Shown(panel));
-		BearGameManager.getInstance().mInf.ShowStartGameUI();
+		Click("GameRunUI OnPause");
+		Click("PauseUI OnMenu");
+		StartRun(flight: true);	// the next run's start piece: none left to fly
 		Assert.True(panel.GetComponent<StartGameUI>().flyButton.activeSelf);
-		Click("StartGameUI OnFly");	// none left
+		Click("StartGameUI OnFly");
 		Assert.True(Shown(UIManager.self.PropUI));
 		Assert.Equal(GameState.CHARGE, Master.gameState);
 	}
@@ -303,8 +309,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetString("PlayerRankLevel", MD5Code.Encode("20"));	// honor rank Gold
 		BootAfterGuide();
-		StartRun();
-		BearGameManager.getInstance().mInf.ShowStartGameUI();
+		StartRun();	// past the start piece's "show start panel" action
 		Assert.False(Shown(UIManager.self.StartGameUI));
 		Assert.Equal(1, PropManager.StartFlyerNum);	// the flight is free
 		Assert.True(PropManager.self.isHelmet);

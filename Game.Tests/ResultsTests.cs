@@ -13,8 +13,8 @@ public class ResultsTests : GameTest
 	// Boots past the guide and starts a run from the main menu (without the intro cut-scene: the scene's AssetManager setting).
 	static void StartRun(float seconds = 3f)
 	{
-		BootPastTheGuide();
-		PlayOn(seconds);
+		GameTest.StartRun(roads: new[] { 0, 7, 0, 7 }); // walls on the left lane, moles on the right: the middle lane is clear
+		EngineHost.RunSeconds(seconds);
 	}
 
 	static void BootPastTheGuide()
@@ -77,6 +77,28 @@ public class ResultsTests : GameTest
 	}
 
 	[Fact]
+	public void ARunPast300MetresEndingOnTheRoadGoesThroughTheCardFlipToTheResults()
+	{
+		// Six pieces clear on the middle lane (over 300 m), then a bar across it that the runner does not slide under.
+		GameTest.StartRun(roads: new[] { 0, 7, 0, 7, 0, 7, 14 });
+		RunIntoTheRoad();
+		int distance = Mathf.FloorToInt(Game.GetGameDistance()), coins = Game.GetPlayCoin();
+		Assert.InRange(distance, 301, 400);
+		Assert.True(coins > 0);
+		Run("click RescurrectionUI OnClose");
+		Assert.True(Shown(UIManager.self.CardUIPanel));
+		Assert.False(Shown(UIManager.self.ScoreCountUI));
+		Run("click CardUIPanel/card1 OnClickCard");
+		EngineHost.RunSeconds(2);
+		Run("click CardUIPanel OnClose");
+		EngineHost.RunSeconds(2);
+		Assert.True(Shown(UIManager.self.ScoreCountUI));
+		string board = Commands.Screen("ScoreCountUI/ScoreBoard");
+		Assert.Contains("ScoreBoard/distance: \"" + distance + "M\"", board);
+		Assert.Contains("ScoreBoard/coin: \"" + coins + "\"", board);
+	}
+
+	[Fact]
 	public void AVipsResultsBoardAddsTheVipShareOfScoreAndCoins()
 	{
 		BootPastTheGuide();
@@ -111,7 +133,7 @@ public class ResultsTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("isFirstTimeFreeResurrection"));
 		Assert.Equal(20, PlayerData.Diamond);
 
-		EngineHost.RunSeconds(4f); // past the revive's invincibility
+		RunDodging(4f); // past the revive's invincibility
 		Die();
 		Assert.False(Shown(ResurrectionUI.self.continueLabel));
 		Assert.Contains("resurrectPrice: \"10\"", Commands.Screen("RescurrectionUI"));

@@ -367,7 +367,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheHelmetOfferSellsHelmetsForDiamonds()
 	{
-		BootToMenu();
+		StartRun(); // the offer comes in a run: play goes on after the purchase
 		var panel = Commands.Find("PanelAnchor/BuyHelmetUI");
 		UIManager.self.ShowPanel(panel, true);
 		Run("click BuyHelmetUI OnBuy5");

@@ -23,12 +23,16 @@ public static partial class Scenes
 		control.MaxShift = 10f;
 		player.AddComponent<Animation>(); // the runner's own clips (the titan's "GrowUp")
 		// The hunter who chases a tripped runner: behind it, turned about (it moves in and out along its own axis, z toward the runner's back).
-		control.hunter = Child(player, "hunter", "HunterControl");
+		control.hunter = Child(player, "hunter", "HunterControl", "Animation");
 		control.hunter.transform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 		// The camera follows a point above and ahead of the runner (CameraTarget sets its local position), not the runner's feet.
 		var cameraTarget = Child(player, "CameraTarget", "CameraTarget");
 		cameraTarget.GetComponent<CameraTarget>().player = player.transform;
-		GameObject.Find("Main Camera").GetComponent<CameraFollow>().target = cameraTarget.transform;
+		var follow = GameObject.Find("Main Camera").GetComponent<CameraFollow>();
+		follow.target = cameraTarget.transform;
+		// The camera behind and above the runner (the target is 15 ahead of it), so the boss's meteors fall in its view.
+		follow.distance = 40f;
+		follow.height = 20f;
 		// The flyer prefabs with the bones the role rides on (type 1: "bashou001", types 2/3: "bashou", the monkey king's cloud: "yun_01"), and the tiger ridden on its head.
 		control.flyerPrefab = Prefab("prefabs/flyer", Model("flyer", "FlyerControl"), "bashou001");
 		control.flyerPrefab2 = Prefab("prefabs/flyer2", Model("flyer2", "FlyerControl"), "yun_01");
@@ -40,10 +44,12 @@ public static partial class Scenes
 		// The road pieces of the three themes' folders (Resources/scene<N>/Road_<N>_<i>), id 0 included (CheckNextMapForFly asks for it).
 		for (int theme = 1; theme <= 3; theme++)
 			for (int id = 0; id <= RoadIds; id++)
-				Prefab("scene" + theme + "/Road_" + theme + "_" + id, Road("Road_" + theme + "_" + id, theme, id));
+				Prefab("scene" + theme + "/Road_" + theme + "_" + id, Lanes(Road("Road_" + theme + "_" + id, theme, id), id));
 
 		var mapManager = GameObject.Find("MapManager").GetComponent<MapManager>();
-		mapManager.startScene = Prefab("prefabs/startScene", StartScenePrefab());
+		var startScene = StartScenePrefab();
+		Action(startScene, PlayerAction.ShowStartUI, 0, 20f); // the start-of-run panel (the flyer, the double coins)
+		mapManager.startScene = Prefab("prefabs/startScene", startScene);
 		var assets = GameObject.Find("AssetManager").GetComponent<AssetManager>();
 		// The guide's roads: each shows one gesture hint (left, right, jump, slide, helmet); the last one ends the guide.
 		var guideGestures = new[] { Gesture.Left, Gesture.Right, Gesture.Up, Gesture.Down, Gesture.PuHu };
@@ -91,7 +97,7 @@ public static partial class Scenes
 		// The flying boss of theme 1 (tag BossFly, hit by the weapons it drops), its meteors and its weapons.
 		var boss = Model("BossFly", "BossControl");
 		boss.tag = "BossFly";
-		Box(boss, new Vector3(20f, 20f, 20f), false);
+		Box(boss, new Vector3(20f, 20f, 20f), true); // a trigger: the weapons find it, its meteors fall out of it
 		var bossControl = boss.GetComponent<BossControl>();
 		bossControl.boss = Model("boss");
 		bossControl.boss.transform.parent = boss.transform;
@@ -157,7 +163,7 @@ public static partial class Scenes
 		var node = road.GetComponent<MapNode>();
 		node.ThemeID = theme;
 		node.ID = id;
-		Box(Child(road, "Start", "RoadStart"), new Vector3(40f, 20f, 2f), true);
+		Box(Child(road, "Start", "RoadStart"), new Vector3(40f, 200f, 2f), true); // high enough for a flying runner
 		Child(road, "End").transform.localPosition = new Vector3(0f, 0f, RoadLength);
 		Floor(road, RoadLength);
 		var coins = Child(road, "coin");
@@ -166,6 +172,29 @@ public static partial class Scenes
 		Child(path, "from").transform.localPosition = new Vector3(0f, 3f, RoadLength * 0.3f);
 		Child(path, "to").transform.localPosition = new Vector3(0f, 3f, RoadLength * 0.7f);
 		road.GetComponent<ObjectUtil>().coin = coins;
+		return road;
+	}
+
+	// What a road piece holds on its lanes, varied by its id: one power-up pickup on the middle lane before the coins
+	// (with its own random switch where it has one; the tiger's ride ends at the piece's end), and one obstacle on one lane
+	// after them: a wall to go round, a mole to jump over or a bar to slide under (their tags tell them apart).
+	static readonly string[] powerUps = { "MagnetItem", "DoubleCoinItem", "FlyerItem", "HighJumpItem", "AccItem", "TitanItem", "TigerDriveItem" };
+	static readonly string[] obstacleTags = { "Dead_zhuangtou", "Dead_dishu", "Dead_xiahua" };
+	static readonly Vector3[] obstacleSizes = { new Vector3(8f, 20f, 4f), new Vector3(8f, 1.5f, 2f), new Vector3(8f, 20f, 2f) };
+
+	static GameObject Lanes(GameObject road, int id)
+	{
+		string powerUp = powerUps[id % powerUps.Length];
+		var item = Pickup(powerUp, powerUp);
+		item.transform.parent = road.transform;
+		item.transform.localPosition = new Vector3(0f, 3f, RoadLength / 6);
+		if (powerUp == "TigerDriveItem") Action(road, PlayerAction.EndDriverTiger, 0, RoadLength - 10f);
+		int kind = id % obstacleTags.Length;
+		var obstacle = Child(road, "obstacle");
+		var part = Child(obstacle, obstacleTags[kind]);
+		part.tag = obstacleTags[kind];
+		Box(part, obstacleSizes[kind], kind == 2); // the slide bar is a trigger: only a sliding runner passes it
+		obstacle.transform.localPosition = new Vector3((id / obstacleTags.Length % 3 - 1) * 10f, 0f, RoadLength * 0.75f);
 		return road;
 	}
 
