@@ -46,10 +46,11 @@ public class JewelTests : GameTest
 		CompetitionTests.Registered();
 		Boot();
 		AssetManager.self.isShowStartScene = false; // no intro cut-scene
+		PropManager.self.isFlyAuto = false; // the runner stays on the road (no automatic start flight)
 	}
 
-	// A single PK run (the 600-coin entry) in which the pickup happens, then the runner dies; closing the
-	// results after their count-up (ScoreCountPanel.OnClose) opens the run's jewel summary, as the game reaches it.
+	// A single PK run (the 600-coin entry) in which the pickup happens, then the road's obstacle ends it; closing the
+	// win screen, then the results after their count-up (ScoreCountPanel.OnClose) opens the run's jewel summary, as the game reaches it.
 	static void PkRun(System.Action pickup)
 	{
 		Sdk.JumpIntoGameType("singlePK");
@@ -58,11 +59,12 @@ public class JewelTests : GameTest
 		Run("click MainUI OnPlay");
 		Sdk.onGetSinglePKBaomingData("{\"status\":1,\"baomin\":{\"uuid\":\"1844\",\"nickname\":\"Rival\",\"score\":\"5\"}}");
 		EngineHost.RunSeconds(10); // the match screen, then the run
+		Run("swipe left"); // off the coins' line, where the road sets its own jewels: the run's jewels are the pickup's alone
+		EngineHost.RunSeconds(0.5f);
 		pickup();
-		EngineHost.RunSeconds(1);
-		PlayerControl.self.SetDead(DeadMode.Dead); // as an obstacle kills the runner
-		EngineHost.RunSeconds(2.5f);
+		RunIntoTheRoad();
 		Run("click RescurrectionUI OnClose");
+		Run("click vsUI OnSureClick"); // the win screen's button
 		EngineHost.RunSeconds(2f);
 		Run("click ScoreCountUI OnClose");
 	}
