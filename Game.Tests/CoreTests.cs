@@ -359,7 +359,7 @@ public class CoreTests : GameTest
 	[Fact]
 	public void FallingIntoAHoleOrBelowTheWorldEndsTheRun()
 	{
-		StartRun();
+		StartRun(roads: new[] { 0, 7, 0, 7 }); // magnets, no jump pad or flyer on the middle lane to lift the falling runner
 		EngineHost.RunSeconds(0.5f);
 		Obstacle("Dead", 10f).name = "DeadFall";
 		EngineHost.RunSeconds(0.2f);

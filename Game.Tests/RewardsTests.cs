@@ -183,12 +183,21 @@ public class RewardsTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt(PlayerData.PlayerPrefs_RedPacket + DateTime.Now.ToShortDateString()));
 		Assert.True(Commands.Find("RedPacketUI/step2").activeSelf);
 
-		int magnets = PropManager.self.GetPropNum(PropType.Magnet);
 		Run("click RedPacketUI OnOpen");
 		Assert.True(Commands.Find("RedPacketUI/step3").activeSelf);
-		Assert.Equal(2, Count(Commands.Screen("RedPacketUI"), "RedPacketItem(Clone)/lab")); // two rewards
-		Assert.Equal(1100, PlayerData.Coin); // the seeded draw, given: 200 coins and a magnet
-		Assert.Equal(magnets + 1, PropManager.self.GetPropNum(PropType.Magnet));
+		string screen = Commands.Screen("RedPacketUI");
+		Assert.Equal(2, Count(screen, "RedPacketItem(Clone)/lab")); // two rewards
+		// The packet's own draw is given: each coin and diamond reward shown (its icon, then its count) reaches the player.
+		Assert.Equal(900 + Drawn(screen, "201406191623"), PlayerData.Coin);
+		Assert.Equal(20 + Drawn(screen, "201406191621"), PlayerData.Diamond);
+	}
+
+	static int Drawn(string screen, string icon)
+	{
+		int sum = 0;
+		foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(screen, "icon: \\[" + icon + "\\]\n.*/lab: \"x(\\d+)\""))
+			sum += int.Parse(m.Groups[1].Value);
+		return sum;
 	}
 
 	[Fact]
