@@ -180,6 +180,10 @@ public static partial class Scenes
 	// after them: a wall to go round, a mole to jump over or a bar to slide under (their tags tell them apart).
 	static readonly string[] powerUps = { "MagnetItem", "DoubleCoinItem", "FlyerItem", "HighJumpItem", "AccItem", "TitanItem", "TigerDriveItem" };
 	static readonly string[] obstacleTags = { "Dead_zhuangtou", "Dead_dishu", "Dead_xiahua" };
+	// The pieces on whose middle lane the obstacle stands: those theme 1's table names only from its seventh row on (its first
+	// six rows, about 300 m, keep the middle lane clear), so a runner that does not dodge dies past 300 m, where the card flip
+	// comes after the revive screen; the others hold theirs on a side lane (left on even ids, right on odd ones).
+	static readonly int[] middleLane = { 8, 12, 13, 14, 15, 17, 18, 19, 20, 21, 23, 29, 30, 31 };
 	static readonly Vector3[] obstacleSizes = { new Vector3(8f, 20f, 4f), new Vector3(8f, 1.5f, 2f), new Vector3(8f, 20f, 2f) };
 
 	static GameObject Lanes(GameObject road, int id)
@@ -194,7 +198,8 @@ public static partial class Scenes
 		var part = Child(obstacle, obstacleTags[kind]);
 		part.tag = obstacleTags[kind];
 		Box(part, obstacleSizes[kind], kind == 2); // the slide bar is a trigger: only a sliding runner passes it
-		obstacle.transform.localPosition = new Vector3((id / obstacleTags.Length % 3 - 1) * 10f, 0f, RoadLength * 0.75f);
+		int lane = System.Array.IndexOf(middleLane, id) >= 0 ? 0 : id % 2 == 0 ? -1 : 1;
+		obstacle.transform.localPosition = new Vector3(lane * 10f, 0f, RoadLength * 0.75f);
 		return road;
 	}
 
