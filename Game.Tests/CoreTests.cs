@@ -381,11 +381,11 @@ public class CoreTests : GameTest
 	[Fact]
 	public void OnTheLastLifeASlideObstaclePassesASlidingRunnerAndKillsAStandingOne()
 	{
-		StartRun(roads: new[] { 14, 8 }); // a bar on the middle lane on each (a magnet, double coins)
+		StartRun(roads: new[] { 14, 20 }); // a bar on the middle lane on each (double coins, a magnet)
 		Assert.Equal(1, Player.life);
 		RunDodging(6f); // under the first bar
 		Assert.Equal(GameState.Running, Master.gameState);
-		Assert.StartsWith("Road_1_8", MapManager.self.curMap.name);
+		Assert.StartsWith("Road_1_20", MapManager.self.curMap.name);
 		RunIntoTheRoad(); // standing at the second
 		Assert.Equal(GameState.Die, Master.gameState);
 		Assert.True(MapManager.self.curMap.transform.Find("obstacle").position.z - Player.transform.position.z < 10f);

@@ -75,10 +75,11 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	// Runs on without a dodge until the road's obstacle ends the run and the revive screen shows (a minute at most).
+	// Runs on without a dodge until the road's obstacle ends the run and the revive screen shows (a minute and a half at most:
+	// a titan's slow ride can take most of it).
 	protected static void RunIntoTheRoad()
 	{
-		for (int second = 0; second < 60 && !UIManager.self.RescurrectionUI.activeSelf; second++) EngineHost.RunSeconds(1f);
+		for (int second = 0; second < 90 && !UIManager.self.RescurrectionUI.activeSelf; second++) EngineHost.RunSeconds(1f);
 	}
 
 	// One typed command of the start (see Runner/Commands.cs).

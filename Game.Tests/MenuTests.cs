@@ -389,8 +389,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PropTimersRunOutWithTheirBar()
 	{
-		BootAfterGuide();
-		StartRun();
+		GameTest.StartRun(roads: new[] { 4, 11, 4, 11 });	// a titan's ride, no prop pickup to restart the timer
+		EngineHost.RunSeconds(10);
 		var props = PropManager.self;
 		Click("GameRunUI UseMagnet");
 		float time = props.GetPropTime();
