@@ -450,6 +450,24 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
+	public void ADodgingRunPicksUpTheRoadsPowerUpsAndMeetsTheBossWhoseMeteorsLandAndHit()
+	{
+		StartRun(intro: true, flight: true); // as the start plays it
+		RunDodging(90f, () => PropManager.self.isFlyer && Master.gameMode == GameMode.Fly);
+		EngineHost.RunFrames(1);
+		var bar = GameRunUI.self.propProgress.GetComponent<PropProgressUI>();
+		Assert.True(bar.gameObject.activeInHierarchy);
+		Assert.Equal("201406191633", bar.icon.spriteName);
+		System.Func<bool> landed = () => System.Array.Exists(Object.FindObjectsOfType<BossBombControl>(), bomb => bomb.transform.position.y < 1f);
+		RunDodging(30f, landed);
+		Assert.Equal(GameMode.KingKong, Master.gameMode); // the boss at the theme's end
+		Assert.True(landed()); // a meteor down on the road
+		RunIntoTheRoad(); // the boss's road holds no obstacle: a meteor ends the run
+		Assert.StartsWith("Boss_1_", MapManager.self.curMap.name);
+		Assert.True(UIManager.self.RescurrectionUI.activeSelf);
+	}
+
+	[Fact]
 	public void TheGuideShowsAGestureHintUntilTheRunnerMakesIt()
 	{
 		StartRun(guide: true);

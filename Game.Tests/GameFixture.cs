@@ -45,12 +45,12 @@ public abstract class GameTest : IDisposable
 
 	// Runs the given seconds as a player who dodges the obstacle of each road piece on the runner's lane, with the start's
 	// swipes: over a mole, under a bar, and round a wall (or round anything while the run takes no jump or slide), then
-	// back to the middle lane.
-	protected static void RunDodging(float seconds)
+	// back to the middle lane; stops early once 'until' holds.
+	protected static void RunDodging(float seconds, Func<bool> until = null)
 	{
 		Transform dodged = null;
 		var last = PlayerControl.self.transform.position;
-		for (float end = Time.time + seconds; Time.time < end; )
+		for (float end = Time.time + seconds; Time.time < end && (until == null || !until()); )
 		{
 			var runner = PlayerControl.self;
 			float pace = Vector3.Distance(last, runner.transform.position) / Time.deltaTime;
