@@ -261,33 +261,26 @@ public class CoreTests : GameTest
 	[Fact]
 	public void JumpPadsBoostsTheTitanAndTheTigerChangeHowTheRunnerRuns()
 	{
-		StartRun(roads: new[] { 0, 7, 0, 7 }); // walls on the left lane, moles on the right: the middle lane is clear
+		// Their road pieces, with a piece of double coins after the jump pad's and the boost's, which carry the runner past
+		// the next piece's pickup (every obstacle on a side lane).
+		StartRun(roads: new[] { 2, 0, 3, 0, 5, 4 });
+		RunDodging(5f, () => Master.gameMode == GameMode.HighJump);
 		EngineHost.RunSeconds(0.5f);
-		InTheWay<HighJumpItem>(10f);
-		EngineHost.RunSeconds(0.5f);
-		Assert.Equal(GameMode.HighJump, Master.gameMode);
 		Assert.True(Player.transform.position.y > 10f);
-		EngineHost.RunSeconds(4f);
+		RunDodging(5f, () => Master.gameMode != GameMode.HighJump);
 		Assert.Equal(GameMode.Normal, Master.gameMode);
-		InTheWay<AccItem>(10f);
-		EngineHost.RunSeconds(0.2f);
-		Assert.Equal(GameMode.Acc, Master.gameMode);
+		RunDodging(5f, () => Master.gameMode == GameMode.Acc);
 		float z = Player.transform.position.z;
 		EngineHost.RunSeconds(1f);
 		Assert.True(Player.transform.position.z - z > 3 * Player.speed * 0.9f);
-		EngineHost.RunSeconds(1.5f);
+		RunDodging(3f, () => Master.gameMode != GameMode.Acc);
 		Assert.Equal(GameMode.Normal, Master.gameMode);
-		InTheWay<TigerDriveItem>(10f);
-		EngineHost.RunSeconds(0.2f);
-		Assert.Equal(GameMode.Baozou, Master.gameMode);
+		RunDodging(8f, () => Master.gameMode == GameMode.Baozou);
 		Assert.Equal("Bip001 Head", Player.role.transform.parent.name);
-		InTheWay<ScriptPlayerAction>(10f, setup: a => a.action = PlayerAction.EndDriverTiger);
-		EngineHost.RunSeconds(0.2f);
+		RunDodging(5f, () => Master.gameMode != GameMode.Baozou); // the tiger's ride ends at its piece's end
 		Assert.Equal(GameMode.Normal, Master.gameMode);
 		Assert.Same(Player.transform, Player.role.transform.parent);
-		InTheWay<TitanItem>(10f);
-		EngineHost.RunSeconds(0.2f);
-		Assert.Equal(GameMode.Titan, Master.gameMode);
+		RunDodging(5f, () => Master.gameMode == GameMode.Titan);
 		Assert.Equal(80f, Player.speed);
 	}
 
@@ -344,12 +337,12 @@ public class CoreTests : GameTest
 	[Fact]
 	public void AHelmetTakesTheHitAndIsUsedUp()
 	{
-		StartRun();
+		StartRun(roads: new[] { 21 }); // a wall on the middle lane
 		EngineHost.RunSeconds(0.5f);
 		PropManager.self.isHelmet = true;
 		int life = Player.life;
-		var rock = Obstacle("Dead_zhuangtou", 10f);
-		EngineHost.RunSeconds(0.2f);
+		var rock = MapManager.self.nextMap.transform.Find("obstacle/Dead_zhuangtou").gameObject;
+		EngineHost.RunSeconds(5f); // on past it
 		Assert.False(PropManager.self.isHelmet);
 		Assert.False(rock.activeSelf);
 		Assert.Equal(life, Player.life);

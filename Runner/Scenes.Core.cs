@@ -177,7 +177,8 @@ public static partial class Scenes
 
 	// What a road piece holds on its lanes, varied by its id: one power-up pickup on the middle lane before the coins
 	// (with its own random switch where it has one; the tiger's ride ends at the piece's end), and one obstacle on one lane
-	// after them: a wall to go round, a mole to jump over or a bar to slide under (their tags tell them apart).
+	// after them: a wall to go round, a mole to jump over or a bar to slide under (their tags tell them apart). The power-ups
+	// in this order: a run from the start that dodges meets a flyer (its switch on) before the boss.
 	static readonly string[] powerUps = { "DoubleCoinItem", "FlyerItem", "HighJumpItem", "AccItem", "TitanItem", "TigerDriveItem", "MagnetItem" };
 	static readonly string[] obstacleTags = { "Dead_zhuangtou", "Dead_dishu", "Dead_xiahua" };
 	// The pieces on whose middle lane the obstacle stands: those theme 1's table names only from its seventh row on (its first
