@@ -58,7 +58,7 @@ public class JewelTests : GameTest
 		Run("click singleChoseUI/GroupCoin1/Button");
 		Run("click MainUI OnPlay");
 		Sdk.onGetSinglePKBaomingData("{\"status\":1,\"baomin\":{\"uuid\":\"1844\",\"nickname\":\"Rival\",\"score\":\"5\"}}");
-		EngineHost.RunSeconds(10); // the match screen, then the run
+		for (int frame = 0; frame < 600 && Master.gameState != GameState.Playing; frame++) EngineHost.RunFrames(1); // the match screen
 		Run("swipe left"); // off the coins' line, where the road sets its own jewels: the run's jewels are the pickup's alone
 		EngineHost.RunSeconds(0.5f);
 		pickup();
