@@ -315,17 +315,14 @@ public class CoreTests : GameTest
 	[Fact]
 	public void AnObstacleCostsALifeThenTheLastLifeEndsTheRunInTheReviveOffer()
 	{
-		StartRun();
+		StartRun(roads: new[] { 21, 21 }); // a wall on the middle lane, twice
 		EngineHost.RunSeconds(0.5f);
 		Player.life = 2;
-		Obstacle("Dead_zhuangtou", 10f);
-		EngineHost.RunSeconds(0.2f);
+		for (int frame = 0; frame < 300 && Player.life == 2; frame++) EngineHost.RunFrames(1);
 		Assert.Equal(1, Player.life);
 		Assert.True(Player.invincible);
 		Assert.Equal(GameState.Running, Master.gameState);
-		EngineHost.RunSeconds(1f);
-		Obstacle("Dead_zhuangtou", 10f);
-		EngineHost.RunSeconds(0.2f);
+		for (int frame = 0; frame < 300 && Master.gameState != GameState.Die; frame++) EngineHost.RunFrames(1);
 		Assert.Equal(GameState.Die, Master.gameState);
 		Assert.Equal(0, Player.life);
 		Assert.False(UIManager.self.RescurrectionUI.activeInHierarchy);
@@ -505,11 +502,9 @@ public class CoreTests : GameTest
 	[Fact]
 	public void BackToTheMenuClearsTheRunAndANewRunStartsAfresh()
 	{
-		StartRun();
-		EngineHost.RunSeconds(3f);
+		StartRun(roads: new[] { 21 }); // a wall on the middle lane
 		Player.life = 1;
-		Obstacle("Dead_zhuangtou", 10f);
-		EngineHost.RunSeconds(2.5f);
+		RunIntoTheRoad();
 		var role = Player.role;
 		GameManager.self.OnMenu();
 		EngineHost.RunFrames(1);
