@@ -209,7 +209,6 @@ public class MenuTests : GameTest
 		Assert.True(Shown(UIManager.self.GameRunUI));
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.Equal(RoleManager.self.roleId, MainUI.self.preGameRoleID);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]

@@ -58,7 +58,6 @@ public class RolesTests : GameTest
 		Assert.Equal(0, RoleUI.self.curRoleId);
 		Assert.True(RoleUI.self.roles.transform.Find("1").gameObject.activeSelf);
 		Assert.False(RoleUI.self.roles.transform.Find("2").gameObject.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -75,7 +74,6 @@ public class RolesTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("boughtRole1"));
 		Assert.Equal(1000, PlayerData.Coin);
 		Assert.Equal(1, PlayerPrefs.GetInt("RoleId"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -96,7 +94,6 @@ public class RolesTests : GameTest
 		Run("wait 0.2");
 		Assert.True(RoleManager.self.IsRoleUnlock(1));
 		Assert.Equal(1, PlayerPrefs.GetInt("boughtRole1"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -119,7 +116,6 @@ public class RolesTests : GameTest
 		Run("click UpgradeUI OnUpgrade");
 		Run("wait 0.2");
 		Assert.Equal(3, PlayerPrefs.GetInt("curLife0"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -132,7 +128,6 @@ public class RolesTests : GameTest
 		Run("click SkillUI UpMagnet");
 		Assert.Equal(1, PlayerPrefs.GetInt("magnetLevel"));
 		Assert.Contains("skill1/buyBtn/price: \"800\"", Commands.Screen("SkillUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// ---- pets ----
@@ -149,7 +144,6 @@ public class RolesTests : GameTest
 		Run("click DropPetEggPanel2 OnOpenEggClick");
 		Assert.False(UIManager.self.DropPetEggPanel2.activeSelf);
 		Assert.Contains("Pets/1/Name: \"风翼白虎   lv1\"", Commands.Screen("NewPetUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -168,7 +162,6 @@ public class RolesTests : GameTest
 		Run("wait 3.1"); // the egg breaks open
 		Assert.Equal(1, Egg("Is1Hatched", 1));
 		Assert.True(PetUI.self.isClickEnable);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -184,7 +177,6 @@ public class RolesTests : GameTest
 		Assert.Equal(1, Egg("Is1HatchEnd", 1));
 		Assert.False(Card(1).transform.Find("bar").gameObject.activeSelf);
 		Assert.True(Card(1).transform.Find("SureHatch").gameObject.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -206,7 +198,6 @@ public class RolesTests : GameTest
 		Run("click NewPetUI/Pets/1/SureHatch");
 		Assert.Equal(1, Egg("Is2Hatched", 1));
 		Assert.Contains("当前属性", Commands.Screen("NewPetUI/Pets/1"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -232,7 +223,6 @@ public class RolesTests : GameTest
 		Run("click NewPetUI/Pets/1/SummonButton/Button_Hide");
 		Assert.Equal(0, PlayerPrefs.GetInt("petVisibleReg_0"));
 		Assert.Equal(0f, FairyManager.self.coinAdd);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -245,7 +235,6 @@ public class RolesTests : GameTest
 		Run("wait 0.5");
 		Assert.Equal(1, Egg("IsCollected", 2));
 		Assert.Equal(10, PlayerData.Diamond);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -262,7 +251,6 @@ public class RolesTests : GameTest
 		Run("wait 0.2");
 		Assert.Equal(9, Egg("Level", 1));
 		Assert.Contains("已满级", Commands.Screen("NewPetUI/Pets/1"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -280,7 +268,6 @@ public class RolesTests : GameTest
 		Run("click petFoodShopUI onSmallChargeClick");
 		Run("wait 0.2");
 		Assert.True(ItemDropMgr.GetFoodHoney() > honey);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -296,7 +283,6 @@ public class RolesTests : GameTest
 		Run("wait 0.2");
 		Assert.True(PetEggManager.GetInstance().isGotPet(id));
 		Assert.False(UIManager.self.PushEggPanelUI.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// Only MainPetUIManager's hit test on an egg opens the egg card, and the scene holds none; the test opens it as it would.
@@ -314,7 +300,6 @@ public class RolesTests : GameTest
 		Run("click jianyingGroup GoCollect");
 		Assert.False(UIManager.self.NewPetUI.activeSelf);
 		Assert.True(MainUI.self.shopGroup.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// ---- fairies ----
@@ -337,7 +322,6 @@ public class RolesTests : GameTest
 		Assert.Equal(-FairyUI.self.DeltaMove, PetModels.self.transform.localPosition.x, 1);
 		Run("click FairyInfoUI OnClose");
 		Assert.False(UIManager.self.FairyInfoUI.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -359,7 +343,6 @@ public class RolesTests : GameTest
 		Run("click FairyInfoUI OnDeleteFairy"); // 20 diamonds
 		Assert.Equal(0, PlayerData.Diamond);
 		Assert.Equal(2, FairyManager.self.DeleteTimes);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// ---- images ----
@@ -385,7 +368,6 @@ public class RolesTests : GameTest
 		FileLoader.instance.loadAsyncImage("http://img.example/a.png", t => got = null);
 		EngineHost.RunSeconds(0.1f);
 		Assert.NotNull(got);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	// ---- shoes ----
@@ -410,7 +392,6 @@ public class RolesTests : GameTest
 		Assert.Equal(0, PlayerData.Coin);
 		Run("click ShoesUI OnClose");
 		Assert.True(RoleUI.self.roles.transform.Find("1/" + PlayerData.transShoesName).gameObject.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -433,7 +414,6 @@ public class RolesTests : GameTest
 		Run("click ShoesUI OnButtonNextShoes");
 		Assert.Contains("tital: \"熊二跑鞋\"", Commands.Screen("ShoesUI"));
 		Assert.Contains("btnLabel: \"升级\"", Commands.Screen("ShoesUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -447,6 +427,5 @@ public class RolesTests : GameTest
 		Run("wait 1");
 		var role = GameObject.Find("Player").GetComponent<PlayerControl>().role;
 		Assert.True(role.transform.Find(PlayerData.transShoesName).gameObject.activeSelf);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 }

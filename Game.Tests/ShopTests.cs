@@ -28,7 +28,6 @@ public class ShopTests : GameTest
 		Assert.Contains("good2/title: \"超值礼包\"", screen);
 		Assert.Contains("good2/price: \"5 元\"", screen);
 		Assert.Contains("titleLabel: \"钻石商店\"", screen);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -46,7 +45,6 @@ public class ShopTests : GameTest
 		// The payment is over: the next one reaches the billing again.
 		Assert.False(PaymentManagerDemo.instance.isPaying);
 		Assert.Contains("doCharge(17)", Log(() => Run("click good4 onClick")));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -62,7 +60,6 @@ public class ShopTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("totalPay"));
 		Assert.Equal(1, PlayerPrefs.GetInt("PayByIdOnce_15"));
 		Assert.NotNull(SDKLinkUIManager.instance.GetComponentInChildren<AlertPictItem>());
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -78,7 +75,6 @@ public class ShopTests : GameTest
 		string log = Log(() => Run("click good1 onClick"));
 		Assert.DoesNotContain("doCharge", log);
 		Assert.Contains("\"已购买\"", Commands.Screen("SDKLinkUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -93,7 +89,6 @@ public class ShopTests : GameTest
 		Assert.Equal(500, PlayerData.Coin);
 		Assert.Equal(1, PropManager.HelmetNum);
 		Assert.Contains("helmetNum: \"已有:1\"", Commands.Screen("CoinShopUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -103,7 +98,6 @@ public class ShopTests : GameTest
 		Run("send SDKLinkUI AddItem 1_2");
 		Run("click MainUI OnPlayNew");
 		Assert.Contains("helmetNum: \"已有:2\"", Commands.Screen("PropUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -118,7 +112,6 @@ public class ShopTests : GameTest
 		Assert.Equal(0, PropManager.HelmetNum);
 		Assert.True(Shown(UIManager.self.CoinShopUI));
 		Assert.Contains("titleLabel: \"钻石商店\"", Commands.Screen("CoinShopUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -132,7 +125,6 @@ public class ShopTests : GameTest
 		Assert.True(RoleManager.self.IsRoleUnlock(1));
 		Assert.Equal(0, PlayerData.Coin);
 		Assert.False(Shown(UIManager.self.paymentTipUI.gameObject));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -147,7 +139,6 @@ public class ShopTests : GameTest
 		Assert.Contains("doCharge(605)", log);
 		Assert.False(RoleManager.self.IsRoleUnlock(4));
 		Assert.Equal(20, PlayerData.Diamond);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -170,7 +161,6 @@ public class ShopTests : GameTest
 		Assert.Equal(10, PlayerData.Melon);
 		Assert.Equal(0, PlayerData.Peach);
 		Assert.Equal(1000, PlayerData.Coin);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -193,7 +183,6 @@ public class ShopTests : GameTest
 		Assert.Contains("doCharge(22)", log);
 		Assert.Contains("not paid", log);
 		Assert.Equal(0, PropManager.HelmetNum);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -229,7 +218,6 @@ public class ShopTests : GameTest
 		Assert.Equal(1700, PlayerData.Coin);
 		Assert.Equal(50, PlayerData.Diamond);
 		Assert.Equal(0, ItemDropMgr.GetTicket(5));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -240,7 +228,6 @@ public class ShopTests : GameTest
 		string log = Log(() => PlatformSDKManager.instance.onGameOver(1200, 300, 1, "1_0_0", 10, 50));
 		Assert.DoesNotContain("setDeathScore", log);
 		Assert.DoesNotContain("uploadRankDataT", log);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -257,7 +244,6 @@ public class ShopTests : GameTest
 		Assert.True(panel == null);
 		// Type 2 is the exchange page, which needs the network.
 		Assert.True(Shown(UIManager.self.internetTipUI.gameObject));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -278,7 +264,6 @@ public class ShopTests : GameTest
 		Assert.Equal(2, PropManager.HelmetNum);
 		Assert.Equal("1", MD5Code.Decode(PlayerPrefs.GetString("gamePackage_")));
 		Assert.Contains("恭喜你获得金币x300", Commands.Screen("SDKLinkUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -303,7 +288,6 @@ public class ShopTests : GameTest
 		Assert.True(Shown(UIManager.self.RankPanelUI));
 		Assert.Contains("SdkAPI::getAddRankT", log);
 		EngineHost.Exceptions.Clear(); // what the rank panel (competition-pk-rank) throws is its own
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -315,7 +299,6 @@ public class ShopTests : GameTest
 		Assert.Contains("SdkAPI::showKefu()", Log(() => Run("click CustomerServicePanelUI OnClickComplaint")));
 		Run("click CustomerServicePanelUI OnClose");
 		Assert.False(Shown(UIManager.self.CustomerServicePanelUI));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -336,7 +319,6 @@ public class ShopTests : GameTest
 		// An exchange for a role the player lacks may go on; one for a role owned may not.
 		Assert.Contains("checkExchange({\"data\":[\"4_3\"]}, True)", Log(() => Sdk.checkExchange("{\"data\":[\"4_3\"]}")));
 		Assert.Contains("checkExchange({\"data\":[\"4_0\"]}, False)", Log(() => Sdk.checkExchange("{\"data\":[\"4_0\"]}")));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -350,7 +332,6 @@ public class ShopTests : GameTest
 		Sdk.giveUserReward("{\"status\":\"0\",\"data\":[\"2_500\"]}");
 		Assert.Equal(1500, PlayerData.Coin);
 		Assert.Contains("\"无效的操作！\"", Commands.Screen("SDKLinkUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -367,7 +348,6 @@ public class ShopTests : GameTest
 		Assert.Equal(1100, PlayerData.Coin);
 		Assert.Equal(40, PlayerData.Diamond);
 		Assert.Equal("", Sdk.discountStr);
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -397,7 +377,6 @@ public class ShopTests : GameTest
 		Run("wait 0.2");
 		Assert.Equal(20, PlayerData.Diamond);
 		Assert.True(Shown(UIManager.self.shotLoadingUI.gameObject));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -428,7 +407,6 @@ public class ShopTests : GameTest
 		Assert.Equal(Color.green, banner.points[1].color);
 		Run("click ExchangeBannerPanel onCloseClick");
 		Assert.False(Shown(banner.gameObject));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -442,7 +420,6 @@ public class ShopTests : GameTest
 		Assert.Contains("gameIdLabel: \"游戏ID:777\"", Commands.Screen("activityDesUI"));
 		Assert.True(Shown(UIManager.self.activityDesUI.goBtn));
 		Assert.Contains("SdkAPI::showWebPage(reward)", Log(() => Run("click activityDesUI onGoClick")));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -457,7 +434,6 @@ public class ShopTests : GameTest
 		log = Log(() => { Run("click CoinShopUI OnClose"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::setMapid(0)", log);
 		Assert.Contains("LogAPI::setPageRemark(7_1)", Log(() => GameObject.Find("LogPageManager").SendMessage("Flush")));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -475,7 +451,6 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PropManager.HelmetNum);
 		Assert.Empty(MessageManager.self.messages);
 		Assert.Contains("恭喜你获得金币x200", Commands.Screen("SDKLinkUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 
 	[Fact]
@@ -494,6 +469,5 @@ public class ShopTests : GameTest
 		Assert.True(answer);
 		Assert.DoesNotContain("doCharge", Log(() => PaymentManagerDemo.instance.purchaseVIP(ok => answer = ok, 1)));
 		Assert.Contains("\"您已是黄金Vip\"", Commands.Screen("SDKLinkUI"));
-		Assert.Empty(EngineHost.Exceptions);
 	}
 }
