@@ -115,6 +115,12 @@ public class CoreTests : GameTest
 		// The run screen shows the score as of its Update, before this frame's run.
 		var shown = System.Text.RegularExpressions.Regex.Match(Commands.Screen("GameRunUI"), "GameRunUI/score: \"(\\d+)\"");
 		Assert.InRange(int.Parse(shown.Groups[1].Value), score - 5f, score);
+		// Past 500 m the distance banner shows the mark, then slides away with its text.
+		Player.Distance = 501f;
+		EngineHost.RunFrames(2);
+		Assert.Contains("distancePanel/distanceLabel: \"500米\"", Commands.Screen("GameRunUI"));
+		EngineHost.RunSeconds(2.5f);
+		Assert.DoesNotContain("distanceLabel", Commands.Screen("GameRunUI"));
 	}
 
 	[Fact]

@@ -201,11 +201,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void APlayerWhoNeverSawTheRoleScreenStartsARunFromThePropShop()
 	{
-		BootAfterGuide();
+		Boot();	// a new player: the guide run, with its shoe pickup
 		Click("MainUI OnPlayNew");
 		Click("PropUI StartGame");
 		Click("commonShowTipUI OnClose");	// no relay hero: play on
-		EngineHost.RunSeconds(10);
+		Assert.Contains("onGotShoes", Log(() => EngineHost.RunSeconds(40)));
+		Assert.StartsWith("Road_1_", MapManager.self.curMap.name);	// past the guide, on the theme's roads
 		Assert.True(Shown(UIManager.self.GameRunUI));
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.Equal(RoleManager.self.roleId, MainUI.self.preGameRoleID);

@@ -8,13 +8,6 @@ using Xunit;
 public class RolesTests : GameTest
 {
 
-	// Boots to the main menu; what other areas' parts throw while booting is theirs, not the job's.
-	static void BootToMenu()
-	{
-		Boot();
-		EngineHost.Exceptions.Clear();
-	}
-
 	// A saved game: the pet egg's state as the game writes it (encoded PlayerPrefs).
 	static void SavedEgg(int id, params string[] keys)
 	{
@@ -43,7 +36,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void RoleScreenBrowsesRolesAndSavesOnlyAnUnlockedOne()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		Assert.True(UIManager.self.RoleUI.activeSelf);
 		Run("key D");
@@ -53,8 +46,15 @@ public class RolesTests : GameTest
 		Assert.Contains("price1: \"0/50\"", Commands.Screen("RoleUI")); // 50 melons, none held
 		Assert.Contains("price2: \"20000\"", Commands.Screen("RoleUI"));
 		Assert.Equal(0, PlayerPrefs.GetInt("RoleId")); // role 1 is locked: the selection stays
+		Run("key D");
+		Run("wait 3.5");
+		Assert.Contains("price1: \"30000\"", Commands.Screen("RoleUI"));
+		Assert.DoesNotContain("price2", Commands.Screen("RoleUI")); // one price: the second group is hidden
 		Run("key A");
 		Run("wait 3.5");
+		Run("key A");
+		Run("wait 3.5");
+		Assert.DoesNotContain("price", Commands.Screen("RoleUI")); // owned: no prices
 		Assert.Equal(0, RoleUI.self.curRoleId);
 		Assert.True(RoleUI.self.roles.transform.Find("1").gameObject.activeSelf);
 		Assert.False(RoleUI.self.roles.transform.Find("2").gameObject.activeSelf);
@@ -63,7 +63,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void RoleIsBoughtWithCoinsAndThenSelected()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddCoin(20000);
 		Run("click MainUI OnMainPlay");
 		Run("key D");
@@ -79,7 +79,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void RoleShortOfCoinsGoesToARealMoneyChargeThatOnlyAPaidAnswerUnlocks()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		Run("key D");
 		Run("wait 3.5");
@@ -99,7 +99,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void RoleUpgradeIsFreeOnceThenACharge()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		Run("click RoleUI OnUpgrade");
 		Assert.Contains("UpgradeUI/price: \"0\"", Commands.Screen("UpgradeUI"));
@@ -121,7 +121,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void SkillPanelRaisesAPropLevel()
 	{
-		BootToMenu();
+		Boot();
 		var panel = UIManager.self.PanelAnchor.transform.Find("SkillUI").gameObject;
 		UIManager.self.ShowPanel(panel, true); // a scene-only panel: no code opens it
 		Assert.Contains("skill1/buyBtn/price: \"500\"", Commands.Screen("SkillUI"));
@@ -135,7 +135,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void PetScreenDropsAnEggInItsPopUp()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnPet");
 		Run("wait 0.5");
 		Assert.Equal(1, Egg("IsCollected", 1)); // egg 1's condition (own 0 eggs) is met at once
@@ -149,7 +149,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void EggHatchesSpedUpWithDiamondsAndIsConfirmed()
 	{
-		BootToMenu();
+		Boot();
 		OpenPetScreen();
 		Run("click NewPetUI/Pets/1/Hatch");
 		Run("wait 1.5");
@@ -170,7 +170,7 @@ public class RolesTests : GameTest
 		// A saved game: egg 1 started hatching (30 min) 29 min 52 s ago.
 		SavedEgg(1, "IsCollected", "Is1Hatching");
 		PlayerPrefs.SetString("TimeCount11", MD5Code.Encode(DateTime.Now.AddSeconds(-1792).ToString()));
-		BootToMenu();
+		Boot();
 		OpenPetScreen();
 		Assert.Equal(0, Egg("Is1HatchEnd", 1));
 		Run("wait 9");
@@ -183,7 +183,7 @@ public class RolesTests : GameTest
 	public void EggIsFedHoneyThroughItsSecondStage()
 	{
 		SavedEgg(1, "IsCollected", "Is1Hatching", "Is1HatchEnd", "Is1Hatched");
-		BootToMenu();
+		Boot();
 		ItemDropMgr.SetFoodHoney(5);
 		OpenPetScreen();
 		for (int i = 0; i < 5; i++)
@@ -204,7 +204,7 @@ public class RolesTests : GameTest
 	public void PetGrowsOnApplesAndIsShownWithItsBonus()
 	{
 		SavedEgg(1, "IsCollected", "Is1Hatching", "Is1HatchEnd", "Is1Hatched", "Is2Hatching", "Is2HatchEnd", "Is2Hatched");
-		BootToMenu();
+		Boot();
 		ItemDropMgr.SetFoodApple(5);
 		OpenPetScreen();
 		Run("click NewPetUI/Pets/1/SummonButton/Button_Show");
@@ -228,7 +228,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void PetEggIsBoughtWithDiamonds()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddDiamond(60);
 		OpenPetScreen();
 		Run("click NewPetUI/Pets/2/BuyBtn"); // 70 diamonds
@@ -241,7 +241,7 @@ public class RolesTests : GameTest
 	public void FullPetChargeRaisesTheEggToItsLastLevelOnlyWhenPaid()
 	{
 		SavedEgg(1, "IsCollected", "Is1Hatching", "Is1HatchEnd", "Is1Hatched", "Is2Hatching", "Is2HatchEnd", "Is2Hatched");
-		BootToMenu();
+		Boot();
 		OpenPetScreen();
 		Run("click NewPetUI/Pets/1/FullPet");
 		Run("wait 0.2");
@@ -256,7 +256,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void PetFoodShopSellsHoneyForRealMoney()
 	{
-		BootToMenu();
+		Boot();
 		OpenPetScreen();
 		int honey = ItemDropMgr.GetFoodHoney();
 		Run("click NewPetUI onAddHoneyClick");
@@ -273,7 +273,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void PetPushOfferSellsALockedPet()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddDiamond(500);
 		UIManager.self.ShowPanel(UIManager.self.PushEggPanelUI, true); // as the results screen shows it
 		int id = PushEggUI.instance.curPetID;
@@ -289,7 +289,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void EggCardShowsAnUncollectedEggAndGoesToTheShop()
 	{
-		BootToMenu();
+		Boot();
 		OpenPetScreen();
 		JieYingUI.id = 2;
 		PetUI.self.showJianYingPanel();
@@ -308,7 +308,7 @@ public class RolesTests : GameTest
 	public void FairyCarouselShowsAGrownPetAndMovesBetweenPets()
 	{
 		SavedEgg(1, "IsCollected", "Is1Hatching", "Is1HatchEnd", "Is1Hatched", "Is2Hatching", "Is2HatchEnd", "Is2Hatched", "Level=1");
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		PlayerPrefs.SetInt("currentPetIndex", 0);
 		Run("click FairyManager ShowFairyInfo");
@@ -327,7 +327,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void CharmIsRemovedForCoinsAndTheNextRemovalCostsDiamonds()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		Run("click FairyManager ShowFairyInfo");
 		Run("click FairyInfoUI OnDeleteFairy"); // 2000 coins: short, the charge page opens
@@ -350,7 +350,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void ImageIsDownloadedOnceThenReadFromItsCache()
 	{
-		BootToMenu();
+		Boot();
 		string file = Path.Combine(Application.persistentDataPath, "award.png");
 		File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
 		string url = "file://" + file;
@@ -375,7 +375,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void ShoesAreUnlockedAndUpgradedWithCoinsAndShownOnTheRole()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddCoin(13000);
 		Run("click MainUI OnMainPlay");
 		ShoesUI.Show(); // the screen's own opener: no code or message reaches it
@@ -397,7 +397,7 @@ public class RolesTests : GameTest
 	[Fact]
 	public void ShoesMaxLevelAndGiftAreRealMoneyCharges()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		ShoesUI.Show();
 		Billing.AnswerPaid = true;
@@ -421,7 +421,7 @@ public class RolesTests : GameTest
 	{
 		PlayerPrefs.SetInt("isGuide", 1);
 		PlayerPrefs.SetInt("ShoesUnlock_0", 1);
-		BootToMenu();
+		Boot();
 		Run("click MainUI OnMainPlay");
 		Run("click MainUI OnPlay");
 		Run("wait 1");

@@ -8,13 +8,6 @@ using Xunit;
 public class ShopTests : GameTest
 {
 
-	// Boots to the main menu; what other areas' parts throw while booting is theirs, not the job's.
-	static void BootToMenu()
-	{
-		Boot();
-		EngineHost.Exceptions.Clear();
-	}
-
 	static AldeniaSDK Sdk => PlatformSDKManager.instance.aldeniaSdk;
 
 	static bool Shown(GameObject panel) => panel.activeInHierarchy;
@@ -22,7 +15,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void CoinShopOpensFromTheMenuWithItsGridOfCharges()
 	{
-		BootToMenu();
+		Boot();
 		Run("click BuyCoinPanel BuyCoin");
 		string screen = Commands.Screen("CoinShopUI");
 		Assert.Contains("good2/title: \"超值礼包\"", screen);
@@ -33,7 +26,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ARealMoneyChargeGoesToTheBillingWhichAnswersUnpaid()
 	{
-		BootToMenu();
+		Boot();
 		Run("click BuyCoinPanel BuyCoin");
 		string log = Log(() => { Run("click good3 onClick"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::doCharge(15)", log);
@@ -50,7 +43,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void APaidChargeGrantsItsAwardAndCountsThePrice()
 	{
-		BootToMenu();
+		Boot();
 		Billing.AnswerPaid = true;
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Run("click BuyCoinPanel BuyCoin");
@@ -65,7 +58,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheAngelPackIsSoldOnlyOnce()
 	{
-		BootToMenu();
+		Boot();
 		Billing.AnswerPaid = true;
 		Run("click BuyCoinPanel BuyCoin");
 		Run("click good1 onClick");
@@ -80,7 +73,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void APropPricedInCoinsIsPaidInCoins()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddCoin(1000);
 		Run("click BuyCoinPanel BuyCoin");
 		Run("click CoinShopUI OnPropBtnClick");
@@ -94,7 +87,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ThePhoneGrantsAnItemThatThePropShopThenShows()
 	{
-		BootToMenu();
+		Boot();
 		Run("send SDKLinkUI AddItem 1_2");
 		Run("click MainUI OnPlayNew");
 		Assert.Contains("helmetNum: \"已有:2\"", Commands.Screen("PropUI"));
@@ -103,7 +96,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ThePropShopSendsAPlayerShortOfCoinsToTheDiamondShop()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.openPropShop();
 		Run("wait 0.1");
 		Assert.Contains("flyPrice: \"2000\"", Commands.Screen("PropUI"));
@@ -117,7 +110,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheRolePricePromptSellsARoleForCoins()
 	{
-		BootToMenu();
+		Boot();
 		PlayerData.self.AddCoin(19000);
 		PaymentManagerDemo.instance.ShowBuyTip(1);
 		Assert.Contains("\"20000金币\"", Commands.Screen("paymentTipUI"));
@@ -130,7 +123,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TooFewDiamondsPromptsForARealMoneyCharge()
 	{
-		BootToMenu();
+		Boot();
 		PaymentManagerDemo.instance.ShowBuyTip(4);
 		Run("click paymentTipUI OnSure");
 		Assert.True(Shown(UIManager.self.lackCoinDiamond.gameObject));
@@ -144,7 +137,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ARolePricedInMelonsOrPeachesTakesTheFruitElsePromptsForIt()
 	{
-		BootToMenu();
+		Boot();
 		foreach (int role in new[] { 1, 3 }) // 50 melons, 80 peaches (the role config's)
 		{
 			PaymentManagerDemo.instance.ShowBuyTip(role);
@@ -166,10 +159,9 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheServerCanAskForAPaymentConfirmWhichCancelsOrPays()
 	{
-		BootToMenu();
+		Boot();
 		Sdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"confirm\":\"1\"},\"charge\":[]}");
 		Run("wait 0.1");
-		EngineHost.Exceptions.Clear(); // the reply then checks the pet config (roles-pets-shoes)
 		Assert.Equal(1, PlayerPrefs.GetInt("local_isPayConfirm"));
 		PlayerData.self.openPropShop();
 		Run("wait 0.1");
@@ -188,12 +180,12 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ServerSwitchesAreKeptForTheNextStart()
 	{
-		BootToMenu();
+		Boot();
 		Sdk.onGotPackageListData("{\"status\":\"1\",\"param\":{\"confirm\":\"1\",\"isPk\":\"1\",\"version\":\"3\",\"petHatchCost\":\"40\"},\"charge\":[]}");
 		Run("quit");
 		EngineHost.Reset();
 		EngineHost.ReloadPrefs();
-		BootToMenu();
+		Boot();
 		Assert.True(Sdk.isPayConfirm);
 		Assert.True(Sdk.isOpenPk);
 		Assert.Equal(3, Sdk.version);
@@ -203,7 +195,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ThePlatformHubPicksThePlainChannelAndTakesTheNativeGrants()
 	{
-		string log = Log(BootToMenu);
+		string log = Log(() => Boot());
 		Assert.Equal(typeof(BaseSDK), PlatformSDKManager.instance.channelSDK.GetType());
 		Assert.Contains("SdkAPI::initAPIT", log);
 		Assert.Contains("SdkAPI::getPacksListT(onGotPackageListData)", log);
@@ -223,7 +215,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheEndOfARunIsLoggedToThePhone()
 	{
-		BootToMenu();
+		Boot();
 		// As the results screen reports a run (ScoreBoard.OnEnable): offline, the log and the score are dropped.
 		string log = Log(() => PlatformSDKManager.instance.onGameOver(1200, 300, 1, "1_0_0", 10, 50));
 		Assert.DoesNotContain("setDeathScore", log);
@@ -233,7 +225,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheActivityPopupOpensOverTheBareMenuAndLeadsToItsPage()
 	{
-		BootToMenu();
+		Boot();
 		Run("click sevenDayRewardUI OnClose");
 		Sdk.onGotActivityData("{\"status\":\"1\",\"data\":{\"type\":\"2\",\"image\":\"http://act.example/a.png\",\"value\":\"\"}}");
 		Run("wait 0.2");
@@ -249,7 +241,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void ACdKeyIsSentFromTheTreasureBoxAndItsReplyGrantsThePackage()
 	{
-		BootToMenu();
+		Boot();
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Run("click MainUI onGameCenterClick");
 		Run("click gameCenterUI/Button_3");
@@ -269,13 +261,12 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheTreasureBoxOpensItsPanelsAndItsWebPagesNeedTheNetwork()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI onGameCenterClick");
 		Assert.True(Shown(UIManager.self.gameCenterUI.gameObject));
 		Assert.True(Shown(UIManager.self.gameCenterUI.buttons[6]));
 		Run("click gameCenterUI/Button_6");
 		Assert.True(Shown(UIManager.self.PuzzleUI));
-		EngineHost.Exceptions.Clear(); // what the puzzle board (rewards-offers) throws is its own
 		Run("click gameCenterUI/Button_5");
 		Assert.True(Shown(UIManager.self.internetTipUI.gameObject));
 		EngineHost.InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -287,13 +278,12 @@ public class ShopTests : GameTest
 		log = Log(() => Run("click gameCenterUI/Button_2"));
 		Assert.True(Shown(UIManager.self.RankPanelUI));
 		Assert.Contains("SdkAPI::getAddRankT", log);
-		EngineHost.Exceptions.Clear(); // what the rank panel (competition-pk-rank) throws is its own
 	}
 
 	[Fact]
 	public void CustomerServiceOpensTheSupportPage()
 	{
-		BootToMenu();
+		Boot();
 		Run("click MainUI onKefuClick");
 		Assert.True(Shown(UIManager.self.CustomerServicePanelUI));
 		Assert.Contains("SdkAPI::showKefu()", Log(() => Run("click CustomerServicePanelUI OnClickComplaint")));
@@ -304,7 +294,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheServerGrantsAndTakesItemsAndChecksExchanges()
 	{
-		BootToMenu();
+		Boot();
 		ItemDropMgr.SetTicket(5, 4);
 		// The Java side's calls into the game (UnitySendMessage to AldeniaSDK).
 		string log = Log(() => Sdk.addUserItem("2_100,3_5,1_2_3,10_4"));
@@ -324,7 +314,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void AServerRewardStringGrantsOrWarnsWhenRefused()
 	{
-		BootToMenu();
+		Boot();
 		Sdk.giveUserReward("{\"status\":\"1\",\"data\":[\"2_500\",\"9_3\",\"4_2\"]}");
 		Assert.Equal(1500, PlayerData.Coin);
 		Assert.True(RoleManager.self.IsRoleUnlock(2));
@@ -337,7 +327,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void APushedDiscountIsGrantedOnlyWithAPaidCharge()
 	{
-		BootToMenu();
+		Boot();
 		string log = Log(() => { Sdk.discount("{\"chargeId\":\"15\",\"data\":\"2_100\"}"); Run("wait 0.2"); });
 		Assert.Contains("doCharge(15)", log);
 		Assert.Equal("", Sdk.discountStr);
@@ -353,16 +343,15 @@ public class ShopTests : GameTest
 	[Fact]
 	public void EscapeOnTheBareMenuAsksThePhoneToExit()
 	{
-		BootToMenu();
+		Boot();
 		Run("click sevenDayRewardUI OnClose");
-		EngineHost.Exceptions.Clear();
 		Assert.Contains("PaymentJoy::exitGame", Log(() => Run("key Escape")));
 	}
 
 	[Fact]
 	public void TheIosShopSellsPropsForCoinsAndCannotReachTheAppStoreHere()
 	{
-		BootToMenu();
+		Boot();
 		UIManager.self.ShowPanel(UIManager.self.IOSPropUI, true);
 		PlayerData.self.AddCoin(1000);
 		Run("click IOSPropUI BuyStartFly");
@@ -398,7 +387,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheExchangeBannerTurnsEveryThreeSeconds()
 	{
-		BootToMenu();
+		Boot();
 		SDKLinkUIManager.instance.showExchangeBanner(1, 1);
 		var banner = SDKLinkUIManager.instance.exchangeBannerPanel;
 		Assert.True(Shown(banner.gameObject));
@@ -412,7 +401,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheRechargeActivityPageShowsTheAccountAndTheServersOffer()
 	{
-		BootToMenu();
+		Boot();
 		UIManager.self.ShowPanel(UIManager.self.activityDesUI.gameObject, true);
 		Assert.Contains("gameIdLabel: \"游戏ID:", Commands.Screen("activityDesUI"));
 		Assert.False(Shown(UIManager.self.activityDesUI.goBtn));
@@ -425,7 +414,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void PagesShownAreReportedToThePhoneAndCounted()
 	{
-		BootToMenu();
+		Boot();
 		// The shop's prefab carries its page id (LogPage), as the panels' prefabs do.
 		var page = (LogPage)UIManager.self.CoinShopUI.AddComponent(typeof(LogPage));
 		page.pageId = 7;
@@ -439,12 +428,12 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheMailboxKeepsMessagesAcrossStartsAndReadingOneGrantsItsAward()
 	{
-		BootToMenu();
+		Boot();
 		MessageManager.self.addNewMessage(new MessageVO { content = "比赛奖励", award = "2_200,1_1_1" });
 		Run("quit");
 		EngineHost.Reset();
 		EngineHost.ReloadPrefs();
-		BootToMenu();
+		Boot();
 		Assert.Equal(1, MessageManager.self.GetUnReadedCount());
 		MessageManager.self.readMassage(0);
 		Assert.Equal(1200, PlayerData.Coin);
@@ -456,7 +445,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void AVipChargeRaisesTheVipLevelOnlyWhenPaidAndOnlyOnce()
 	{
-		BootToMenu();
+		Boot();
 		bool? answer = null;
 		PaymentManagerDemo.instance.purchaseVIP(ok => answer = ok, 1);
 		Run("wait 0.2");

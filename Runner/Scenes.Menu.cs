@@ -29,6 +29,16 @@ public static partial class Scenes
 		Add(runUI, "ImageLoader");
 		// The timed prop's bar (magnet, flyer, double coins): its icon and how much time is left.
 		Set(Get(runUI, "GameRunUI"), "propProgress", Child(runUI, "propProgress", "PropProgressUI"));
+		// The "500米" distance banner: its label inside it, so hiding the banner hides the text; it slides down for
+		// two seconds, then its tween hands GameRunUI.HideDistancePanel on.
+		var distancePanel = Child(runUI, "distancePanel", "TweenPosition");
+		Set(Get(runUI, "GameRunUI"), "distancePanel", distancePanel);
+		Set(Get(runUI, "GameRunUI"), "distanceLabel", Child(distancePanel, "distanceLabel", "UILabel"));
+		var slide = (UITweener)Get(distancePanel, "TweenPosition");
+		Set(slide, "from", new Vector3(0f, 400f, -250f));
+		Set(slide, "to", new Vector3(0f, 300f, -250f));
+		slide.duration = 2f;
+		slide.onFinished.Add(new EventDelegate((MonoBehaviour)Get(runUI, "GameRunUI"), "HideDistancePanel"));
 		// The fruit that flies to the score (GameRunUI.moveItemsPrefab): its icon and the flight, which ends by
 		// removing it; and the score each fruit gives (GameRunUI.scores: pineapple, banana, lollipop, as ScoreProp.getScore).
 		var moveItem = Root("moveItem", "UISprite", "TweenPosition", "GameMoveItem");

@@ -12,6 +12,15 @@ public static partial class Scenes
 
 		var rolePanel = Panel(uiManager, "RoleUI");
 		var roleUI = Get(rolePanel, "RoleUI");
+		// The price groups: the first price and its icon in cost1, the second in cost2, so hiding a group hides its labels.
+		var cost1 = Child(rolePanel, "cost1");
+		Set(roleUI, "cost1", cost1);
+		Set(roleUI, "price1", Child(cost1, "price1", "UILabel"));
+		Set(roleUI, "moneyIcon", Child(cost1, "moneyIcon", "UISprite"));
+		var cost2 = Child(rolePanel, "cost2");
+		Set(roleUI, "cost2", cost2);
+		Set(roleUI, "price2", Child(cost2, "price2", "UILabel"));
+		Set(roleUI, "moneyIcon2", Child(cost2, "moneyIcon2", "UISprite"));
 		// The role screen's models: one child a role, "1".."12", each with its animations (WalkOutMirror, Idle, ...).
 		var roles = Child(rolePanel, "roles", "ChangeRolesUI");
 		for (int i = 1; i <= 12; i++) Child(Child(roles, i.ToString(), "Animation"), PlayerData.transShoesName).SetActive(false); // each wears its shoe model, hidden until unlocked

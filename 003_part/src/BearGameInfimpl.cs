@@ -563,7 +563,8 @@ public class BearGameInfimpl : BearGameInf {
     public void SetShoesInGameId()
     {
         ShoesItem item = ShoesUI.GetShoesItemByBindId(RoleManager.self.roleId);
-        if (item != null)
+        // Started from the prop shop before the role screen was ever shown: no role screen to offer it.
+        if (item != null && RoleUI.self != null)
         {
             RoleUI.self.getShoeInGameId = item.id;
         }
