@@ -34,9 +34,9 @@ public static partial class Scenes
 		var distancePanel = Child(runUI, "distancePanel", "TweenPosition");
 		Set(Get(runUI, "GameRunUI"), "distancePanel", distancePanel);
 		Set(Get(runUI, "GameRunUI"), "distanceLabel", Child(distancePanel, "distanceLabel", "UILabel"));
-		var slide = (UITweener)Get(distancePanel, "TweenPosition");
-		Set(slide, "from", new Vector3(0f, 400f, -250f));
-		Set(slide, "to", new Vector3(0f, 300f, -250f));
+		var slide = (TweenPosition)Get(distancePanel, "TweenPosition");
+		slide.from = new Vector3(0f, 400f, -250f);
+		slide.to = new Vector3(0f, 300f, -250f);
 		slide.duration = 2f;
 		slide.onFinished.Add(new EventDelegate((MonoBehaviour)Get(runUI, "GameRunUI"), "HideDistancePanel"));
 		// The fruit that flies to the score (GameRunUI.moveItemsPrefab): its icon and the flight, which ends by
