@@ -657,9 +657,9 @@ public class AssetManager : MonoBehaviour
         while (bossRoadPool.Count > 0)
         {
             _destroyGo = bossRoadPool[0];
-            // A destroyed entry stops the loop and is left in the pool.
-            if (_destroyGo == null) break;
+            // A destroyed entry is dropped from the pool and the loop moves on.
             bossRoadPool.RemoveAt(0);
+            if (_destroyGo == null) continue;
             Destroy(_destroyGo);
             yield return 1;
         }
