@@ -35,6 +35,8 @@ public class BossControl : MonoBehaviour ,IBossController {
 	
 	public GameObject flyer;
 	
+	private bool dying = false;
+	
 	void Start () {
 	
 	}
@@ -125,12 +127,15 @@ public class BossControl : MonoBehaviour ,IBossController {
 			
 			transform.position = target.position - PlayerControl.self.curOffX * Vector3.Normalize(target.right) + target.up* 40 + target.forward * distance;
 						
-			flyer.animation.Play("FallOff");
-			// Removal waits for the full fall-off animation.
-			Destroy(gameObject,flyer.animation["FallOff"].length);
-			
-			// EndBoss runs on every frame while in Die and the game is started.
-			BossManager.self.EndBoss();
+			if(!dying){
+				dying = true;
+				flyer.animation.Play("FallOff");
+				// Removal waits for the fall-off animation, or 1 s at most (EndBoss destroys the boss).
+				Destroy(gameObject,flyer.animation["FallOff"].length);
+				
+				// EndBoss runs once, on the first frame in Die while the game is started.
+				BossManager.self.EndBoss();
+			}
 			
 			break;
 		}
