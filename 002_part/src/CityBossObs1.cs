@@ -5,11 +5,11 @@ public class CityBossObs1 : MonoBehaviour {
 	bool isMorph = false;
 
     /// <summary>
-    /// The object is switched off as soon as it is enabled.
+    /// The morph state is reset each time the object is enabled.
     /// </summary>
     void OnEnable()
     {
-        gameObject.SetActive(false);
+        isMorph = false;
     }
 	void OnTriggerEnter(Collider other)
 	{
