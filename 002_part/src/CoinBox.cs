@@ -22,7 +22,7 @@ public class CoinBox : MonoBehaviour {
 	public void Awake(){
 		// The grid is indexed [spline, coin on that spline], so coinRow bounds the number of
 		// splines and coinColumn the coins per spline; a spline yielding more than coinColumn
-		// coins overflows the second index.
+		// coins is capped at coinColumn.
 		coins = new GameObject[coinRow, coinColumn];
 		// Reset here and overwritten per spline in CreateCoins, so the inspector value is not
 		// used.
@@ -105,8 +105,8 @@ public class CoinBox : MonoBehaviour {
 		{
 			SplineController sc = coinControllers[controlIndex];
 			sc.Setup(true);
-			// Duration 4.7 floors to 4 coins at percents 0, 1/3, 2/3, 1.
-			coinCount = Mathf.FloorToInt(sc.Duration);
+			// Duration 4.7 floors to 4, capped at coinColumn (3): coins at percents 0, 1/2, 1.
+			coinCount = Mathf.Min(Mathf.FloorToInt(sc.Duration), coinColumn);
 			for (int i = 0; i < coinCount; i++)
 			{
 				coins[controlIndex, i] = AssetManager.self.GetCoin();
