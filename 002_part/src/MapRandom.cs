@@ -245,6 +245,7 @@ public class MapRandom : MonoBehaviour
 	
 	public void ResetMapRandom() {
 	    SceneMapId = 0;
+	    lastMapIndex = -1;
 	    for(int i = 0;i<sceneLoopCount.Length;i++)
 	    {
 	        sceneLoopCount[i] = 0;
