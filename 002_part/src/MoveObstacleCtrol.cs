@@ -39,8 +39,8 @@ public class MoveObstacleCtrol : MonoBehaviour {
 			// second.
 			transform.Translate(speed * transform.forward * Time.deltaTime, Space.World);
 		}
-		if(PlayerControl.self.invincible)
-		collider.isTrigger = !PlayerControl.self.invincible;
+		if(collider.isTrigger != PlayerControl.self.invincible)
+		collider.isTrigger = PlayerControl.self.invincible;
 		}
 	}
 
