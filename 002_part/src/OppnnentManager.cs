@@ -40,6 +40,7 @@ public class OppnnentManager : MonoBehaviour
             userlist.AppendChild(OpponentLife);
             userlist.AppendChild(LimitMinTime);
             userlist.AppendChild(LimitMaxTime);
+            doc.AppendChild(userlist);
 
             doc.Save(path);                                 //保存  
         }
@@ -53,7 +54,7 @@ public class OppnnentManager : MonoBehaviour
     }
     private void loadOpponentCFG()
     {
-        string path = Application.dataPath + "Resources\\dataOpponnetConfig.xml";
+        string path = Application.dataPath + "/Resources/data/OpponnetConfig.xml";
 
         FileUtil.loadConfig(path, ref configs, null, false);
     }
