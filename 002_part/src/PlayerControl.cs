@@ -1622,7 +1622,7 @@ public class PlayerControl : MonoBehaviour {
 			MapManager.self.themeMapCount -= 3;
 		}
 		
-		if(tigerDrive)Destroy(tigerDrive);
+		if(tigerDrive) EndDriverTiger();
 		if(flyer != null)
 		{
 			Destroy(flyer);
@@ -2063,6 +2063,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		else if(hit.gameObject.CompareTag("Dead_jiazi"))
 		{
+			if(self.invincible == true) return;
 			if(BearGameManager.getInstance().mInf.IsHelmet() || BearGameManager.getInstance().mInf.IsFairyHelmet())
 			{
 				BearGameManager.getInstance().mInf.DestroyHelmet();
@@ -2081,6 +2082,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		else if(hit.gameObject.CompareTag("Dead_dishu"))  //地鼠
 		{
+			if(self.invincible == true) return;
 			
 			if(BearGameManager.getInstance().mInf.IsHelmet() || BearGameManager.getInstance().mInf.IsFairyHelmet())
 			{
