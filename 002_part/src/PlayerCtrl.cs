@@ -258,7 +258,10 @@ public class PlayerCtrl : MonoBehaviour {
 		}
 		
 		applyTurn();
+		applyJump();
+		applyDown();
 		applyShift();
+		applyAnimation();
 		
 		// Converts the local move vector to world space once per frame and scales it by frame
 		// time, so speed does not depend on frame rate.
