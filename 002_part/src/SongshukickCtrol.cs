@@ -36,7 +36,7 @@ public class SongshukickCtrol : MonoBehaviour {
 				if(tempDistance < distance)
 				{
 					if(ani)ani.Play("Run");
-					transform.Translate(transform.forward *Time.deltaTime* speed);
+					transform.Translate(transform.forward *Time.deltaTime* speed, Space.World);
 				}
 				if(isRoll) 
 					gameObject.transform.Rotate(Vector3.forward);
