@@ -24,7 +24,7 @@ public class TigerControl1 : ItemControl {
 			
 			if (tempDistance < distance )
 			{
-				transform.Translate(speed* transform.forward * Time.deltaTime);
+				transform.Translate(speed* transform.forward * Time.deltaTime, Space.World);
 			}
 		}
 	}
