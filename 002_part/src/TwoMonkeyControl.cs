@@ -12,7 +12,7 @@ public class TwoMonkeyControl : ItemControl {
 			if (tempDistance < distance)
 			{
 				// Moves opposite its own forward once the player is within distance.
-				transform.Translate(-transform.forward*Time.deltaTime* speed);
+				transform.Translate(-transform.forward*Time.deltaTime* speed, Space.World);
 			}
 		}
 		
