@@ -102,15 +102,21 @@ public class AchievementRewardUI : MonoBehaviour {
     void checkRewardPoint(){
         rewardNeed = AchievementManager.self.rewardNeed;
 
-        int index=0;
+        int index=-1;
         for (int i=0; i<rewardNeed.Length; i++) {
             // Finds the first milestone not yet passed; when every milestone is passed, index
-            // stays 0.
+            // stays -1.
             if(rewardNeed[i]>=AchievementManager.self.achieveData.achievementPoint)
             {
                 index=i;
                 break;
             }
+        }
+
+        if (index < 0)
+        {
+            maskPanel.clipRange = new Vector4(0, 0, 120, 1250 * fillAmounts[fillAmounts.Length - 1]);
+            return;
         }
 
         int n=rewardNeed[index];
