@@ -85,8 +85,7 @@ public class ClickDemoUI : MonoBehaviour {
 
     /// <summary>
     /// Resets all per-session state so each opening starts with a full timer and empty reward
-    /// slots. Running totals such as coinSum are not reset here, so they keep growing across
-    /// openings.
+    /// slots. Running totals such as coinSum are reset here as well.
     /// </summary>
     void OnEnable() {
         leftTime = limitTime;
@@ -94,6 +93,11 @@ public class ClickDemoUI : MonoBehaviour {
         isTimeOut = false;
         isClickSuccess = false;
         canGetClickReward = true;
+        coinSum = 0;
+        prop1Sum = 0;
+        prop2Sum = 0;
+        prop3Sum = 0;
+        prop4Sum = 0;
 
         rewardItemList.Clear();
         objs.Clear();
