@@ -89,9 +89,10 @@ public class CompetitionUI : MonoBehaviour
 
         if (mData.mRankInfo != null)
         {
-            // A score of 0 shows as unranked "999999+"; a null or non-numeric score makes
-            // int.Parse throw.
-            if (int.Parse(mData.mRankInfo.score == null ? "" : mData.mRankInfo.score) == 0)
+            // A score of 0 shows as unranked "999999+"; a null or non-numeric score shows the
+            // same.
+            int parsedScore;
+            if (!int.TryParse(mData.mRankInfo.score, out parsedScore) || parsedScore == 0)
             {
                 mRankLabel.text = "999999+";
             }
