@@ -131,6 +131,7 @@ public class ExpManager : MonoBehaviour
 
 	public float GetCurLevelPercent(int roleId)
 	{
+		int curExp;
 		float curLevleNeedExp = expConfig[GetCurLevel(roleId)];	
         if (PlatformSDKManager.instance.aldeniaSdk.is360RankPkModel)
             curExp = PlayerPrefs.GetInt("Rank360roleExp" + roleId, 0); 
