@@ -20,6 +20,7 @@ public class FairyUI : MonoBehaviour
     public GameObject ShowPetBtn;
 
     Transform[] pets;
+    System.Collections.Generic.HashSet<int> loadingPets = new System.Collections.Generic.HashSet<int>();
     int curSelectPet = 0;
     Transform[] jianyingPets;
     PetInfo curPetInfo;
@@ -56,6 +57,7 @@ public class FairyUI : MonoBehaviour
     void OnDisable()
     {
         // Loaded models are destroyed on close, so CheckPet loads them again on the next open.
+        loadingPets.Clear();
         for (int i = 0, count = FairyManager.self.pets.Length; i < count; i++)
         {
             if (FairyManager.self.pets[i] != null)
@@ -96,6 +98,7 @@ public class FairyUI : MonoBehaviour
         BearUIManager.getInstance().mInf.ChangeLayer(model.transform, "Pet");
 
         FairyManager.self.pets[num - 1] = model.transform;
+        loadingPets.Remove(num - 1);
 
         // From horseChangeLevel on, every inactive child of pet7 is switched on.
         if (model.name == "pet7(Clone)" && (petEggManager.GetPetEgg("7").level + 1)  >= FairyManager.self.horseChangeLevel)
@@ -114,8 +117,9 @@ public class FairyUI : MonoBehaviour
         // which is loaded only while none is set.
         if (petEggManager.GetPetEgg((petId + 1).ToString()).is2Hatched == 1) // 模型已经买下。
         {
-            if (FairyManager.self.pets[petId] == null)
+            if (FairyManager.self.pets[petId] == null && !loadingPets.Contains(petId))
             {
+                loadingPets.Add(petId);
                 GameObject model = new GameObject();
                 model.AddComponent<NetLoader>();
                 model.GetComponent<NetLoader>().getModel(petEggManager.GetPetEgg((petId + 1).ToString()).petModelId,
@@ -329,7 +333,7 @@ public class FairyUI : MonoBehaviour
         {
             int head = petsList[0];
             int tail = petsList[petsList.Count - 1];
-            if (petEggManager.GetPetEgg((tail + 1).ToString()).is2Hatched == 1)
+            if (petEggManager.GetPetEgg((tail + 1).ToString()).is2Hatched == 1 && pets[tail] != null)
             {
                 pets[tail].transform.localPosition = new Vector3(pets[tail].transform.localPosition.x - DeltaMove * pets.Length, pets[tail].transform.localPosition.y, pets[tail].transform.localPosition.z);
             }
@@ -340,7 +344,8 @@ public class FairyUI : MonoBehaviour
 
         curSelectPet = jian;
 
-        FairyManager.self.saveCurPet(curSelectPet);
+        if (FairyManager.self.isHasPet(curSelectPet))
+            FairyManager.self.saveCurPet(curSelectPet);
 
         PetModels.self.Last();
 
@@ -378,7 +383,7 @@ public class FairyUI : MonoBehaviour
         {
             int head = petsList[0];
             int tail = petsList[petsList.Count - 1];
-            if (petEggManager.GetPetEgg((head + 1).ToString()).is2Hatched == 1)
+            if (petEggManager.GetPetEgg((head + 1).ToString()).is2Hatched == 1 && pets[head] != null)
             {
                 pets[head].transform.localPosition = new Vector3(pets[head].transform.localPosition.x + DeltaMove * pets.Length, pets[head].transform.localPosition.y, pets[head].transform.localPosition.z);
             }
@@ -388,7 +393,8 @@ public class FairyUI : MonoBehaviour
         }
         curSelectPet = jian;
 
-        FairyManager.self.saveCurPet(curSelectPet);
+        if (FairyManager.self.isHasPet(curSelectPet))
+            FairyManager.self.saveCurPet(curSelectPet);
 
         PetModels.self.Next();
 
