@@ -51,6 +51,7 @@ public class FingerSlide {
 						}
 				}
 				dis = Vector2.Distance (pos, prePosition);
+				prePosition = pos;
 				// Threshold is in screen pixels; with no touch or button, pos stays zero.
 				if (dis > 10) {
 						isTouched = true;
