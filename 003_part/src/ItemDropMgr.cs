@@ -78,7 +78,7 @@ public class ItemDropMgr
 	/// boxes gives 100..299.
 	/// </summary>
 	private static int[][] moneyDropTable = {
-		new int[]{ 4, 50, 100 }, new int[]{ 8, 100, 300 }, new int[]{ 12, 300, 500 }, new int[]{ 15, 500, 100 }, new int[]{ 9999, 1000, 2000 }
+		new int[]{ 4, 50, 100 }, new int[]{ 8, 100, 300 }, new int[]{ 12, 300, 500 }, new int[]{ 15, 500, 1000 }, new int[]{ 9999, 1000, 2000 }
 	};
 	
 	/// <summary>
