@@ -287,12 +287,12 @@ public class LotteryUI : MonoBehaviour
             UIManager.self.ShowPanel(gameObject, false);
     }
     /// <summary>
-    /// Loop leaves i one past the chosen entry, hence i - 1; the integer Range gives 0 to 99, so
+    /// Loop leaves i one past the chosen entry, hence i - 1; the float Range gives 0 to 100, so
     /// draw 6 (0+2+3.7 ≤ 6 &lt; 15.7) lands on index 2.
     /// </summary>
     void CalculateAward()
     {
-        float p = UnityEngine.Random.Range(0, 100);
+        float p = UnityEngine.Random.Range(0f, 100f);
         float totalPro = 0;
         Debug.Log("p:" + p + " totalPro:" + totalPro);
         int i = 0;
