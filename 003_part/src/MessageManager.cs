@@ -254,7 +254,7 @@ public class MessageManager:MonoBehaviour
     }
     public void removeWaitMessage()
     {
-        waitMessages.RemoveAt(waitMessages.Count-1);
+        waitMessages.RemoveAt(0);
         saveWaitData();
     }
 
