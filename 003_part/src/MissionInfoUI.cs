@@ -184,13 +184,14 @@ public class MissionInfoUI : MonoBehaviour {
     IEnumerator GetAward()
     {
         PlayerData.self.AddItem((ItemType)curMission.awardType, curMission.awardNum);
+        MissionManager.self.GotoNextMission();
+        curMission = MissionManager.self.curMission;
         yield return new WaitForSeconds(1);
         StartCoroutine("ChangeMissions");
     }
     IEnumerator ChangeMissions()
     {
         Debug.LogWarning(" Mission UI ChangeMission");
-		MissionManager.self.GotoNextMission();
         curMission = MissionManager.self.curMission;
         mission3.SetActiveRecursively(false);
 
