@@ -130,8 +130,8 @@ public class MissionManager : MonoBehaviour
 
             totalMissionList.Add(missionList);
         }
-        // curMissionId is 1-based, and the saved id must not be larger than the number of lists.
-        curMission = (MissionList)totalMissionList[curMissionId - 1];
+        // curMissionId is 1-based; a saved id past the last list stays on the last list.
+        curMission = (MissionList)totalMissionList[Mathf.Min(curMissionId, totalMissionList.Count) - 1];
 
     }
 
@@ -142,6 +142,7 @@ public class MissionManager : MonoBehaviour
     
     private void CheckMission(MissionInfo mission)
     {
+        if (mission.isComplete) return;
         switch (mission.type)
         {
             case MissionType.RunDistance:
