@@ -99,7 +99,7 @@ public class NetLoader : MonoBehaviour
             {
                 o.name = modelId;
             }
-			if (callback!=null)
+			if (callback!=null && o != null)
 				callback (modelId, Instantiate (o) as GameObject);
 			
 			Debug.Log ("loadLocalModel.modelName:" + modelId + ".LoadedTime:" + Time.time);
