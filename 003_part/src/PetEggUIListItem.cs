@@ -555,7 +555,7 @@ public class PetEggUIListItem : MonoBehaviour
 				// The start's day plus one is then used as the base for today.
 				if(seconds - float.Parse(MD5Code.Decode(PlayerPrefs.GetString("TimeCount" + (id + 1), MD5Code.Encode("0")))) < 0)
 				{
-					seconds = float.Parse(MD5Code.Decode(PlayerPrefs.GetString("TimeCount" + (id + 1), MD5Code.Encode("0")))) / 60 / 60 / 24 + 1 ;
+					seconds = Mathf.Floor(float.Parse(MD5Code.Decode(PlayerPrefs.GetString("TimeCount" + (id + 1), MD5Code.Encode("0")))) / 60 / 60 / 24) + 1 ;
 					seconds = seconds*24 * 60 * 60 + float.Parse(sArray[3]) * 60 * 60 + float.Parse(sArray[4]) * 60 + float.Parse(sArray[5]);
 				}
 				// Remaining time equals hatchTime in minutes × 60 minus the elapsed seconds,
