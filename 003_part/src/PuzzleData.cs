@@ -8,6 +8,7 @@ public class PuzzleData  {
 	private int[] puzzleNums;
 	public PuzzleType type;
 	public void Init(PuzzleType type){
+		this.type = type;
 		//获取本地拼图数据
 		string result =PlayerPrefs.GetString ("Puzzle"+type, "0_0_0_0");
 		string[] array = result.Split('_');
