@@ -66,11 +66,10 @@ public class PuzzleManager : MonoBehaviour
     {
         if (awardPuzzleId < 0)
         {
-            int puzzleType = UnityEngine.Random.Range(0, MaxPuzzle);
+            int puzzleType = UnityEngine.Random.Range(0, Mathf.Min(MaxPuzzle, puzzleNames.Length / 4));
             int piece = UnityEngine.Random.Range(0, 4);
-            // Multiplies by MaxPuzzle (6) although only 4 pieces are drawn, so ids run up to 5 * 6
-            // + 3 = 33.
-            awardPuzzleId = puzzleType * MaxPuzzle + piece;
+            // Each puzzle has 4 pieces, so ids stay within the name table.
+            awardPuzzleId = puzzleType * 4 + piece;
             puzzleDatas[puzzleType].AddPuzzleByType(piece);
         }
     }
