@@ -12,6 +12,7 @@ public class SelectRoleUI : MonoBehaviour {
 	public UISprite selectBtn;
 
 	private int curRoleId = 1;
+	private bool switching = false;
 	// Use this for initialization
 	void Start () {
 		MaxRoles = roles.transform.childCount;
@@ -41,14 +42,15 @@ public class SelectRoleUI : MonoBehaviour {
 	}
 
 	void OnNext(){
-		if (curRoleId < MaxRoles) {
+		if (!switching && curRoleId < MaxRoles) {
+			switching = true;
 			StartCoroutine("SwitchToNextRole");
 		}
 	}
 
 	/// <summary>
-	/// curRoleId is only advanced after the walk-out clip finishes, so a second tap during the wait
-	/// starts another coroutine that still reads the old id.
+	/// curRoleId is only advanced after the walk-out clip finishes, so taps during the switch
+	/// are ignored until it completes.
 	/// </summary>
 	IEnumerator SwitchToNextRole(){
 		
@@ -65,10 +67,12 @@ public class SelectRoleUI : MonoBehaviour {
 
 		obj.animation.Play ("WalkIntoMirror");
 		obj.animation.PlayQueued("Idle");
+		switching = false;
 	}
 
 	void OnPre(){
-		if (curRoleId > 1) {
+		if (!switching && curRoleId > 1) {
+			switching = true;
 			StartCoroutine("SwitchToPreRole");
 		}
 	}
@@ -85,6 +89,11 @@ public class SelectRoleUI : MonoBehaviour {
 		
 		obj.animation.Play ("WalkIntoMirror");
 		obj.animation.PlayQueued("Idle");
+		switching = false;
+	}
+
+	void OnDisable(){
+		switching = false;
 	}
 	/// <summary>
 	/// Only commits the currently shown role; nothing is saved here.
