@@ -183,6 +183,7 @@ public class SendLogManager:MonoBehaviour
         // matured pet is not also logged as hatched.
         foreach (PetEggNode petEgg in PetEggManager.GetInstance().petEggDic.Values)
         {
+            int petStart = petInfo.Length;
             petInfo += petEgg.GetLogId() + "_";
             if (petEgg.is2Hatched == 1)
             {
@@ -203,6 +204,7 @@ public class SendLogManager:MonoBehaviour
             else
             {
                 // Pets never collected are left out of the list.
+                petInfo = petInfo.Substring(0, petStart);
                 continue;
             }
         }
