@@ -102,9 +102,12 @@ public class SpecialAnimationItems : MonoBehaviour
             mGroups[0].transform.localScale = new Vector3(1, 1, 1);
             mGroups[0].transform.localRotation = Quaternion.identity;
 
-            mGroups[1].transform.localScale = new Vector3(1, 1, 1);
-            mGroups[1].transform.localRotation = Quaternion.identity;
-            mGroups[1].transform.localPosition = new Vector3(-xOffSet, 0, 0);
+            for (int g = 1; g < mGroupCount; g ++)
+            {
+                mGroups[g].transform.localScale = new Vector3(1, 1, 1);
+                mGroups[g].transform.localRotation = Quaternion.identity;
+                mGroups[g].transform.localPosition = new Vector3(-xOffSet, 0, 0);
+            }
         }
 
         for (int i = 0; i < mGroups.Count; i ++)
