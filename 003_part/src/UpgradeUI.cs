@@ -66,8 +66,8 @@ public class UpgradeUI : MonoBehaviour {
 		buyPriceTip1.gameObject.SetActive (false);
 		buyPriceTip2.gameObject.SetActive (false);
 		if (RoleManager.self.CurLifes[RoleManager.self.roleId] < RoleManager.self.MaxLifes[RoleManager.self.roleId]) {
-			nextaddLabel.text = labelstrs [RoleManager.self.MaxLifes[RoleManager.self.roleId] - 1];
-			nextadd1Label.text = labelstrs [RoleManager.self.MaxLifes[RoleManager.self.roleId] - 1];
+			nextaddLabel.text = labelstrs [RoleManager.self.CurLifes[RoleManager.self.roleId]];
+			nextadd1Label.text = labelstrs [RoleManager.self.CurLifes[RoleManager.self.roleId]];
 
 			upButtons.SetActive (true);
 			maxSprite.SetActive (false);
