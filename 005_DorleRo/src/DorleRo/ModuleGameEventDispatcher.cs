@@ -30,6 +30,7 @@ namespace DorleRo
 				return;
 			}
 
+			bool wasDispatching = isDispatching;
 			isDispatching = true;
 			if (events.ContainsKey(evt.Tag))
 			{
@@ -47,7 +48,7 @@ namespace DorleRo
 				}
 			}
 
-			if (cacheRemove.Count > 0)
+			if (!wasDispatching && cacheRemove.Count > 0)
 			{
 				foreach (KeyValuePair<string, DorleRoOnGameEvent> item in cacheRemove)
 				{
@@ -56,7 +57,7 @@ namespace DorleRo
 
 				cacheRemove.Clear();
 			}
-			isDispatching = false;
+			isDispatching = wasDispatching;
 		}
 
 		public static void addListener(string tag, DorleRoOnGameEvent evt)
