@@ -38,6 +38,8 @@ public class BossCityControl : MonoBehaviour ,IBossController {
 	
 	public GameObject car;   //Boss坐的车的模型
 	
+	private bool dying = false;
+	
 	void Start () {
 
 	}
@@ -134,8 +136,11 @@ public class BossCityControl : MonoBehaviour ,IBossController {
 							 - PlayerControl.self.curOffX * Vector3.Normalize(target.right) 
 							 + target.forward * distance + Vector3.up * 3;
 			
-			// EndBoss runs on every frame while in Die and the game is started.
-			BossManager.self.EndBoss();
+			// EndBoss runs once, on the first frame in Die while the game is started.
+			if(!dying){
+				dying = true;
+				BossManager.self.EndBoss();
+			}
 			
 			break;
 		}
