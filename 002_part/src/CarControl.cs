@@ -31,7 +31,7 @@ public class CarControl : MonoBehaviour
             {
                 // Moves the parent, so siblings move too; a negative speed along forward drives
                 // toward the player.
-                transform.parent.Translate(-speed * transform.forward * Time.deltaTime);
+                transform.parent.Translate(-speed * transform.forward * Time.deltaTime, Space.World);
             }
         }
 	}
