@@ -338,6 +338,18 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
+	public void AMoleTakesOneLifeAndNoMoreWhileTheRunnerIsInvincible()
+	{
+		StartRun(roads: new[] { 13 }); // a mole on the middle lane
+		EngineHost.RunSeconds(0.5f);
+		Player.life = 3;
+		for (int frame = 0; frame < 300 && Player.life == 3; frame++) EngineHost.RunFrames(1);
+		EngineHost.RunFrames(5);
+		Assert.Equal(2, Player.life);
+		Assert.Equal(GameState.Running, Master.gameState);
+	}
+
+	[Fact]
 	public void AHelmetTakesTheHitAndIsUsedUp()
 	{
 		StartRun(roads: new[] { 21 }); // a wall on the middle lane
@@ -399,6 +411,24 @@ public class CoreTests : GameTest
 		Assert.Equal(GameState.Die, Master.gameState);
 		Assert.Equal(1, PlayerPrefs.GetInt("isShowFuckCount", -1));
 		Assert.True(UIManager.self.competitionCountUI.activeInHierarchy);
+	}
+
+	[Fact]
+	public void ARevivedTigerRiderRunsOnOnFootWithItsRole()
+	{
+		StartRun();
+		EngineHost.RunSeconds(0.5f);
+		InTheWay<TigerDriveItem>(10f);
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal("Bip001 Head", Player.role.transform.parent.name);
+		Player.life = 1;
+		Obstacle("Dead_dishu", 30f);
+		RunIntoTheRoad();
+		PlayerData.self.onSusuivalSuccuss();
+		EngineHost.RunFrames(2);
+		Assert.Same(Player.transform, Player.role.transform.parent);
+		Assert.NotNull(Player.role.GetComponent<ModelControl>());
+		Assert.False(FairyControl.self.isDrivingTiger);
 	}
 
 	[Fact]
@@ -592,7 +622,7 @@ public class CoreTests : GameTest
 			for (int row = 0; row < 2; row++)
 			{
 				var spline = new GameObject("row" + row, typeof(SplineController));
-				spline.GetComponent<SplineController>().Duration = 3f;
+				spline.GetComponent<SplineController>().Duration = 3f + row * 1.7f; // the second row's 4.7 floors to 4: the box's 3 columns
 				spline.transform.parent = b.coin.transform;
 				new GameObject("from").transform.parent = spline.transform;
 				new GameObject("to").transform.parent = spline.transform;

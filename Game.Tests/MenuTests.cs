@@ -369,6 +369,7 @@ public class MenuTests : GameTest
 		Assert.True(roles.Find("1").animation.IsPlaying("WalkIntoMirror"));
 		Click("SelectRole OnNext");
 		Assert.True(roles.Find("1").animation.IsPlaying("WalkOutMirror"));
+		Click("SelectRole OnNext"); // a second tap during the walk-out
 		EngineHost.RunSeconds(1.1f);
 		Assert.False(roles.Find("1").gameObject.activeSelf);
 		Assert.True(roles.Find("2").animation.IsPlaying("WalkIntoMirror"));

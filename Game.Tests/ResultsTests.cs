@@ -332,6 +332,16 @@ public class ResultsTests : GameTest
 	}
 
 	[Fact]
+	public void PastTheLastMissionListTheBoardStaysOnIt()
+	{
+		PlayerPrefs.SetInt("curMissionId", 6); // the fifth and last list done on an earlier start
+		StartRun();
+		Die();
+		CloseReviveScreen();
+		Assert.Contains("单局奔跑3000米", Commands.Screen("ScoreCountUI/missionInfo"));
+	}
+
+	[Fact]
 	public void TheRunsDistanceIsTheRolesExperienceAndFillsItsLevels()
 	{
 		PlayerPrefs.SetInt("roleExp0", 290); // level 0 needs 300
