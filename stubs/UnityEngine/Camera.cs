@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		// The enabled camera of the object tagged "MainCamera".
+		// The camera of the first active object tagged "MainCamera" (enabled or not).
 		public static Camera main
 		{
 			get

@@ -11,7 +11,7 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
-		// Where the previous contact check saw a moving collider (EngineHost sweeps from there).
+		// Where the previous contact check saw a moving collider (Physics.CheckContacts sweeps from there).
 		internal Vector3? sweptFrom;
 
 		public Rigidbody attachedRigidbody
@@ -30,7 +30,7 @@ namespace UnityEngine
 		// Taking part in physics now: enabled, on an active object.
 		internal bool IsLive => !isDestroyed && enabled && gameObject.activeInHierarchy;
 
-		// The world box of the collider with its transform at 'position' (default: where it is).
+		// The world box of the collider where it is now (WorldBoxAt: with its transform at 'position').
 		internal void WorldBox(out Vector3 min, out Vector3 max) => WorldBoxAt(transform.position, out min, out max);
 
 		internal virtual void WorldBoxAt(Vector3 position, out Vector3 min, out Vector3 max)

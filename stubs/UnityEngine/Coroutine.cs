@@ -20,8 +20,6 @@ namespace UnityEngine
 		internal double resumeTime;
 		// The frame of the last yield: a coroutine goes on at the earliest in the next frame.
 		internal int lastFrame = -1;
-		// The coroutine that waits for this one to finish.
-		internal Coroutine parent;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{

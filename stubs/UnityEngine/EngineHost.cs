@@ -14,7 +14,7 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 1f / 30f;
 
-		// Live scene objects in creation order (assets from Resources.Load are not in it).
+		// Scene objects in creation order; the blank prefabs Resources.Load makes are in it too (LiveObjects leaves assets out).
 		static readonly List<GameObject> objects = new List<GameObject>();
 		// Components in the order they were added: the order of Awake, Start and Update.
 		static readonly List<Component> scripts = new List<Component>();
@@ -81,8 +81,7 @@ namespace UnityEngine
 
 		public static void RunSeconds(float seconds)
 		{
-			int n = (int)Math.Ceiling(seconds / FrameTime - 1e-4);
-			RunFrames(n);
+			RunFrames((int)Math.Ceiling(seconds / FrameTime - 1e-4));
 		}
 
 		// One frame: input, Start, FixedUpdate, Update, Invoke timers, coroutines, LateUpdate,

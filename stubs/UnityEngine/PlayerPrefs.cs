@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's PlayerPrefs (Unity engine, not available here): int, float and string
 // values by key, kept in Application.persistentDataPath/playerprefs.txt. Save() writes the file (so
 // does Application.Quit); the values are read from it at first use, so a new run sees them.
-// File format: one "<i|f|s>\t<key>\t<value>" a line, with \t, \n and \\ escaped.
+// File format: one "<i|f|s>\t<key>\t<value>" a line, with \t, \n, \r and \\ escaped.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;

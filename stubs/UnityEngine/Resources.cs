@@ -87,8 +87,7 @@ namespace UnityEngine
 
 		internal static GameObject BlankPrefab(string path)
 		{
-			var go = new GameObject(LastPart(path)) { isPlaceholder = true, isAsset = true };
-			return go;
+			return new GameObject(LastPart(path)) { isPlaceholder = true, isAsset = true };
 		}
 
 		static Object BlankAsset(string path, Type type)

@@ -33,8 +33,7 @@ namespace UnityEngine
 
 		public byte[] EncodeToPNG()
 		{
-			int w;
-			if (encoded != null && ReadPngSize(encoded, out w, out _)) return (byte[])encoded.Clone();
+			if (encoded != null && ReadPngSize(encoded, out _, out _)) return (byte[])encoded.Clone();
 			return BlankPng(width, height);
 		}
 

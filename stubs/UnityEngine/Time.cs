@@ -23,14 +23,14 @@ namespace UnityEngine
 
 		internal static double timeAsDouble => now;
 
-		internal static void AdvanceFrame(float frame)
+		internal static void AdvanceFrame(float frameTime)
 		{
 			frameCount++;
-			unscaledDeltaTime = frame;
-			deltaTime = frame * scale;
-			now += (double)frame * scale;
-			realNow += frame;
-			fixedBacklog += (double)frame * scale;
+			unscaledDeltaTime = frameTime;
+			deltaTime = frameTime * scale;
+			now += (double)frameTime * scale;
+			realNow += frameTime;
+			fixedBacklog += (double)frameTime * scale;
 		}
 
 		// How many FixedUpdate steps this frame owes (one a frame at timeScale 1).

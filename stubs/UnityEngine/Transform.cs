@@ -222,7 +222,7 @@ namespace UnityEngine
 		}
 
 		// Old API: the angle is in radians.
-		public void RotateAroundLocal(Vector3 axis, float angle) => Rotate(axis, angle * (180f / Mathf.PI), Space.Self);
+		public void RotateAroundLocal(Vector3 axis, float angle) => Rotate(axis, angle * Mathf.Rad2Deg, Space.Self);
 
 		public void LookAt(Transform target) => LookAt(target.position, new Vector3(0f, 1f, 0f));
 		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
