@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Competition, CP contest, challenge and PK, ranks, 360 rank mode, death relay (competition-pk-rank).
+// Competition, CP contest, challenge and PK, ranks, 360 rank mode, death relay.
 // The server is not here: its replies are given to AldeniaSDK's callbacks as the phone would.
 public class CompetitionTests : GameTest
 {

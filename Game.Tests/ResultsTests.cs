@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Results, revive, missions, experience, local ranks, achievements and honor (ui-results). Runs start from the main menu as
+// Results, revive, missions, experience, local ranks, achievements and honor. Runs start from the main menu as
 // a player starts them and end as the run ends them (PlayerControl.SetDead, then its die animation calls ShowPreDieUI);
 // the server's switches reach the game through AldeniaSDK's callback, as the phone gives them.
 public class ResultsTests : GameTest

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Roles, upgrades, skills, pets and eggs, fairies, shoes (roles-pets-shoes): each job from the start,
+// Roles, upgrades, skills, pets and eggs, fairies, shoes: each job from the start,
 // as the player reaches it.
 public class RolesTests : GameTest
 {

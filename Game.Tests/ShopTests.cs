@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Shop, payment, platform SDKs, award strings, logs and mail (shop-payment-sdk): each job from the
+// Shop, payment, platform SDKs, award strings, logs and mail: each job from the
 // start, as the player and the phone reach it.
 public class ShopTests : GameTest
 {

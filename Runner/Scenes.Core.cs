@@ -1,12 +1,12 @@
 using UnityEngine;
 
-// Scene 1's parts for the run: player, roads, camera (core-gameplay): what the scene file would hold beyond each panel's own script.
+// Scene 1's parts for the run: player, roads, camera: what the scene file would hold beyond each panel's own script.
 // The art is missing, so the prefabs here hold only what the scripts read: the road pieces' MapNode, start trigger and exits,
 // the pickups' scripts and trigger colliders, the flyer's and the tiger's bones.
 public static partial class Scenes
 {
 	const float RoadLength = 600f;	// a road piece from its "Start" to its "End" (3 s at the first table speed)
-	const int RoadIds = 34;	// the highest road id the MapRandom tables name (theme 2's group "21,33,34")
+	const int MaxRoadId = 34;	// the highest road id the MapRandom tables name (theme 2's group "21,33,34")
 
 	static void BuildCoreParts()
 	{
@@ -43,7 +43,7 @@ public static partial class Scenes
 
 		// The road pieces of the three themes' folders (Resources/scene<N>/Road_<N>_<i>), id 0 included (CheckNextMapForFly asks for it).
 		for (int theme = 1; theme <= 3; theme++)
-			for (int id = 0; id <= RoadIds; id++)
+			for (int id = 0; id <= MaxRoadId; id++)
 				Prefab("scene" + theme + "/Road_" + theme + "_" + id, Lanes(Road("Road_" + theme + "_" + id, theme, id), id));
 
 		var mapManager = GameObject.Find("MapManager").GetComponent<MapManager>();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Scene 1's parts for main menu, run HUD, pause, props, drop boxes (ui-menu): what the scene file would hold beyond each panel's own script.
+// Scene 1's parts for main menu, run HUD, pause, props, drop boxes: what the scene file would hold beyond each panel's own script.
 public static partial class Scenes
 {
 	static void BuildMenuParts(Component uiManager)

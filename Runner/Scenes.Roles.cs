@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Scene 1's parts for roles, pets, fairies, shoes (roles-pets-shoes): what the scene file would hold beyond each panel's own script.
+// Scene 1's parts for roles, pets, fairies, shoes: what the scene file would hold beyond each panel's own script.
 public static partial class Scenes
 {
 	static void BuildRolesParts(Component uiManager)
@@ -86,9 +86,9 @@ public static partial class Scenes
 		Set(Get(Panel(uiManager, "sevenDayRewardUI"), "SevenDayRewardUI"), "petEggGroup", Panel(uiManager, "DropPetEggPanel1"));
 
 		// The egg detail card (JieYingUI) that PetUI.showJianYingPanel shows, hidden until then.
-		var card2 = Child(petPanel, "jianyingGroup", "JieYingUI");
-		card2.SetActive(false);
-		Set(petUI, "jianyingGroup", card2);
+		var detailCard = Child(petPanel, "jianyingGroup", "JieYingUI");
+		detailCard.SetActive(false);
+		Set(petUI, "jianyingGroup", detailCard);
 		// Its egg pictures, textures that it loads untyped: the "?" egg and one a pet of the config (9).
 		for (int i = 0; i <= 9; i++)
 		{

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Scene 1's parts for VIP screens (vip-testing): what the scene file would hold beyond each panel's own script.
+// Scene 1's parts for VIP screens: what the scene file would hold beyond each panel's own script.
 public static partial class Scenes
 {
 	static void BuildVipParts(Component uiManager)

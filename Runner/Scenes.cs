@@ -16,7 +16,7 @@ public static partial class Scenes
 		EngineHost.RegisterScene(1, "Demo", BuildMain);
 	}
 
-	// Boots the game as Unity would: the first scene, then frames until the main menu is up.
+	// Boots the game as Unity would: loads the first scene (the caller then runs frames until the main menu is up).
 	public static void Boot()
 	{
 		Register();
@@ -192,6 +192,6 @@ public static partial class Scenes
 		if (target == null) return;
 		var f = target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 		if (f != null) f.SetValue(target, value is GameObject && f.FieldType != typeof(GameObject) && value != null
-			? (object)((GameObject)value).GetComponent(f.FieldType) : value);
+			? ((GameObject)value).GetComponent(f.FieldType) : value);
 	}
 }
