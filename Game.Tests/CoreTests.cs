@@ -611,7 +611,6 @@ public class CoreTests : GameTest
 		int roadCoins = CoinsAhead();
 		Assert.InRange(roadCoins, 4, 8);
 		var rock = Obstacle("Dead_zhuangtou", 100f);
-		rock.transform.parent = MapManager.self.curMap.transform;
 		// The box's two rows of 3 coins: on the runner's lane and the next one, 30..90 units past the box.
 		InTheWay<CoinBox>(40f, setup: b =>
 		{

@@ -94,13 +94,13 @@ public class MenuTests : GameTest
 		Boot();
 		var ui = UIManager.self;
 		Click("MainUI OnAbout");
-		string log = Log(() => Commands.Run("key Escape", TextWriter.Null));
+		string log = Log(() => Run("key Escape"));
 		Assert.False(Shown(ui.aboutUI.gameObject));
 		Assert.True(Shown(ui.sevenDayRewardUI.gameObject));
 		Assert.DoesNotContain("exitGame", log);
-		Commands.Run("key Escape", TextWriter.Null);
+		Run("key Escape");
 		Assert.False(Shown(ui.sevenDayRewardUI.gameObject));
-		log = Log(() => Commands.Run("key Escape", TextWriter.Null));
+		log = Log(() => Run("key Escape"));
 		Assert.Contains("PaymentJoy::exitGame", log);	// the phone's exit dialog
 		Assert.True(Shown(ui.MainUI));
 	}
@@ -475,7 +475,7 @@ public class MenuTests : GameTest
 	{
 		BootAfterGuide();
 		Click("MainUI OnMainPlay");
-		Commands.Run("swipe left", TextWriter.Null);	// the next role, not bought
+		Run("swipe left");	// the next role, not bought
 		EngineHost.RunSeconds(1);
 		Assert.False(RoleManager.self.IsRoleUnlock(RoleUI.self.curRoleId));
 		Click("MainUI OnPlay");

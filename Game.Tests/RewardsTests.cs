@@ -696,7 +696,7 @@ public class RewardsTests : GameTest
 	public void TappingTheChestFliesOutRewardsAndChargesOnce()
 	{
 		Boot();
-		var chest = (ClickDemoUI)Commands.Find("ClickDemoUI").GetComponent(typeof(ClickDemoUI));
+		var chest = Commands.Find("ClickDemoUI").GetComponent<ClickDemoUI>();
 		chest.openPanel();
 		Action tap = () => { chest.gameObject.SendMessage("btnClick"); EngineHost.Step(); }; // the chest's button
 		string log = Log(() => { for (int i = 0; i < 39; i++) tap(); });

@@ -416,7 +416,7 @@ public class ShopTests : GameTest
 	{
 		Boot();
 		// The shop's prefab carries its page id (LogPage), as the panels' prefabs do.
-		var page = (LogPage)UIManager.self.CoinShopUI.AddComponent(typeof(LogPage));
+		var page = UIManager.self.CoinShopUI.AddComponent<LogPage>();
 		page.pageId = 7;
 		string log = Log(() => { Run("click BuyCoinPanel BuyCoin"); Run("wait 0.2"); });
 		Assert.Contains("PaymentJoy::setMapid(7)", log);

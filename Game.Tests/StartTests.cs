@@ -20,7 +20,7 @@ public class StartTests : GameTest
 	{
 		Boot();
 		PlayerData.self.AddCoin(500);
-		Commands.Run("quit", System.IO.TextWriter.Null);
+		Run("quit");
 		EngineHost.Reset();
 		EngineHost.ReloadPrefs();
 		Boot();

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,15 +6,14 @@ using Xunit;
 public class VipTests : GameTest
 {
 	static VipManager Vip => VipManager.instance;
-	static void Do(string command) => Commands.Run(command, TextWriter.Null);
 	static bool Shown(GameObject panel) => panel.activeInHierarchy;
 
 	// A paid VIP purchase from the show panel (the billing stand-in answers paid for this call only).
 	static void BuyVipPaid()
 	{
-		Do("click MainUI OnVip");
+		Run("click MainUI OnVip");
 		Billing.AnswerPaid = true;
-		Do("click VIPShowPanel OnGetRewardButton");
+		Run("click VIPShowPanel OnGetRewardButton");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 	}
@@ -27,7 +25,7 @@ public class VipTests : GameTest
 		Assert.Equal(0, Vip.getVipLevel());
 		BuyVipPaid();
 		Assert.Equal(1, Vip.getVipLevel());
-		Commands.Run("quit", TextWriter.Null);
+		Run("quit");
 		EngineHost.Reset();
 		EngineHost.ReloadPrefs();
 		Boot();
@@ -39,18 +37,18 @@ public class VipTests : GameTest
 	public void TheShowPanelSellsVipThenGivesItsDailyRewardOnceADay()
 	{
 		Boot();
-		Do("click MainUI OnVip");
+		Run("click MainUI OnVip");
 		string screen = Commands.Screen("VIPShowPanel");
 		Assert.Contains("getRewardlabel: \"30元购买\"", screen);
 		Assert.Contains("reward0/number: \"X5000\"", screen);
 		Assert.Contains("privilage3/message: \"道具持续时间延长20%\"", screen);
 
-		Do("click VIPShowPanel OnGetRewardButton");
+		Run("click VIPShowPanel OnGetRewardButton");
 		EngineHost.RunFrames(2);
 		Assert.Equal(0, Vip.getVipLevel()); // not paid
 
 		Billing.AnswerPaid = true;
-		Do("click VIPShowPanel OnGetRewardButton");
+		Run("click VIPShowPanel OnGetRewardButton");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 		Assert.Equal(1, Vip.getVipLevel());
@@ -58,10 +56,10 @@ public class VipTests : GameTest
 		Assert.Contains("恭喜你升级至：黄金VIP", Commands.Screen("SDKLinkUI"));
 
 		int coins = PlayerData.Coin, diamonds = PlayerData.Diamond;
-		Do("click VIPShowPanel OnGetRewardButton");
+		Run("click VIPShowPanel OnGetRewardButton");
 		Assert.Equal(coins + 5000, PlayerData.Coin);
 		Assert.Equal(diamonds + 10, PlayerData.Diamond);
-		Do("click VIPShowPanel OnGetRewardButton");
+		Run("click VIPShowPanel OnGetRewardButton");
 		Assert.Equal(coins + 5000, PlayerData.Coin);
 		Assert.Contains("今日的VIP奖励已经领取过了！", Commands.Screen("SDKLinkUI"));
 	}
@@ -75,13 +73,13 @@ public class VipTests : GameTest
 		Assert.Contains("vipMessage: \"黄金VIP？\"", screen);
 		Assert.Contains("getLable: \"30元购买\"", screen);
 
-		Do("click VIPPurchasePanel OnClickPurchaseVIPButton");
+		Run("click VIPPurchasePanel OnClickPurchaseVIPButton");
 		EngineHost.RunFrames(2);
 		Assert.Equal(0, Vip.getVipLevel());
 		Assert.True(Shown(UIManager.self.VIPPurchasePanel));
 
 		Billing.AnswerPaid = true;
-		Do("click VIPPurchasePanel OnClickPurchaseVIPButton");
+		Run("click VIPPurchasePanel OnClickPurchaseVIPButton");
 		EngineHost.RunFrames(2);
 		Billing.AnswerPaid = false;
 		Assert.Equal(1, Vip.getVipLevel());
