@@ -21,9 +21,9 @@ public class ChargeItem
             return count;
         foreach (string part in chargeAward.Split(','))
         {
-            string[] temp = part.Split('_');
-            if (temp.Length == 2 && temp[0] == awardType.ToString())
-                count += int.Parse(temp[1]);
+            string[] typeAndCount = part.Split('_');
+            if (typeAndCount.Length == 2 && typeAndCount[0] == awardType.ToString())
+                count += int.Parse(typeAndCount[1]);
         }
         return count;
     }

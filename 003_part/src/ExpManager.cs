@@ -131,14 +131,14 @@ public class ExpManager : MonoBehaviour
 
 	public float GetCurLevelPercent(int roleId)
 	{
-		int curExp;
+		int roleExp;
 		float curLevleNeedExp = expConfig[GetCurLevel(roleId)];	
         if (PlatformSDKManager.instance.aldeniaSdk.is360RankPkModel)
-            curExp = PlayerPrefs.GetInt("Rank360roleExp" + roleId, 0); 
+            roleExp = PlayerPrefs.GetInt("Rank360roleExp" + roleId, 0); 
         else
-            curExp = PlayerPrefs.GetInt("roleExp" + roleId, 0); 
-        if (float.IsNaN(curExp / curLevleNeedExp))
+            roleExp = PlayerPrefs.GetInt("roleExp" + roleId, 0); 
+        if (float.IsNaN(roleExp / curLevleNeedExp))
             return 0.0f;
-        return Mathf.Min(1.0f, (curExp / curLevleNeedExp));
+        return Mathf.Min(1.0f, (roleExp / curLevleNeedExp));
 	}
 }

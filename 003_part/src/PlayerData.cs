@@ -464,7 +464,7 @@ public class PlayerData : MonoBehaviour
     }
     public void DeleteSlideObstacle()
     {
-        // The slide counter is memory-only, so clearing it is a reset (not the playtime key).
+        // The slide counter is memory-only, so resetting the field clears it.
         slideObstacleNum = 0;
     }
     public void AddPeach(int num)

@@ -15,9 +15,9 @@ public class ProjectUtil
 	public string uncode(string str)
 	{
 		Regex reg = new Regex(@"(?i)\\u([0-9a-f]{4})");
-		return reg.Replace(str, delegate(Match m1)
+		return reg.Replace(str, delegate(Match match)
 		{
-			return ((char)Convert.ToInt32(m1.Groups[1].Value, 16)).ToString();
+			return ((char)Convert.ToInt32(match.Groups[1].Value, 16)).ToString();
 		});
 	}
 }

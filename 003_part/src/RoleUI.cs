@@ -681,7 +681,7 @@ public class RoleUI : MonoBehaviour {
             UpdateNodes();
         }
         ShoesItem shoes = ShoesUI.GetShoesItemByBindId(roleId);
-        GameObject target = ((Component)((Component)roles).transform.FindChild((roleId + 1).ToString())).gameObject;
+        GameObject target = roles.transform.FindChild((roleId + 1).ToString()).gameObject;
         BearGameManager.getInstance().mInf.SetShoesShowAndHide(target, shoes != null && PlayerData.self.IsShoesUnlock(shoes.id));
     }
 
