@@ -172,9 +172,8 @@ public static partial class Scenes
 	// A button whose UIButtonMessage sends the message to the target, with the button as the argument.
 	static GameObject MessageButton(GameObject parent, string name, GameObject target, string message)
 	{
-		var button = Child(parent, name, "BoxCollider", "UIButtonMessage");
-		Set(Get(button, "UIButtonMessage"), "target", target);
-		Set(Get(button, "UIButtonMessage"), "functionName", message);
+		var button = Child(parent, name, "BoxCollider");
+		ButtonTo(button, target, message);
 		return button;
 	}
 
