@@ -533,6 +533,14 @@ public class CoreTests : GameTest
 		EngineHost.RunSeconds(1f);
 		Assert.True(Vector3.Distance(pet.transform.position, Player.transform.position) < 30f);
 		Assert.True(Player.transform.position.z > 100f);
+		// A wall in the pet's way: nothing blocks its left, so it moves aside to the left.
+		float side = pet.transform.position.x - Player.transform.position.x;
+		var wall = new GameObject("wall", typeof(BoxCollider)) { tag = "Dead_zhuangtou" };
+		wall.transform.parent = MapManager.self.curMap.transform;
+		pet.SendMessage("OnTriggerEnter", wall.GetComponent<Collider>());
+		Assert.Equal(FairyControl.OffSetDirection.left, pet.dir);
+		EngineHost.RunSeconds(0.5f);
+		Assert.True(pet.transform.position.x - Player.transform.position.x < side - 5f);
 	}
 
 	[Fact]

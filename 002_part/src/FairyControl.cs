@@ -200,16 +200,16 @@ public class FairyControl : MonoBehaviour
 			{
 				// Eases 4.5% of the remaining gap per frame; the direction is cleared once within
 				// 3 units, after which the pet drifts back to zero.
-				horizontalPos += (horizontalDelta - horizontalPos)*0.045f;
-				if (Vector3.Distance(horizontalDelta, horizontalPos) < 3)
+				horizontalPos += (-horizontalDelta - horizontalPos)*0.045f;
+				if (Vector3.Distance(-horizontalDelta, horizontalPos) < 3)
 				{
 					dir = OffSetDirection.none;
 				}
 			}
 			else if (dir == OffSetDirection.right)
 			{
-				horizontalPos += (-horizontalDelta - horizontalPos)*0.045f;
-				if (Vector3.Distance(-horizontalDelta, horizontalPos) < 3)
+				horizontalPos += (horizontalDelta - horizontalPos)*0.045f;
+				if (Vector3.Distance(horizontalDelta, horizontalPos) < 3)
 				{
 					dir = OffSetDirection.none;
 				}
