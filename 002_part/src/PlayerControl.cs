@@ -592,9 +592,10 @@ public class PlayerControl : MonoBehaviour {
 		float curr = Vector3.Dot (transform.forward, forward);
 		if (curr > 10)
 			curr = 10;
-		// Five consecutive frames with under 0.1 units of forward progress count as stuck and kill
-		// the player. Invincibility still prevents it, because SetDead checks it.
-		if (curr < 0.1f) {
+		// Five consecutive frames with under a tenth of the frame's set travel (speed times the
+		// mode's multiplier) count as stuck and kill the player. Invincibility still prevents it,
+		// because SetDead checks it.
+		if (curr < 0.1f * speed * speedMulti() * Time.deltaTime) {
 			cantMoveCount ++;
 			if(cantMoveCount >= 5)
 			{
