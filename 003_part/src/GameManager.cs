@@ -114,10 +114,10 @@ public class GameManager : MonoBehaviour
         else if (restart)
         {
             restart = false;
-            // RestartGame runs its first step now, then ResumeGame sets Running; after the
-            // countdown the coroutine sets Running again.
-            StartCoroutine("RestartGame");
+            // ResumeGame shows the run screen and restores the mode; RestartGame's first step
+            // then holds play in Resume until its countdown sets Running.
             ResumeGame();
+            StartCoroutine("RestartGame");
         }
     }
 
