@@ -164,6 +164,14 @@ public class RewardsTests : GameTest
 		Assert.False(loaded);
 		Assert.Empty(RoleLotteryUI.RoleLotteryList);
 		Assert.Equal("", PlayerUtils.GetString("RoleLotteryManager__", ""));
+		// Once an address comes, the next call downloads; the failed download bumps the bundle's version.
+		Run("net on");
+		RoleLotteryManager.Instance.resUrl = "http://localhost/rolelottery.unity3d";
+		RoleLotteryManager.Instance.InitRoleLottery(() => loaded = true);
+		EngineHost.RunSeconds(1);
+		Assert.False(loaded);
+		Assert.Equal("http://localhost/rolelottery.unity3d", PlayerUtils.GetString("RoleLotteryManager__", ""));
+		Assert.Equal(2, PlayerUtils.GetInt("ROLELOTTERY_VERSION", 1));
 	}
 
 	// ---- red-packet game (RedPacketUI) ----

@@ -964,8 +964,6 @@ public class RoleLotteryManager : MonoBehaviour
         // A second call during a download returns without invoking the callback.
         if (!isDownloading)
         {
-            isDownloading = true;
-
             if (!string.IsNullOrEmpty(resUrl))
             {
                 // A non-empty url is saved. Without a url and without a connection, the download
@@ -983,6 +981,8 @@ public class RoleLotteryManager : MonoBehaviour
                 Debug.LogError("RoleLottery url is null");
                 yield break;
             }
+            // Set only once a download starts, so a call that stops above leaves later calls free.
+            isDownloading = true;
             // Bumping the stored version after a failed load makes the next attempt bypass the
             // cached bundle.
             asset = WWW.LoadFromCacheOrDownload(url, GetAssetVersion());
@@ -1017,9 +1017,10 @@ public class RoleLotteryManager : MonoBehaviour
             }
 
             isDownloading = false;
-            // asset is still referenced after a failed load, and the bundle is unloaded without
-            // unloading the objects already taken from it.
-            asset.assetBundle.Unload(false);
+            // The bundle is unloaded without unloading the objects already taken from it; a
+            // failed load has no bundle to unload.
+            if (asset.assetBundle != null)
+                asset.assetBundle.Unload(false);
         }
     }
     /// <summary>
