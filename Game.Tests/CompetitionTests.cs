@@ -417,6 +417,11 @@ public class CompetitionTests : GameTest
 		Assert.Contains("myRank/rankLabel: \"12\"", screen);
 		Assert.Contains("curRankLabel: \"实时排行榜 共有1234玩家在线\"", screen);
 		Assert.Contains("overTimeLabel: \"大奖倒计时:1天1时1分\"", screen);
+		// A later, shorter list shows only its own players.
+		Sdk.onGotRankInfo(LeaderboardReply.Replace(",{\"uid\":\"2\",\"nickname\":\"Bob\",\"score\":\"7000\",\"rank\":2}", ""));
+		EngineHost.RunFrames(1); // the old rows go at the frame's end
+		Assert.Contains("listView/item_1/nameLabel: \"Ann\"", Commands.Screen("RankPanelUI"));
+		Assert.DoesNotContain("Bob", Commands.Screen("RankPanelUI"));
 		Assert.True(Commands.Find("RankPanelUI/getButton").activeSelf);
 		Run("click RankPanelUI onGetRewardClick");
 		Assert.False(Commands.Find("RankPanelUI/getButton").activeSelf);

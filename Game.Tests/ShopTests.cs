@@ -227,6 +227,9 @@ public class ShopTests : GameTest
 	{
 		Boot();
 		Run("click sevenDayRewardUI OnClose");
+		Run("send SDKLinkUI onGotActivityData {\"status\":\"1\",\"data\":\"0\"}"); // no activity: nothing shows
+		Run("send SDKLinkUI onGotActivityData {\"status\":\"1\",\"data\":[]}");
+		Assert.False(Shown(SDKLinkUIManager.instance.activityPanel.gameObject));
 		Sdk.onGotActivityData("{\"status\":\"1\",\"data\":{\"type\":\"2\",\"image\":\"http://act.example/a.png\",\"value\":\"\"}}");
 		Run("wait 0.2");
 		var panel = SDKLinkUIManager.instance.activityPanel;

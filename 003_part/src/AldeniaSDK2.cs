@@ -1491,9 +1491,9 @@ public class AldeniaSDK : MonoBehaviour
 			}
             if (allRankJson != null && allRankJson.Count > 0)
             {
-                // The array is allocated on the first reply only and is reused afterwards at that
-                // first reply's length.
-                if (rankUsersInfo == null)
+                // The array is reused while replies keep its length; a reply of another length
+                // gets an array of its own.
+                if (rankUsersInfo == null || rankUsersInfo.Length != allRankJson.Count)
                     rankUsersInfo = new AldeniaUserInfo[allRankJson.Count];
                 try
                 {
@@ -1678,8 +1678,8 @@ public class AldeniaSDK : MonoBehaviour
             }
         }
         // An existing activity image object is destroyed before a new one is made, so only one
-        // exists at a time.
-        if (activity.data.image.Length > 0) {
+        // exists at a time. A reply with no activity data ("0" or not an object) has no image.
+        if (activity != null && activity.data != null && activity.data.image.Length > 0) {
             if (activityImage != null)
                 Destroy(activityImage);
             activityImage = new GameObject();
