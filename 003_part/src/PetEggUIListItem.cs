@@ -545,12 +545,13 @@ public class PetEggUIListItem : MonoBehaviour
 			// day-of-month base. The rank PK mode always takes the date-based path below.
 			if (float.Parse(MD5Code.Decode(PlayerPrefs.GetString("TimeCount" + (id + 1), MD5Code.Encode("0")))) != 0.0f && PlatformSDKManager.instance.aldeniaSdk.is360RankPkModel==false)
 			{
-				// DateTime.Now.ToString() is split on '/', ' ' and ':'. Indexes 3 to 5 are taken as
+				// now.ToString() is split on '/', ' ' and ':'. Indexes 3 to 5 are taken as
 				// hour, minute and second; the day of the month, whose place in the string depends
 				// on the culture, is taken from the date itself.
-				string[] sArray = DateTime.Now.ToString().Split(new Char[] { '/', ' ', ':' });
+				DateTime now = DateTime.Now;
+				string[] sArray = now.ToString().Split(new Char[] { '/', ' ', ':' });
 				// For example, day 5 at 10:00:00 gives 5×86400 + 36000 = 468000 seconds.
-				float seconds = DateTime.Now.Day * 24 * 60 * 60 + float.Parse(sArray[3]) * 60 * 60 + float.Parse(sArray[4]) * 60 + float.Parse(sArray[5]);
+				float seconds = now.Day * 24 * 60 * 60 + float.Parse(sArray[3]) * 60 * 60 + float.Parse(sArray[4]) * 60 + float.Parse(sArray[5]);
 				// If now is earlier than the stored start, the day count is taken to have wrapped.
 				// The start's day plus one is then used as the base for today.
 				if(seconds - float.Parse(MD5Code.Decode(PlayerPrefs.GetString("TimeCount" + (id + 1), MD5Code.Encode("0")))) < 0)

@@ -1010,6 +1010,9 @@ public class RoleLotteryManager : MonoBehaviour
                 {
                     Debug.LogError("the rolelottery config data is wrong");
                 }
+                // The bundle is unloaded without unloading the objects already taken from it; a
+                // failed load has no bundle to unload.
+                Asset.Unload(false);
             }
             else
             {
@@ -1017,10 +1020,6 @@ public class RoleLotteryManager : MonoBehaviour
             }
 
             isDownloading = false;
-            // The bundle is unloaded without unloading the objects already taken from it; a
-            // failed load has no bundle to unload.
-            if (asset.assetBundle != null)
-                asset.assetBundle.Unload(false);
         }
     }
     /// <summary>
